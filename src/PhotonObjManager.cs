@@ -1,0 +1,183 @@
+using System;
+using UnityEngine;
+
+/// <summary>
+/// Spawns the shared erasers and field objects over Photon and syncs readiness between the two
+/// clients.
+/// </summary>
+public class PhotonObjManager : SingletonCustomPhoton<PhotonObjManager>
+{
+	private void Start ()
+	{
+	}
+
+	/// <summary>
+	/// Call on both clients. Every client resets its flags and starts polling, but only the master
+	/// client spawns.
+	/// </summary>
+	public void EraserCreate (int _eraserNo)
+	{
+		this.readyObjOkFlg = false;
+		this.readyStartOkFlg = false;
+		this.checkStartFlg = false;
+		this.setEraserFlg = false;
+		this.setObjectFlg = false;
+		this.checkInterval = 1f;
+		this.checkReadyCount = 0;
+		this.mEraser = new MainObjectEraser[2];
+		this.checkStartFlg = true;
+		PuckStatusManager.SetMultiUseEraserNo (0, _eraserNo);
+		PuckStatusManager.SetMultiUseEraserNo (1, _eraserNo);
+		if (PhotonNetwork.isMasterClient) {
+			for (int i = 0; i < 2; i++) {
+				string text = SingletonCustom<GlobalEraserManager>.Instance.GetEraserNameColor (_eraserNo);
+				if (text == "none") {
+					text = SingletonCustom<GlobalEraserManager>.Instance.GetEraserName (_eraserNo);
+				} else if (i == GameSaveData.GetStartTurnPlayer ()) {
+					text = SingletonCustom<GlobalEraserManager>.Instance.GetEraserName (_eraserNo);
+				}
+				GameObject gameObject = PhotonNetwork.Instantiate (text, CalcManager.mCalcVector3, CalcManager.mCalcQuaternion, 0);
+				this.mEraser [i] = gameObject.GetComponent<MainObjectEraser> ();
+				this.mEraser [i].SetPlayerNum (i);
+				// Each eraser gets its own far-off x position, for example 30000 and 30100.
+				this.mEraser [i].transform.position = new Vector3 ((float)(30000 + i * 100), 0f, 0f);
+			}
+			int maxSmallObjectNo = OnlineState.playerDataList [0].maxSmallObjectNo;
+			int maxBigObjectNo = OnlineState.playerDataList [0].maxBigObjectNo;
+			// Uses the smaller of the two players' counts, then clamps it to 1 up to the prefab
+			// list length.
+			if (OnlineState.playerDataList [0].maxSmallObjectNo > OnlineState.playerDataList [1].maxSmallObjectNo) {
+				maxSmallObjectNo = OnlineState.playerDataList [1].maxSmallObjectNo;
+			}
+			if (OnlineState.playerDataList [0].maxBigObjectNo > OnlineState.playerDataList [1].maxBigObjectNo) {
+				maxBigObjectNo = OnlineState.playerDataList [1].maxBigObjectNo;
+			}
+			maxSmallObjectNo = Mathf.Clamp (maxSmallObjectNo, 1, this.mCreateSmallObjPrefName.Length);
+			maxBigObjectNo = Mathf.Clamp (maxBigObjectNo, 1, this.mCreateBigObjPrefName.Length);
+			// Int Random.Range excludes its maximum, so this gives 1 or 2 small objects. A big
+			// object (0 or 1) is added only with one small object, so the total is always 1 or 2.
+			int num = UnityEngine.Random.Range (1, 3);
+			int num2 = 0;
+			if (num <= 1) {
+				num2 = UnityEngine.Random.Range (0, 2);
+			}
+			this.mObject = new MainObjectBasePhoton[num + num2];
+			int num3 = 0;
+			for (int j = 0; j < num; j++) {
+				int num4 = UnityEngine.Random.Range (0, maxSmallObjectNo);
+				GameObject gameObject2 = PhotonNetwork.Instantiate (this.mCreateSmallObjPrefName [num4], default(Vector3), default(Quaternion), 0);
+				this.mObject [num3] = gameObject2.GetComponent<MainObjectBasePhoton> ();
+				this.mObject [num3].transform.position = new Vector3 ((float)(20000 + num3 * 100), 0f, 0f);
+				num3++;
+			}
+			for (int k = 0; k < num2; k++) {
+				int num5 = UnityEngine.Random.Range (0, maxBigObjectNo);
+				GameObject gameObject3 = PhotonNetwork.Instantiate (this.mCreateBigObjPrefName [num5], default(Vector3), default(Quaternion), 0);
+				this.mObject [num3] = gameObject3.GetComponent<MainObjectBasePhoton> ();
+				this.mObject [num3].transform.position = new Vector3 ((float)(20000 + num3 * 100), 0f, 0f);
+				num3++;
+			}
+		}
+	}
+
+	private void Update ()
+	{
+		if (!this.checkStartFlg) {
+			return;
+		}
+		// Every client, the master included, polls once a second until the networked pieces have
+		// arrived locally.
+		if (!this.setEraserFlg || !this.setObjectFlg) {
+			if (this.checkInterval > 0f) {
+				this.checkInterval -= Time.deltaTime;
+			} else {
+				this.checkInterval = 1f;
+				if (!this.setEraserFlg) {
+					MainObjectEraser[] array = UnityEngine.Object.FindObjectsOfType (typeof(MainObjectEraser)) as MainObjectEraser[];
+					if (array.Length >= 2) {
+						// Orders the erasers by player number. This assumes exactly two erasers
+						// exist.
+						if (array [0].GetPlayerNo () == 0) {
+							this.mEraser [0] = array [0];
+							this.mEraser [1] = array [1];
+						} else {
+							this.mEraser [0] = array [1];
+							this.mEraser [1] = array [0];
+						}
+						this.mEraser [0].ShowTrailEffect (false);
+						this.mEraser [1].ShowTrailEffect (false);
+						this.setEraserFlg = true;
+					}
+				}
+				if (!this.setObjectFlg) {
+					MainObjectBasePhoton[] array2 = UnityEngine.Object.FindObjectsOfType (typeof(MainObjectBasePhoton)) as MainObjectBasePhoton[];
+					if (array2.Length >= 1) {
+						this.mObject = new MainObjectBasePhoton[array2.Length];
+						// Replaces the spawned list with whatever was found, so the order follows
+						// FindObjectsOfType on each client.
+						this.mObject = array2;
+						this.setObjectFlg = true;
+					}
+				}
+				if (this.setEraserFlg && this.setObjectFlg) {
+					// Each client sends this once, when its own search completes.
+					this.photonView.RPC ("ReadyObj_RPC", PhotonTargets.AllViaServer, new object[0]);
+				}
+			}
+		}
+	}
+
+	[PunRPC]
+	private void ReadyObj_RPC ()
+	{
+		this.readyObjOkFlg = true;
+	}
+
+	public void ReadyStart ()
+	{
+		this.photonView.RPC ("ReadyStart_RPC", PhotonTargets.AllViaServer, new object[0]);
+	}
+
+	[PunRPC]
+	private void ReadyStart_RPC ()
+	{
+		// Each client's ReadyStart reaches everyone, so the count reaches 2 once both clients have
+		// called it. EraserCreate resets the count.
+		this.checkReadyCount++;
+		if (this.checkReadyCount >= 2) {
+			this.readyStartOkFlg = true;
+		}
+	}
+
+	public MainObjectEraser[] GetEraser ()
+	{
+		return this.mEraser;
+	}
+
+	public MainObjectBasePhoton[] GetObject ()
+	{
+		return this.mObject;
+	}
+
+	public bool readyObjOkFlg;
+
+	public bool readyStartOkFlg;
+
+	public float checkInterval = 1f;
+
+	private int checkReadyCount;
+
+	private MainObjectEraser[] mEraser;
+
+	private MainObjectBasePhoton[] mObject;
+
+	public bool checkStartFlg;
+
+	public bool setEraserFlg;
+
+	public bool setObjectFlg;
+
+	public string[] mCreateSmallObjPrefName;
+
+	public string[] mCreateBigObjPrefName;
+}
