@@ -322,4 +322,8 @@ public class Define : MonoBehaviour
     /// </summary>
     public const string JALNEREL_APPLI_VERSION_CODE = "1";
 
+    public enum SINGLE_MODE { NORMAL, ENDLESS }	// SINGLE_MODE_FLG の値
+    public enum PLAYER { ONE, TWO, THREE, FOUR, NUM }
+    public enum BATTLE { CPU, PLAYER }	// DEFINE_BATTLE の値
+
 }

@@ -244,7 +244,7 @@ public class MainObjectEraser : StateBaseClassPhoton
 
 			// Material index 0 is used for the local player's own piece and index 1 for an
 			// opponent's. Each mChangeColorMaterial array needs at least two entries.
-			if (playerNum == OnlineState.GetMyPlayerNum())
+			if (playerNum == (int)OnlineState.GetMyPlayerNum())
 			{
 				for (int i = 0; i < mChangeColorObject1.Length; i++)
 				{
@@ -396,7 +396,7 @@ public class MainObjectEraser : StateBaseClassPhoton
 		SingletonCustom<AudioManager>.Instance.SePlay(AudioManager.SE_INDEX.ERASER_APPER);
 
 		//登場したら落下エフェクト
-		if(playerNum == OnlineState.GetMyPlayerNum())//自分
+		if(playerNum == (int)OnlineState.GetMyPlayerNum())//自分
 		{
 			mTurnEffect.startColor = mPlayerColor[(int)PlayerManager.PLAYER_NUM.PLAYER1];
 			mDeathEffect.startColor = mPlayerColor[(int)PlayerManager.PLAYER_NUM.PLAYER1];

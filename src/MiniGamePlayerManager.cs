@@ -22,6 +22,8 @@ public class MiniGamePlayerManager : SingletonCustom<MiniGamePlayerManager>
 		PLAYER_2,
 		PLAYER_3,
 		PLAYER_4,
+		MY = PLAYER_1,
+		ENEMY = PLAYER_2,
 	}
 
 	//====================

@@ -59,7 +59,7 @@ public class OnlineSetProfileList : UIBehaviour, IInfiniteScrollSetup
 
     public void SetListType(OnlineProfileList.LIST_TYPE type, OnlineProfileUser onlineProfileUser)
     {
-        if (type == OnlineProfileList.LIST_TYPE.PLACE)
+        if (type == OnlineProfileList.LIST_TYPE.ADDRESS)
         {
             profName = OnlineUserData.AddressList;
             profNameSort = OnlineUserData.AddressList;

@@ -121,23 +121,23 @@ public class OnlineState : MonoBehaviour
 			this.streak = int.Parse (_arrayData [9]);
 			// When the trailing counts are absent, fixed defaults are used so shorter profiles
 			// still parse.
-			if (_arrayData.Length > 11) {
-				this.maxEraserNo = int.Parse (_arrayData [11]);
+			if (_arrayData.Length > 10) {
+				this.maxEraserNo = int.Parse (_arrayData [10]);
 			} else {
 				this.maxEraserNo = 26;
 			}
-			if (_arrayData.Length > 12) {
-				this.maxStageNo = int.Parse (_arrayData [12]);
+			if (_arrayData.Length > 11) {
+				this.maxStageNo = int.Parse (_arrayData [11]);
 			} else {
 				this.maxStageNo = 23;
 			}
-			if (_arrayData.Length > 13) {
-				this.maxSmallObjectNo = int.Parse (_arrayData [13]);
+			if (_arrayData.Length > 12) {
+				this.maxSmallObjectNo = int.Parse (_arrayData [12]);
 			} else {
 				this.maxSmallObjectNo = 21;
 			}
-			if (_arrayData.Length > 14) {
-				this.maxBigObjectNo = int.Parse (_arrayData [14]);
+			if (_arrayData.Length > 13) {
+				this.maxBigObjectNo = int.Parse (_arrayData [13]);
 			} else {
 				this.maxBigObjectNo = 3;
 			}

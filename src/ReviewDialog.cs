@@ -46,7 +46,7 @@ public class ReviewDialog : MonoBehaviour
 			return;
 		}
 
-		if (TitleBattleConnect.matchKind != DROP_BATTLE.ONLINE)
+		if (TitleBattleConnect.matchKind != TitleBattleConnect.MATCH_KIND.QUICK)
 		{
 			return;
 		}

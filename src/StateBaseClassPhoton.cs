@@ -70,6 +70,7 @@ public abstract class StateBaseClassPhoton : Photon.PunBehaviour
 	//-----------
 	public static void SetPauseFlg(PAUSE_LEVEL _level)
 	{
+		mPauseFlg = _level;
 	}
 	
 	/**

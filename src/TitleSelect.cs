@@ -87,7 +87,7 @@ public class TitleSelect : StateBaseClass
 			// other result counts as allowed.
 			NiftyNetwork.Instance.CallServer(( _data ) =>
 			{
-				if( _data.result == NiftyNetwork.RESULT.FAILED )
+				if( _data.result == NiftyNetwork.RESULT.FALSE )
 				{
 					Debug.Log( "通信失敗" );
 				}

@@ -1,0 +1,88 @@
+// The host program: plays Unity's part. It loads the first scene (Scene_Loading, which loads "Scene_Main"),
+// runs frames of 1/60 s and reads one command a line from SCRIPT or standard input.
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using System.IO;
+using System.Text;
+using UnityEngine;
+using UnityEngine.UI;
+
+namespace Host
+{
+    public static class Program
+    {
+        public const float FrameTime = 1f / 60f;
+
+        const string Usage = "usage: Host [--data DIR] [--relay HOST:PORT] [--ncmb FILE] [--offline] [SCRIPT]";
+
+        public static int Main(string[] args)
+        {
+            Console.OutputEncoding = Encoding.UTF8;
+            string data = "data", relay = null, ncmb = null, script = null;
+            bool offline = false;
+            for (int i = 0; i < args.Length; i++)
+            {
+                string a = args[i];
+                if ((a == "--data" || a == "--relay" || a == "--ncmb") && i + 1 >= args.Length) { Console.Error.WriteLine(Usage); return 2; }
+                if (a == "--data") data = args[++i];
+                else if (a == "--relay") relay = args[++i];
+                else if (a == "--ncmb") ncmb = args[++i];
+                else if (a == "--offline") offline = true;
+                else if (a.StartsWith("--")) { Console.Error.WriteLine(Usage); return 2; }
+                else script = a;
+            }
+
+            Directory.CreateDirectory(data);
+            EngineHost.DataPath = Path.GetFullPath(data);
+            if (relay != null)
+            {
+                int colon = relay.LastIndexOf(':');
+                if (colon < 0) { Console.Error.WriteLine(Usage); return 2; }
+                PhotonNetwork.RelayHost = relay.Substring(0, colon);
+                PhotonNetwork.RelayPort = int.Parse(relay.Substring(colon + 1), CultureInfo.InvariantCulture);
+            }
+            if (ncmb != null) NCMB.NCMBSettings.StorePath = Path.GetFullPath(ncmb);
+            if (offline) Application.internetReachability = NetworkReachability.NotReachable;
+
+            TextReader input = script != null ? new StreamReader(script, Encoding.UTF8) : Console.In;
+            Start();
+            Run(input);
+            Stop();
+            return 0;
+        }
+
+        /// <summary>Registers the scenes and loads the first one, as the player starts the game.</summary>
+        public static void Start()
+        {
+            EngineHost.SceneBuilders["Scene_Loading"] = () => SceneKit.Make<Scene_Loading>("Scene_Loading");
+            EngineHost.SceneBuilders["Scene_Main"] = MainScene.Build;
+            EngineHost.LoadScene("Scene_Loading");
+        }
+
+        /// <summary>Quits as the player leaving the game: the saved data is written.</summary>
+        public static void Stop()
+        {
+            PlayerPrefs.Save();
+        }
+
+        /// <summary>Runs the commands of input until its end, `quit` or Application.Quit.</summary>
+        public static void Run(TextReader input)
+        {
+            string line;
+            while (!EngineHost.QuitRequested && (line = input.ReadLine()) != null)
+            {
+                line = line.Trim();
+                if (line.Length == 0 || line.StartsWith("#")) continue;
+                Console.Out.WriteLine("> " + line);
+                if (!Commands.Do(line)) break;
+            }
+        }
+
+        /// <summary>n frames of 1/60 s (stops early when the game quits).</summary>
+        public static void Frames(int n)
+        {
+            for (int i = 0; i < n && !EngineHost.QuitRequested; i++) EngineHost.Step(FrameTime);
+        }
+    }
+}

@@ -1,0 +1,44 @@
+// Stand-in for the ad SDKs' asynchronous answers: a MonoBehaviour of its own that delivers their events on a later frame.
+using System;
+using System.Collections.Generic;
+using UnityEngine;
+
+internal class AdsPump : MonoBehaviour
+{
+	static AdsPump instance;
+	static int lateUpdates;
+	static readonly List<KeyValuePair<int, Action>> queue = new List<KeyValuePair<int, Action>>();
+
+	/// <summary>Runs work in the Update of a frame later than the current one.</summary>
+	internal static void Later(Action work)
+	{
+		if (instance == null)
+		{
+			GameObject go = new GameObject("AdsPump");
+			DontDestroyOnLoad(go);
+			instance = go.AddComponent<AdsPump>();
+		}
+		queue.Add(new KeyValuePair<int, Action>(lateUpdates, work));
+	}
+
+	void Update()
+	{
+		List<KeyValuePair<int, Action>> due = queue.FindAll(i => i.Key < lateUpdates);
+		queue.RemoveAll(i => i.Key < lateUpdates);
+		foreach (KeyValuePair<int, Action> item in due)
+		{
+			try { item.Value(); }
+			catch (Exception e) { Debug.LogError(e.ToString()); }
+		}
+	}
+
+	void LateUpdate()
+	{
+		lateUpdates++;
+	}
+
+	void OnDestroy()
+	{
+		if (ReferenceEquals(instance, this)) queue.Clear();
+	}
+}

@@ -1,0 +1,78 @@
+// Stand-in for the Playphone MSports Unity plug-in: reports itself not available (unless MSportsUnity.Available is set) and prints each call.
+using UnityEngine;
+
+namespace Playphone.MSports
+{
+	public enum MSportsEnvironment
+	{
+		Sandbox,
+		Production,
+	}
+
+	public interface IMSportsDelegate
+	{
+		void MSportsPlay();
+		void MSportsShown();
+		void MSportsHidden();
+		void MSportsPostScore();
+		void MSportsError(string message);
+	}
+
+	public interface IMSportsPvpDelegate
+	{
+		void MSportsStartPvpMatch(string matchId);
+	}
+
+	public static class MSportsUnity
+	{
+		/// <summary>Whether the MSports service is there (default false: it is not).</summary>
+		public static bool Available = false;
+
+		static IMSportsDelegate mainDelegate;
+		static IMSportsPvpDelegate pvpDelegate;
+		static bool initialized;
+
+		public static void SetDelegate(IMSportsDelegate d)
+		{
+			mainDelegate = d;
+		}
+
+		public static void SetPvpDelegate(IMSportsPvpDelegate d)
+		{
+			pvpDelegate = d;
+		}
+
+		public static bool IsAvailable(string appId, MSportsEnvironment environment)
+		{
+			Debug.Log("[MSports] is available (" + environment + "): " + Available);
+			return Available;
+		}
+
+		public static void Init(string appId, string secret, MSportsEnvironment environment)
+		{
+			initialized = Available;
+			Debug.Log("[MSports] init (" + environment + ")" + (Available ? "" : ": not available"));
+		}
+
+		public static void Show()
+		{
+			Debug.Log("[MSports] show" + (initialized ? "" : ": not available, nothing shown"));
+		}
+
+		public static void PostScore(double score)
+		{
+			Debug.Log("[MSports] post score " + score + (initialized ? "" : ": not available, not posted"));
+		}
+
+		public static void GameStarted()
+		{
+			Debug.Log("[MSports] game started");
+		}
+
+		public static void DeInit()
+		{
+			initialized = false;
+			Debug.Log("[MSports] deinit");
+		}
+	}
+}

@@ -1,0 +1,37 @@
+// Stand-in for PUN's PhotonPlayer: one player of the room (ID, master flag, local flag, nickname).
+public class PhotonPlayer
+{
+	int id;
+	readonly bool local;
+	string nickName = "";
+
+	internal PhotonPlayer(int id, bool isLocal, string nickName)
+	{
+		this.id = id;
+		this.local = isLocal;
+		this.nickName = nickName ?? "";
+	}
+
+	public int ID { get { return id; } }
+
+	public bool isLocal { get { return local; } }
+
+	public bool isMasterClient { get { return PhotonNetwork.inRoom && PhotonNetwork.MasterId == id; } }
+
+	public string NickName
+	{
+		get { return nickName; }
+		set
+		{
+			if (!local) return;
+			nickName = value ?? "";
+			PhotonNetwork.SendNick(nickName);
+		}
+	}
+
+	internal void SetId(int newId) { id = newId; }
+
+	internal void SetNickFromServer(string nick) { nickName = nick ?? ""; }
+
+	public override string ToString() { return "#" + id.ToString("00") + " '" + nickName + "'"; }
+}

@@ -1,0 +1,325 @@
+// Stand-in for Photon's game server: a TCP relay on loopback with rooms of at most two players (wire format: stubs/Photon/PhotonWire.cs).
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Net;
+using System.Net.Sockets;
+using System.Threading;
+
+namespace PhotonServer
+{
+	public static class Program
+	{
+		// Operations from the clients and messages to them (the same numbers as stubs/Photon/PhotonWire.cs).
+		const byte OpHello = 1, OpJoinRandom = 2, OpJoinOrCreate = 3, OpCreate = 4, OpLeave = 5,
+			OpSetRoomProps = 6, OpSetNick = 7, OpEvent = 10;
+		const byte MsgWelcome = 101, MsgJoined = 102, MsgOpFailed = 103, MsgLeft = 105, MsgEvent = 110,
+			MsgPlayerJoined = 120, MsgPlayerLeft = 121, MsgRoomProps = 122, MsgNick = 123;
+		const byte TargetOthers = 0, TargetAll = 1, TargetMaster = 2;
+		const byte CleanupNone = 0, CleanupViews = 1, CleanupAll = 2;
+
+		// Photon's error codes for the failed operations.
+		const short GameDoesNotExist = 32758, NoRandomMatchFound = 32760, GameClosed = 32764, GameFull = 32765, GameIdAlreadyExists = 32766;
+
+		const int MaxPlayersPerRoom = 2;
+
+		class Client
+		{
+			public TcpClient Tcp;
+			public NetworkStream Stream;
+			public string Version = "";
+			public Room Room;
+			public int Id = -1;
+			public string Nick = "";
+
+			public void Send(byte[] body)
+			{
+				try
+				{
+					byte[] f = new byte[body.Length + 4];
+					BitConverter.GetBytes(body.Length).CopyTo(f, 0);
+					body.CopyTo(f, 4);
+					Stream.Write(f, 0, f.Length);
+				}
+				catch (Exception)
+				{
+					// Its reader thread notices the closed socket and takes it out of the room.
+				}
+			}
+		}
+
+		class Buffered
+		{
+			public int Sender;
+			public int[] ViewIds;
+			public byte[] Payload;
+		}
+
+		class Room
+		{
+			public string Version, Name;
+			public int MaxPlayers;
+			public bool Open, Visible;
+			public int NextId = 1;
+			public int MasterId;
+			public readonly List<Client> Players = new List<Client>();
+			public readonly List<Buffered> Buffer = new List<Buffered>();
+		}
+
+		static readonly object gate = new object();
+		static readonly List<Room> rooms = new List<Room>();
+
+		public static int Main(string[] args)
+		{
+			string host = "127.0.0.1";
+			int port = 5055;
+			for (int i = 0; i < args.Length; i++)
+			{
+				if (args[i] == "--host" && i + 1 < args.Length) host = args[++i];
+				else if (args[i] == "--port" && i + 1 < args.Length) port = int.Parse(args[++i]);
+				else
+				{
+					Console.Error.WriteLine("usage: PhotonServer [--host 127.0.0.1] [--port 5055]");
+					return 2;
+				}
+			}
+			TcpListener listener = new TcpListener(IPAddress.Parse(host), port);
+			listener.Start();
+			Console.WriteLine("Photon relay listening on " + host + ":" + port);
+			while (true)
+			{
+				TcpClient tcp = listener.AcceptTcpClient();
+				tcp.NoDelay = true;
+				Client c = new Client { Tcp = tcp, Stream = tcp.GetStream() };
+				Thread t = new Thread(delegate () { Serve(c); });
+				t.IsBackground = true;
+				t.Start();
+			}
+		}
+
+		static void Serve(Client c)
+		{
+			try
+			{
+				while (true)
+				{
+					byte[] body = ReadFrame(c.Stream);
+					if (body == null) break;
+					lock (gate) Handle(c, new BinaryReader(new MemoryStream(body)));
+				}
+			}
+			catch (Exception)
+			{
+			}
+			lock (gate)
+			{
+				if (c.Room != null) Leave(c, false);
+			}
+			c.Tcp.Close();
+		}
+
+		static byte[] ReadFrame(Stream s)
+		{
+			byte[] head = ReadExact(s, 4);
+			if (head == null) return null;
+			int len = BitConverter.ToInt32(head, 0);
+			if (len < 1) return null;
+			return ReadExact(s, len);
+		}
+
+		static byte[] ReadExact(Stream s, int n)
+		{
+			byte[] buf = new byte[n];
+			int got = 0;
+			while (got < n)
+			{
+				int r = s.Read(buf, got, n - got);
+				if (r <= 0) return null;
+				got += r;
+			}
+			return buf;
+		}
+
+		static byte[] Message(Action<BinaryWriter> write)
+		{
+			MemoryStream ms = new MemoryStream();
+			BinaryWriter w = new BinaryWriter(ms);
+			write(w);
+			w.Flush();
+			return ms.ToArray();
+		}
+
+		static void Handle(Client c, BinaryReader r)
+		{
+			byte op = r.ReadByte();
+			switch (op)
+			{
+				case OpHello:
+					c.Version = r.ReadString();
+					c.Send(new byte[] { MsgWelcome });
+					break;
+				case OpJoinRandom:
+					{
+						c.Nick = r.ReadString();
+						if (c.Room != null) { Fail(c, op, GameDoesNotExist, "Already in a room."); break; }
+						Room found = null;
+						foreach (Room room in rooms)
+						{
+							if (room.Version == c.Version && room.Open && room.Visible && room.Players.Count < room.MaxPlayers) { found = room; break; }
+						}
+						if (found == null) Fail(c, op, NoRandomMatchFound, "No match found");
+						else Join(c, found, false);
+					}
+					break;
+				case OpJoinOrCreate:
+				case OpCreate:
+					{
+						string name = r.ReadString();
+						int max = r.ReadInt32();
+						bool visible = r.ReadBoolean();
+						bool open = r.ReadBoolean();
+						c.Nick = r.ReadString();
+						if (c.Room != null) { Fail(c, op, GameDoesNotExist, "Already in a room."); break; }
+						if (name == "") name = Guid.NewGuid().ToString();
+						Room room = FindRoom(c.Version, name);
+						if (room != null)
+						{
+							if (op == OpCreate) Fail(c, op, GameIdAlreadyExists, "A game with the specified id already exist.");
+							else if (!room.Open) Fail(c, op, GameClosed, "Game closed");
+							else if (room.Players.Count >= room.MaxPlayers) Fail(c, op, GameFull, "Game full");
+							else Join(c, room, false);
+							break;
+						}
+						room = new Room
+						{
+							Version = c.Version,
+							Name = name,
+							MaxPlayers = max <= 0 || max > MaxPlayersPerRoom ? MaxPlayersPerRoom : max,
+							Open = open,
+							Visible = visible,
+						};
+						rooms.Add(room);
+						Join(c, room, true);
+					}
+					break;
+				case OpLeave:
+					if (c.Room != null) Leave(c, true);
+					break;
+				case OpSetRoomProps:
+					{
+						bool open = r.ReadBoolean();
+						bool visible = r.ReadBoolean();
+						Room room = c.Room;
+						if (room == null) break;
+						room.Open = open;
+						room.Visible = visible;
+						byte[] m = Message(delegate (BinaryWriter w) { w.Write(MsgRoomProps); w.Write(open); w.Write(visible); });
+						foreach (Client p in room.Players) if (p != c) p.Send(m);
+					}
+					break;
+				case OpSetNick:
+					{
+						c.Nick = r.ReadString();
+						if (c.Room == null) break;
+						byte[] m = Message(delegate (BinaryWriter w) { w.Write(MsgNick); w.Write(c.Id); w.Write(c.Nick); });
+						foreach (Client p in c.Room.Players) if (p != c) p.Send(m);
+					}
+					break;
+				case OpEvent:
+					{
+						byte target = r.ReadByte();
+						bool buffered = r.ReadBoolean();
+						byte cleanup = r.ReadByte();
+						int[] viewIds = new int[r.ReadInt32()];
+						for (int i = 0; i < viewIds.Length; i++) viewIds[i] = r.ReadInt32();
+						byte[] payload = r.ReadBytes(r.ReadInt32());
+						Room room = c.Room;
+						if (room == null) break;
+						if (cleanup == CleanupAll) room.Buffer.Clear();
+						else if (cleanup == CleanupViews)
+						{
+							room.Buffer.RemoveAll(b => Array.Exists(b.ViewIds, id => Array.IndexOf(viewIds, id) >= 0));
+						}
+						if (buffered) room.Buffer.Add(new Buffered { Sender = c.Id, ViewIds = viewIds, Payload = payload });
+						byte[] m = EventMessage(c.Id, payload);
+						foreach (Client p in room.Players)
+						{
+							if (target == TargetOthers && p == c) continue;
+							if (target == TargetMaster && p.Id != room.MasterId) continue;
+							p.Send(m);
+						}
+					}
+					break;
+			}
+		}
+
+		static byte[] EventMessage(int sender, byte[] payload)
+		{
+			return Message(delegate (BinaryWriter w) { w.Write(MsgEvent); w.Write(sender); w.Write(payload.Length); w.Write(payload); });
+		}
+
+		static Room FindRoom(string version, string name)
+		{
+			foreach (Room room in rooms) if (room.Version == version && room.Name == name) return room;
+			return null;
+		}
+
+		static void Fail(Client c, byte op, short code, string text)
+		{
+			c.Send(Message(delegate (BinaryWriter w) { w.Write(MsgOpFailed); w.Write(op); w.Write(code); w.Write(text); }));
+		}
+
+		// The joiner gets the room, then what was buffered in it (instantiations, buffered RPCs); the other player is told.
+		static void Join(Client c, Room room, bool created)
+		{
+			c.Room = room;
+			c.Id = room.NextId++;
+			room.Players.Add(c);
+			if (room.Players.Count == 1) room.MasterId = c.Id;
+			Console.WriteLine("Room '" + room.Name + "': player " + c.Id + " '" + c.Nick + "' joined (" + room.Players.Count + "/" + room.MaxPlayers + ")");
+			c.Send(Message(delegate (BinaryWriter w)
+			{
+				w.Write(MsgJoined);
+				w.Write(created);
+				w.Write(room.Name);
+				w.Write(room.MaxPlayers);
+				w.Write(room.Open);
+				w.Write(room.Visible);
+				w.Write(c.Id);
+				w.Write(room.MasterId);
+				w.Write(room.Players.Count);
+				foreach (Client p in room.Players) { w.Write(p.Id); w.Write(p.Nick); }
+			}));
+			foreach (Buffered b in room.Buffer) c.Send(EventMessage(b.Sender, b.Payload));
+			byte[] m = Message(delegate (BinaryWriter w) { w.Write(MsgPlayerJoined); w.Write(c.Id); w.Write(c.Nick); });
+			foreach (Client p in room.Players) if (p != c) p.Send(m);
+		}
+
+		// The leaver's buffered events go; the lowest remaining ID becomes master; the others are told.
+		static void Leave(Client c, bool reply)
+		{
+			Room room = c.Room;
+			room.Players.Remove(c);
+			room.Buffer.RemoveAll(b => b.Sender == c.Id);
+			c.Room = null;
+			Console.WriteLine("Room '" + room.Name + "': player " + c.Id + " left (" + room.Players.Count + "/" + room.MaxPlayers + ")");
+			if (room.Players.Count == 0)
+			{
+				rooms.Remove(room);
+			}
+			else
+			{
+				if (room.MasterId == c.Id)
+				{
+					int master = int.MaxValue;
+					foreach (Client p in room.Players) master = Math.Min(master, p.Id);
+					room.MasterId = master;
+				}
+				byte[] m = Message(delegate (BinaryWriter w) { w.Write(MsgPlayerLeft); w.Write(c.Id); w.Write(room.MasterId); });
+				foreach (Client p in room.Players) p.Send(m);
+			}
+			c.Id = -1;
+			if (reply) c.Send(new byte[] { MsgLeft });
+		}
+	}
+}
