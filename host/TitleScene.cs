@@ -108,8 +108,9 @@ namespace Host
             boy.group = gender;
             girl.group = gender;
             boy.isOn = true;
-            // The title pickers (OnlineAchieveList) are not built: these buttons show the chosen titles only.
-            Button achieve1 = Make<Button>("Achieve1", w), achieve2 = Make<Button>("Achieve2", w), link = Make<Button>("AchieveLink", w);
+            Button achieve1 = Btn("Achieve1", w, () => user.ShowAchieveList(0));
+            Button achieve2 = Btn("Achieve2", w, () => user.ShowAchieveList(1));
+            Button link = Btn("AchieveLink", w, () => user.ShowList((int)OnlineProfileList.LIST_TYPE.ACHIEVELINK));
             Text achieve1Text = Txt("Text", achieve1.transform), achieve2Text = Txt("Text", achieve2.transform), linkText = Txt("Text", link.transform);
             OnlineEditableDialog editable = Make<OnlineEditableDialog>("EditableDialog", w);
             GameObject frame = Obj("Frame", editable.transform, false);
@@ -118,7 +119,8 @@ namespace Host
                 "no_text", Txt("NoText", frame.transform));
             Fields(user, "mTitleProfile", profile, "textName", name, "toggleBoy", boy, "toggleGirl", girl, "textAge", age,
                 "textAchieve1", achieve1Text, "textAchieve2", achieve2Text, "textAchieveLink", linkText,
-                "listParent", Obj("ListParent", w));
+                "listParent", Obj("ListParent", w),
+                "onlineAchieveList", ProfilePickers.AchieveListPrefab(), "onlineProfileList", ProfilePickers.ProfileListPrefab());
             Fields(profile, "mOnlineProfileUser", user, "name", name, "boy", boy, "girl", girl, "age", age,
                 "achieve1", achieve1, "achieve1_Text", achieve1Text, "achieve2", achieve2, "achieve2_Text", achieve2Text,
                 "achieveLink", link, "achieveLink_Text", linkText,
