@@ -81,7 +81,14 @@ namespace UnityEngine
             return null;
         }
         public static T FindObjectOfType<T>() where T : Object { return (T)FindObjectOfType(typeof(T)); }
-        public static Object[] FindObjectsOfType(Type type) { return Engine.FindActive(type).ToArray(); }
+        public static Object[] FindObjectsOfType(Type type)
+        {
+            // An array of the type asked for, so that callers may cast it (`as T[]`).
+            var found = Engine.FindActive(type);
+            var array = (Object[])Array.CreateInstance(type, found.Count);
+            found.CopyTo(array);
+            return array;
+        }
         public static T[] FindObjectsOfType<T>() where T : Object { return Engine.FindActive(typeof(T)).ConvertAll(o => (T)o).ToArray(); }
     }
 }
