@@ -150,7 +150,8 @@ namespace Host
             for (int p = 0; p < 4; p++)
             {
                 Transform row = Obj("Player" + (p + 1), stock).transform;
-                stocks[p] = Many(5, i => Sprite("Stock" + i, row, "stock_icon").gameObject);
+                // Only the first of each row is on at the start (MainEraserManager shows the others as stock grows).
+                stocks[p] = Many(5, i => Sprite("Stock" + i, row, "stock_icon", i == 0).gameObject);
             }
             m.mStockEraserObj0 = stocks[0];
             m.mStockEraserObj1 = stocks[1];
@@ -183,6 +184,7 @@ namespace Host
         {
             StrikeCutIn strike = Make<StrikeCutIn>("StrikeCutIn", root);
             strike.mCutInText = Ctl("StrikeText", strike.transform, "strike");
+            strike.mCutInText.transform.localScale = new Vector3(0f, 0f, 1f);
             strike.mApperEffect = Many((int)Define.AREA_NUM, i => Particle("ApperEffect" + i, strike.transform));
             DirectionDeleteEffect delete = Make<DirectionDeleteEffect>("DirectionDeleteEffect", root);
             delete.mDeleteEffect = Many((int)Define.AREA_NUM, i => Particle("DeleteEffect" + i, delete.transform));

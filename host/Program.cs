@@ -79,10 +79,22 @@ namespace Host
             }
         }
 
-        /// <summary>n frames of 1/60 s (stops early when the game quits).</summary>
+        static readonly System.Diagnostics.Stopwatch Clock = System.Diagnostics.Stopwatch.StartNew();
+        static double nextFrameAt;
+
+        /// <summary>n frames of 1/60 s, paced at real time as the device runs them (the relay and the other
+        /// player answer in real time); stops early when the game quits.</summary>
         public static void Frames(int n)
         {
-            for (int i = 0; i < n && !EngineHost.QuitRequested; i++) EngineHost.Step(FrameTime);
+            for (int i = 0; i < n && !EngineHost.QuitRequested; i++)
+            {
+                double now = Clock.Elapsed.TotalSeconds;
+                if (nextFrameAt < now - 0.25) nextFrameAt = now;   // after a pause (reading a command) start afresh
+                nextFrameAt += FrameTime;
+                int ms = (int)((nextFrameAt - now) * 1000.0);
+                if (ms > 0) System.Threading.Thread.Sleep(ms);
+                EngineHost.Step(FrameTime);
+            }
         }
     }
 }

@@ -292,6 +292,7 @@ public class AdManager : MonoBehaviour {
 	/// <param name="_closedCallback"></param>
 	public void ShowInterstitial(Action _closedCallback = null) {
 		if(IsAdActive() == false){
+			if (_closedCallback != null) { _closedCallback(); }
 			return;
 		}
 
@@ -614,8 +615,7 @@ public class AdManager : MonoBehaviour {
 
 	private void imobileSdkAdsSpotDidClose(string value) {
 		Debug.Log("imobileSdkAdsSpotDidClose " + value);
-		// Resumes the game when the i-mobile ad closes; a failure only logs, so a failed show
-		// leaves the callback pending until the next call.
+		// Resumes the game when the i-mobile ad closes; a failure resumes it too.
 		if (instClosedCallback != null) {
 			instClosedCallback();
 			instClosedCallback = null;
@@ -626,6 +626,7 @@ public class AdManager : MonoBehaviour {
 	private void imobileSdkAdsSpotDidFail(string spotIdAndFailReason) {
 		// spotIdAndFailReasonはスポットIDと失敗理由が入ったstring型のimobileSdkAdsSpotDidFail
 		Debug.Log("imobileSdkAdsSpotDidFail " + spotIdAndFailReason);
+		if (instClosedCallback != null) { instClosedCallback(); instClosedCallback = null; }
 	}
 
 	/// <summary>

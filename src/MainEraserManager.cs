@@ -496,7 +496,8 @@ public class MainEraserManager : SingletonCustomPhoton<MainEraserManager>
 
         //----Photon通信での設定----//
         if (!initPhoton &&
-            SingletonCustomPhoton<PhotonObjManager>.Instance.readyStartOkFlg)
+            SingletonCustomPhoton<PhotonObjManager>.Instance.readyStartOkFlg &&
+            SingletonCustomPhoton<PhotonObjManager>.Instance.readyObjOkFlg)
         {
             sceneMain.Init_Photon();
 

@@ -364,12 +364,12 @@ public class MainObjectEraser : StateBaseClassPhoton
 	public void STATE_APPER(float _waitTime = 0.00f)
 	{
 		// Order matters. The first call applies the variant materials, and the second resets
-		// variant objects to NORMAL and picks the owner or opponent colour. Only player 0 with a
-		// saved colour setting of 1 or more then gets COLOR1 on top.
+		// variant objects to NORMAL and picks the owner or opponent colour. Only the local player's
+		// piece with a saved colour setting of 1 or more then gets COLOR1 on top.
 		ChangeEraserColor(true, GameSaveData.ERASER_COLOR_TYPE.NORMAL, 1);//色違い適用
 		ChangeEraserColor(false, GameSaveData.ERASER_COLOR_TYPE.NORMAL, 1);//通常色
 
-		if (mPlayerNo == 0 && PuckStatusManager.GetUseEraserColor() >= 1)
+		if (mPlayerNo == (int)OnlineState.GetMyPlayerNum() && PuckStatusManager.GetUseEraserColor() >= 1)
 		{
 			ChangeEraserColor(true, GameSaveData.ERASER_COLOR_TYPE.COLOR1, 1);
 		}

@@ -45,7 +45,7 @@ namespace GoogleMobileAds.Api
 		/// <summary>Ends a load request as a network with nothing to serve does: the failure event on a later frame.</summary>
 		internal static void Fail(object ad, Func<bool> destroyed, Func<EventHandler<AdFailedToLoadEventArgs>> handler)
 		{
-			AdsPump.Later(() =>
+			LaterFrame.Run(() =>
 			{
 				EventHandler<AdFailedToLoadEventArgs> h = handler();
 				if (!destroyed() && h != null) h(ad, new AdFailedToLoadEventArgs { Message = Message });

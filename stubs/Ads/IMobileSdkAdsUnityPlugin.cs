@@ -30,7 +30,7 @@ public static class IMobileSdkAdsUnityPlugin
 
 	static void Fail(string spotId, string reason)
 	{
-		AdsPump.Later(() =>
+		LaterFrame.Run(() =>
 		{
 			foreach (string name in observers.ToArray())
 			{

@@ -12,7 +12,7 @@ namespace TapjoyUnity
 		/// <summary>Asks for a connection; it fails on a later frame, as with no network.</summary>
 		public static void Connect()
 		{
-			AdsPump.Later(() =>
+			LaterFrame.Run(() =>
 			{
 				Action failure = OnConnectFailure;
 				if (failure != null) failure();

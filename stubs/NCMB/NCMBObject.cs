@@ -61,7 +61,7 @@ namespace NCMB
 		/// comes on a later frame, with an NCMBException when the store cannot be read or the row is gone.</summary>
 		public void SaveAsync(NCMBCallback callback)
 		{
-			NCMBPump.Later(() =>
+			UnityEngine.LaterFrame.Run(() =>
 			{
 				NCMBException error = null;
 				try { Save(); }

@@ -65,7 +65,7 @@ namespace NCMB
 			Func<Dictionary<string, object>, bool>[] where = conditions.ToArray();
 			KeyValuePair<string, bool>[] order = orders.ToArray();
 			int skip = Skip, limit = Limit;
-			NCMBPump.Later(() =>
+			UnityEngine.LaterFrame.Run(() =>
 			{
 				List<T> found = null;
 				NCMBException error = null;
@@ -84,7 +84,7 @@ namespace NCMB
 		public void CountAsync(NCMBCountCallback callback)
 		{
 			Func<Dictionary<string, object>, bool>[] where = conditions.ToArray();
-			NCMBPump.Later(() =>
+			UnityEngine.LaterFrame.Run(() =>
 			{
 				int count = 0;
 				NCMBException error = null;

@@ -4,56 +4,8 @@ using System.Collections.Generic;
 using System.IO;
 using UnityEngine;
 
-// A frame on the socket: int32 length, then the body (first byte: the operation code).
-// Client to relay: Hello(version), JoinRandom(nick), JoinOrCreate(name, max, visible, open, nick),
-// Create(name, max, visible, open, nick), Leave, SetRoomProps(open, visible), SetNick(nick),
-// Event(target, buffered, cleanup, viewIds, payload).
-// Relay to client: Welcome, Joined(...), OpFailed(op, code, msg), Left, Event(sender, payload),
-// PlayerJoined(id, nick), PlayerLeft(id, masterId), RoomProps(open, visible), Nick(id, nick).
-internal static class PhotonWire
+internal static partial class PhotonWire
 {
-	public const byte OpHello = 1, OpJoinRandom = 2, OpJoinOrCreate = 3, OpCreate = 4, OpLeave = 5,
-		OpSetRoomProps = 6, OpSetNick = 7, OpEvent = 10;
-	public const byte MsgWelcome = 101, MsgJoined = 102, MsgOpFailed = 103, MsgLeft = 105, MsgEvent = 110,
-		MsgPlayerJoined = 120, MsgPlayerLeft = 121, MsgRoomProps = 122, MsgNick = 123;
-
-	// Event targets and buffer clean-up, as the relay reads them.
-	public const byte TargetOthers = 0, TargetAll = 1, TargetMaster = 2;
-	public const byte CleanupNone = 0, CleanupViews = 1, CleanupAll = 2;
-
-	// Payload kinds (read by the clients only).
-	public const byte EvInstantiate = 1, EvRpc = 2, EvSerialize = 3, EvDestroy = 4, EvDestroyAll = 5;
-
-	public static byte[] ReadFrame(Stream s)
-	{
-		byte[] head = ReadExact(s, 4);
-		if (head == null) return null;
-		int len = BitConverter.ToInt32(head, 0);
-		if (len < 1) return null;
-		return ReadExact(s, len);
-	}
-
-	static byte[] ReadExact(Stream s, int n)
-	{
-		byte[] buf = new byte[n];
-		int got = 0;
-		while (got < n)
-		{
-			int r = s.Read(buf, got, n - got);
-			if (r <= 0) return null;
-			got += r;
-		}
-		return buf;
-	}
-
-	public static byte[] Frame(byte[] body)
-	{
-		byte[] f = new byte[body.Length + 4];
-		BitConverter.GetBytes(body.Length).CopyTo(f, 0);
-		body.CopyTo(f, 4);
-		return f;
-	}
-
 	// Tagged values: int, float, bool, string, byte, Vector3, Quaternion and arrays of these (or of object).
 	const byte TNull = 0, TInt = 1, TFloat = 2, TBool = 3, TString = 4, TByte = 5, TVector3 = 6, TQuaternion = 7,
 		TArray = 8, TObject = 9;

@@ -5,19 +5,12 @@ using System.IO;
 using System.Net;
 using System.Net.Sockets;
 using System.Threading;
+using static PhotonWire;
 
 namespace PhotonServer
 {
 	public static class Program
 	{
-		// Operations from the clients and messages to them (the same numbers as stubs/Photon/PhotonWire.cs).
-		const byte OpHello = 1, OpJoinRandom = 2, OpJoinOrCreate = 3, OpCreate = 4, OpLeave = 5,
-			OpSetRoomProps = 6, OpSetNick = 7, OpEvent = 10;
-		const byte MsgWelcome = 101, MsgJoined = 102, MsgOpFailed = 103, MsgLeft = 105, MsgEvent = 110,
-			MsgPlayerJoined = 120, MsgPlayerLeft = 121, MsgRoomProps = 122, MsgNick = 123;
-		const byte TargetOthers = 0, TargetAll = 1, TargetMaster = 2;
-		const byte CleanupNone = 0, CleanupViews = 1, CleanupAll = 2;
-
 		// Photon's error codes for the failed operations.
 		const short GameDoesNotExist = 32758, NoRandomMatchFound = 32760, GameClosed = 32764, GameFull = 32765, GameIdAlreadyExists = 32766;
 
@@ -36,9 +29,7 @@ namespace PhotonServer
 			{
 				try
 				{
-					byte[] f = new byte[body.Length + 4];
-					BitConverter.GetBytes(body.Length).CopyTo(f, 0);
-					body.CopyTo(f, 4);
+					byte[] f = Frame(body);
 					Stream.Write(f, 0, f.Length);
 				}
 				catch (Exception)
@@ -116,28 +107,6 @@ namespace PhotonServer
 				if (c.Room != null) Leave(c, false);
 			}
 			c.Tcp.Close();
-		}
-
-		static byte[] ReadFrame(Stream s)
-		{
-			byte[] head = ReadExact(s, 4);
-			if (head == null) return null;
-			int len = BitConverter.ToInt32(head, 0);
-			if (len < 1) return null;
-			return ReadExact(s, len);
-		}
-
-		static byte[] ReadExact(Stream s, int n)
-		{
-			byte[] buf = new byte[n];
-			int got = 0;
-			while (got < n)
-			{
-				int r = s.Read(buf, got, n - got);
-				if (r <= 0) return null;
-				got += r;
-			}
-			return buf;
 		}
 
 		static byte[] Message(Action<BinaryWriter> write)

@@ -1,24 +1,23 @@
-// Stand-in for NCMB's asynchronous delivery: a MonoBehaviour of its own that runs queued work and callbacks on a later frame.
+// Part of the engine stand-in, for the service stand-ins (NCMB, ads): a MonoBehaviour of its own that runs their asynchronous answers on a later frame.
 using System;
 using System.Collections.Generic;
-using UnityEngine;
 
-namespace NCMB
+namespace UnityEngine
 {
-	internal class NCMBPump : MonoBehaviour
+	internal class LaterFrame : MonoBehaviour
 	{
-		static NCMBPump instance;
+		static LaterFrame instance;
 		static int lateUpdates;
 		static readonly List<KeyValuePair<int, Action>> queue = new List<KeyValuePair<int, Action>>();
 
 		/// <summary>Runs work in the Update of a frame later than the current one.</summary>
-		internal static void Later(Action work)
+		internal static void Run(Action work)
 		{
 			if (instance == null)
 			{
-				GameObject go = new GameObject("NCMBPump");
+				GameObject go = new GameObject("LaterFrame");
 				DontDestroyOnLoad(go);
-				instance = go.AddComponent<NCMBPump>();
+				instance = go.AddComponent<LaterFrame>();
 			}
 			queue.Add(new KeyValuePair<int, Action>(lateUpdates, work));
 		}
