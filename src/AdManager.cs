@@ -225,7 +225,7 @@ public class AdManager : MonoBehaviour {
 				IMobileSdkAdsUnityPlugin.start(IM_FULLSCREEN_ID_ANDROID);
 			}
 
-			// Set only when the network was reachable, so every public show call is a no-op when
+			// Set only when the network was reachable, so every public show call shows nothing when
 			// offline.
 			isAdInit = true;
 		}

@@ -339,9 +339,9 @@ public class BattleResult : MonoBehaviour {
 	/// iTween passes the interpolated value while the rate counts from beforeRate to the saved
 	/// rate.
 	/// </summary>
-	private void OnUpdate_RateNum(int _value)
+	private void OnUpdate_RateNum(float _value)
 	{
-		SetDigitNum (mRateText, _value);
+		SetDigitNum (mRateText, (int)_value);
 	}
 
 	public void ClickRetryButton()

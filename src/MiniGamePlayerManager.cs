@@ -32,7 +32,7 @@ public class MiniGamePlayerManager : SingletonCustom<MiniGamePlayerManager>
 	private bool mTouchFlg;             // ドラッグ中判定
 
 	private bool mEnemyMoveFlg;         // 敵がドラッグ中判定
-	private float TARGET_DIR_TILT;  // 仮想球の移動方向の傾き
+	private float TARGET_DIR_TILT = Mathf.PI / 10f;  // 仮想球の移動方向の傾き
 
 	private UnityEngine.Camera m3DCamera;
 	private bool mAllEraserStopFlg;
@@ -1008,6 +1008,7 @@ public class MiniGamePlayerManager : SingletonCustom<MiniGamePlayerManager>
 
 		SingletonCustom<AudioManager>.Instance.SePlay(AudioManager.SE_INDEX.ERASER_FLIP);
 
+		mTurnTime = TURN_TIME_LIMIT;
 	}
 
 	public void EnemyArrowRot()

@@ -649,7 +649,7 @@ public class NiftyNetwork : SingletonCustom<NiftyNetwork>
             query.AddAscendingOrder("updateDate");
 
             //いくつデータを検索するか。
-            query.Limit = returnData.rankingData.max;
+            query.Limit = returnData.rankingData.idList.Length;
 
             query.FindAsync((List<NCMBObject> objectList, NCMBException e) => {
                 if (e != null)

@@ -695,7 +695,7 @@ public class OnlineUserData : MonoBehaviour
 			IndexBase = 39;
 			break;				
 		case ACHIEVE_TYPE.ONLINE_BATTLE_WIN:
-			IndexBase = 73;
+			IndexBase = 77;
 			break;				
 		case ACHIEVE_TYPE.ONLINE_BATTLE_LOSE:
 			IndexBase = 84;
@@ -1042,7 +1042,7 @@ public class OnlineUserData : MonoBehaviour
 
 	/// <summary>
 	/// Maps a win count to an IndexBase-relative row and returns 1 when win is below 10. With base
-	/// 73, 1000 wins gives 80 and 600 wins gives 78. No branch returns IndexBase + 6.
+	/// 77, 1000 wins gives 84 and 600 wins gives 82. No branch returns IndexBase + 6 (777 wins).
 	/// </summary>
 	public static int CheckDefaultAchieveWinNum(int win){
 		int ret = 1;

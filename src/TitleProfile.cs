@@ -172,6 +172,9 @@ public class TitleProfile : MonoBehaviour
 			achieve1_Text.text = OnlineUserData.AchiveList[GameSaveData.GetUserData_Achive1(GameSaveData.UserType.My), 0] ;			
 			achieve2_Text.text = OnlineUserData.AchiveList[GameSaveData.GetUserData_Achive2(GameSaveData.UserType.My), 0] ;				
 			achieveLink_Text.text = OnlineUserData.AchiveLinkList[GameSaveData.GetUserData_AchiveLink(GameSaveData.UserType.My)] ;				
+			mOnlineProfileUser.achieve1 = GameSaveData.GetUserData_Achive1(GameSaveData.UserType.My) ;
+			mOnlineProfileUser.achieve2 = GameSaveData.GetUserData_Achive2(GameSaveData.UserType.My);
+			mOnlineProfileUser.achievelink = GameSaveData.GetUserData_AchiveLink(GameSaveData.UserType.My);
 						
 			// soundFlg stays false until a profile exists, which keeps ClickSelect and
 			// ClickGenderToggleSelect silent while the toggles are first being set.
