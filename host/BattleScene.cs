@@ -4,6 +4,7 @@
 // and the buttons a player presses in the battle, wired to their handlers as the scene wires them.
 using UnityEngine;
 using static Host.SceneKit;
+using static Host.Prefabs;
 
 namespace Host
 {
@@ -16,11 +17,9 @@ namespace Host
         /// eraser is above y 658.6, so the desk stands above that.</summary>
         public const float StageY = 700f;
 
-        /// <summary>Builds the MAIN root "Scene_Main" (inactive) and returns it. Also registers the prefabs and
-        /// fills the prefab-name tables of GlobalEraserManager and PhotonObjManager (Prefabs.cs).</summary>
+        /// <summary>Builds the MAIN root "Scene_Main" (inactive) and returns it.</summary>
         public static GameObject Build()
         {
-            Prefabs.Register();
 
             Scene_Main scene = Make<Scene_Main>("Scene_Main", null, false);
             Transform root = scene.transform;
@@ -51,7 +50,8 @@ namespace Host
             Transform ui = Obj("UIAnchor", root).transform;
             GameObject screen = Obj("MainScreen", root);
             MainScreenManager screenManager = BuildScreen(screen.transform);
-            BuildIconMessages(screen.transform);
+            // Beside the main screen, not under it: the main screen is hidden before BattleResult finds this by name.
+            BuildIconMessages(root);
 
             MainEraserManager eraserManager = Make<MainEraserManager>("MainEraserManager", root);
             Add<PhotonView>(eraserManager.gameObject).viewID = ViewMainEraserManager;
@@ -83,12 +83,6 @@ namespace Host
             floor.AddComponent<MeshRenderer>();
             Fields(floor.AddComponent<FloorManager>(), "floorMaterial",
                 Many(2, i => new Material { name = "floor_" + i }));
-        }
-
-        /// <summary>A tk2dSpriteController (with its sprite).</summary>
-        static tk2dSpriteController Ctl(string name, Transform parent, string sprite = null, bool active = true)
-        {
-            return Add<tk2dSpriteController>(Sprite(name, parent, sprite, active).gameObject);
         }
 
         /// <summary>MainScreenManager on the main screen: turn icons, the two word slots (a sprite with a sprite
@@ -129,9 +123,9 @@ namespace Host
 
         /// <summary>The emote icons: an active object named exactly "IconMessageManager" (BattleResult finds it by
         /// name) with the four icon buttons and the two places the icons show (own side, rival's side).</summary>
-        static void BuildIconMessages(Transform screen)
+        static void BuildIconMessages(Transform root)
         {
-            IconMessageManager icons = Make<IconMessageManager>("IconMessageManager", screen);
+            IconMessageManager icons = Make<IconMessageManager>("IconMessageManager", root);
             Add<PhotonView>(icons.gameObject).viewID = MainScene.ViewIconMessageManager;
             Transform t = icons.transform;
             Fields(icons,
@@ -190,6 +184,69 @@ namespace Host
             delete.mDeleteEffect = Many((int)Define.AREA_NUM, i => Particle("DeleteEffect" + i, delete.transform));
             CutInManager cutIn = Make<CutInManager>("CutInManager", root);
             cutIn.mPointAddObject = Prefabs.PointAdd();
+        }
+
+        // ---- the practice mini game (the title's mini-game window) ----
+
+        /// <summary>Position of the mini game's desk (away from the battle's).</summary>
+        static readonly Vector3 MiniGameStagePos = new Vector3(50f, 0f, 0f);
+
+        /// <summary>The mini game under window: Scene_MiniGame with its stage manager (the practice desk, its camera,
+        /// the eraser and stage prefabs, the field objects), its 3D object manager, the player manager (at the desk
+        /// centre), the screen manager with turn icons and words, the pause and screenshot buttons, the "practice"
+        /// balloon, and the "waiting for a rival" text with its dots (MiniGameConnectText).</summary>
+        public static Scene_MiniGame BuildMiniGame(Transform window)
+        {
+            Scene_MiniGame scene = Make<Scene_MiniGame>("Scene_MiniGame", window);
+            Transform root = scene.transform;
+
+            MiniGameStageManager stage = Make<MiniGameStageManager>("MiniGameStageManager", root);
+            stage.transform.position = MiniGameStagePos;
+            Camera stageCamera = Make<Camera>("StageCamera", stage.transform);
+            stageCamera.fieldOfView = Define.CAMERA_DEF_SIZE;
+            stageCamera.transform.localEulerAngles = new Vector3(89.98f, 0f, 0f);
+            FieldSizeManager fieldSize = Make<FieldSizeManager>("FieldSize", stage.transform);
+            Fields(fieldSize, "mFieldSizeData", Many(5, i => new Vector3(Prefabs.DeskWidth, 0f, Prefabs.DeskLength)));
+            stage.mStageCamera = stageCamera;
+            stage.mCreateObjPrefName = Prefabs.FieldObjectNames();
+            Fields(stage, "mFieldSizeManager", fieldSize,
+                "mDeskMaterial", Many(2, i => new Material { name = "desk_" + i }),
+                "minigameEraserPref", new[] { Prefabs.MiniGameEraser() },
+                "minigameStagePref", Prefabs.MiniGameStage());
+
+            MiniGame3DObjectManager objects = Make<MiniGame3DObjectManager>("MiniGame3DObjectManager", root);
+            objects.mStageManager = stage;
+            objects.m3DCamera = stageCamera;
+
+            GameObject screen = Obj("MiniGameScreen", root);
+            MiniGamePlayerManager player = Make<MiniGamePlayerManager>("MiniGamePlayerManager", root);
+            player.transform.position = MiniGameStagePos;
+            player.mPuckArrow = Ctl("PuckArrow", screen.transform, "arrow", false);
+            player.mEnemyArrow = Ctl("EnemyArrow", screen.transform, "arrow", false);
+            Fields(player, "mStageManager", stage);
+
+            MiniGameScreenManager screenManager = Make<MiniGameScreenManager>("MiniGameScreenManager", screen.transform);
+            Transform s = screenManager.transform;
+            screenManager.mTurnObj = new[] { Sprite("MyTurnIcon", s, "turn_icon_0", false).gameObject, Sprite("CpuTurnIcon", s, "turn_icon_1", false).gameObject };
+            screenManager.mWordObj = Many(2, i =>
+            {
+                GameObject word = Sprite(i == 0 ? "MyWord" : "CpuWord", s, "word_frame", false).gameObject;
+                Sprite("Word", word.transform);
+                return word;
+            });
+
+            tk2dButtonController pause = Tk2dCtlBtn("Pause", screen.transform, scene.ClickMenuButton);
+            Tk2dCtlBtn("ScreenShot", screen.transform, scene.ClickScreenShotButton);
+            Fields(scene, "mMiniGameStageManager", stage, "mMiniGame3DObjectManger", objects, "mMainScreenObject", screen,
+                "mUIAnchor", Obj("UIAnchor", root).transform, "mBackFade", Obj("BackFade", root, false),
+                "mAccessFailedDialog", Obj("AccessFailedDialog", root, false), "mPauseBtn", pause,
+                "practiceSprite", Sprite("Practice", screen.transform, "practice"));
+
+            // "対戦相手を待っています" with dots that grow to three and start again.
+            GameObject connect = Obj("ConnectText", window);
+            Mesh("Text", connect.transform, "対戦相手を待っています");
+            Fields(Make<MiniGameConnectText>("Dots", connect.transform), "m_Dot", Mesh("Dot", connect.transform, ""));
+            return scene;
         }
     }
 }

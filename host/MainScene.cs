@@ -25,9 +25,7 @@ namespace Host
             Make<MsportsManager>("MsportsManager");
             Make<TouchManager>("TouchManager");
             BuildCameras();
-            Fields(Make<GlobalEraserManager>("GlobalEraserManager"),
-                "eraserPrefabName", new string[0], "differentColorEraserPrefabName", new string[0],
-                "eraserName", new string[0], "eraserNameColor", new string[0]);
+            Make<GlobalEraserManager>("GlobalEraserManager");
             Make<PuckStatusManager>("PuckStatusManager");
             Add<PhotonView>(Make<PhotonObjManager>("PhotonObjManager").gameObject).viewID = ViewPhotonObjManager;
             BuildRepryManager();
@@ -35,6 +33,7 @@ namespace Host
             BuildDialogManager();
             Make<DailyConfirmkManager>("DailyConfirmkManager");
 
+            Prefabs.Register();
             GameObject title = TitleScene.Build();
             GameObject main = BattleScene.Build();
             Fields(sceneManager, "mSceneRoot", new[] { title, main }, "mNowScene", SceneManager.SCENE_TYPE.TITLE);
@@ -91,7 +90,9 @@ namespace Host
         static void BuildCameras()
         {
             GlobalCameraManager cameras = Make<GlobalCameraManager>("GlobalCameraManager");
+            // tk2d's pixel camera: a world unit is a screen pixel, the origin at the screen's lower left.
             Camera main = Make<Camera>("MainCamera", cameras.transform);
+            main.transform.position = new Vector3(Screen.width / 2f, Screen.height / 2f, -10f);
             main.gameObject.tag = "MainCamera";
             cameras.mMainCamera = Add<tk2dCamera>(main.gameObject);
             cameras.mLeftBottomAnchor = Obj("LeftBottomAnchor", cameras.transform).transform;

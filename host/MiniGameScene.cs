@@ -7,10 +7,12 @@ namespace Host
     public static class MiniGameScene
     {
         /// <summary>Builds the mini-game window under the title root (inactive; Scene_Title and TitleBattleConnect
-        /// switch it) and returns it. For now a plain object: Scene_MiniGame and its stage are not built yet.</summary>
+        /// switch it) with the mini game in it (BattleScene.BuildMiniGame), and returns it.</summary>
         public static GameObject BuildWindow(Transform titleRoot)
         {
-            return Obj("MiniGameWindow", titleRoot, false);
+            GameObject window = Obj("MiniGameWindow", titleRoot, false);
+            BattleScene.BuildMiniGame(window.transform);
+            return window;
         }
     }
 }

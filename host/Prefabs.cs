@@ -43,6 +43,11 @@ namespace Host
             Resources.Register("UI/OnlineUIAnchor", OnlineUI());
             Resources.Register("UI/OnlineResultAnchor", OnlineResult());
             Resources.Register("BattleResult", BattleResultScreen());
+            Resources.Register("MiniGameStartDirection", MiniGameStartDirection());
+            Resources.Register("UI/PauseSingleMenuAnchor", PauseMenu("PauseSingleMenuAnchor"));
+            Resources.Register("UI/PauseMulitiMenuAnchor", PauseMenu("PauseMulitiMenuAnchor"));
+            Resources.Register("Direction/EndlessNextStage", NextStage());
+            Resources.Register("UI/ResultEndlessFailedAnchor", EndlessFailed());
             FillTables();
         }
 
@@ -190,7 +195,8 @@ namespace Host
 
         // ---- the battle's directions and screens ----
 
-        static tk2dSpriteController Ctl(string name, Transform parent, string sprite = null, bool active = true)
+        /// <summary>A tk2dSpriteController with its sprite (the helper SceneKit lacks; BattleScene uses it too).</summary>
+        internal static tk2dSpriteController Ctl(string name, Transform parent, string sprite = null, bool active = true)
         {
             return Add<tk2dSpriteController>(Sprite(name, parent, sprite, active).gameObject);
         }
@@ -300,6 +306,118 @@ namespace Host
             PointAddDialog dialog = Make<PointAddDialog>("PointAddDialog");
             Fields(dialog, "mText", Mesh("Text", dialog.transform));
             return Prefab(dialog);
+        }
+
+        // ---- the practice mini game ----
+
+        /// <summary>The field objects' names (without the StageObject/ folder), as MiniGameStageManager lists them.</summary>
+        public static string[] FieldObjectNames()
+        {
+            var names = new List<string>();
+            for (int i = 0; i < SmallObjects.GetLength(0); i++) names.Add(SmallObjects[i, 0]);
+            for (int i = 0; i < BigObjects.GetLength(0); i++) names.Add(BigObjects[i, 0]);
+            return names.ToArray();
+        }
+
+        /// <summary>The mini game's eraser (kept by reference): Rigidbody + BoxCollider, MiniGameObjectEraser with its
+        /// three effects.</summary>
+        public static MiniGameObjectEraser MiniGameEraser()
+        {
+            GameObject go = Obj("MiniGameEraser", null);
+            go.AddComponent<Rigidbody>().mass = 0.1f;
+            go.AddComponent<BoxCollider>().size = EraserSize;
+            Obj("Model", go.transform).AddComponent<MeshRenderer>();
+            MiniGameObjectEraser eraser = go.AddComponent<MiniGameObjectEraser>();
+            eraser.mCrashWaveEffect = Particle("CrashWaveEffect", go.transform);
+            eraser.mApperEffect = Particle("ApperEffect", go.transform);
+            eraser.mTurnEffect = Particle("TurnEffect", go.transform, false);
+            return Prefab(eraser);
+        }
+
+        /// <summary>The mini game's desk (kept by reference): the same desk as StageObj_N, with the two single-mode
+        /// spawn anchors.</summary>
+        public static GameObject MiniGameStage()
+        {
+            GameObject stage = Stage(0);
+            stage.name = "MiniGameStage";
+            EngineHost.MakePrefab(stage);
+            return stage;
+        }
+
+        static NumberSpriteManager Number(string name, Transform parent, int digits = 3)
+        {
+            NumberSpriteManager n = Make<NumberSpriteManager>(name, parent);
+            Fields(n, "mNumberSprite", Many(digits, i => Sprite("Digit" + i, n.transform)));
+            return n;
+        }
+
+        /// <summary>MiniGameStartDirection: MiniGame_Start with two start texts and the two start erasers.</summary>
+        static GameObject MiniGameStartDirection()
+        {
+            MiniGame_Start start = Make<MiniGame_Start>("MiniGameStartDirection");
+            Transform t = start.transform;
+            start.mStartText = Many(2, i => Ctl("StartText" + i, t, "start_text_" + i));
+            start.mStartEraser = Many(2, i => Ctl("StartEraser" + i, t, "start_eraser_" + i));
+            start.crashEffect = new[] { Ctl("CrashEffect", t, "crash_effect", false) };
+            return start.gameObject;
+        }
+
+        /// <summary>The pause menu (PauseMenuManager) with its buttons; the sound button shows the sound state.</summary>
+        static GameObject PauseMenu(string name)
+        {
+            PauseMenuManager menu = Make<PauseMenuManager>(name);
+            Transform t = menu.transform;
+            Tk2dCtlBtn("Resume", t, menu.ClickResumeButton);
+            Tk2dCtlBtn("Retry", t, menu.ClickRetryButton);
+            Tk2dCtlBtn("Help", t, menu.ClickHelpButton);
+            menu.mSoundButton = Tk2dCtlBtn("Sound", t, menu.ClickSoundButton);
+            Tk2dCtlBtn("Title", t, menu.ClickTitleButton);
+            menu.mSaveAnchor = Obj("SaveAnchor", t, false);
+            menu.mSaveButton = Tk2dCtlBtn("Save", menu.mSaveAnchor.transform, menu.ClickSaveButton);
+            menu.mEndlessStageMax = Number("BestStage", t);
+            menu.mEndlessStageNum = Number("NowStage", t);
+            return menu.gameObject;
+        }
+
+        /// <summary>Direction/EndlessNextStage: the "NEXT STAGE n" banner and the boss WARNING.</summary>
+        static GameObject NextStage()
+        {
+            EndlessNextStage next = Make<EndlessNextStage>("EndlessNextStage");
+            Transform t = next.transform;
+            next.mMoveAnhor = Obj("Move", t).transform;
+            Transform m = next.mMoveAnhor;
+            next.mNextText = Many(2, i => Mesh("NextText" + i, m, "NEXT STAGE"));
+            next.mStageNum = Many(2, i => Number("StageNum" + i, m));
+            next.mAreaBack = Ctl("AreaBack", m, "area_back");
+            next.mAreaTextAnchor = Obj("AreaTextAnchor", t).transform;
+            next.mStageNumAnchor = Obj("StageNumAnchor", t).transform;
+            next.mWarningText = Ctl("WarningText", t, "warning_text");
+            next.mWarningBack = Ctl("WarningBack", t, "warning_back");
+            next.mWarningFrame = Many(2, i => Ctl("WarningFrame" + i, t, "warning_frame"));
+            next.mWarningFrameAnchor = Many(2, i => Obj("WarningFrameAnchor" + i, t).transform);
+            return next.gameObject;
+        }
+
+        /// <summary>UI/ResultEndlessFailedAnchor: the endless result (layout slot 0 of 2) with its buttons.</summary>
+        static GameObject EndlessFailed()
+        {
+            ResultEndlessFailedManager result = Make<ResultEndlessFailedManager>("ResultEndlessFailedAnchor");
+            Transform t = result.transform;
+            GameObject[] layouts = Many(2, i => Obj("Layout" + i, t, i == 0));
+            Transform l = layouts[0].transform;
+            result.mTextNewRecord = new[] { Ctl("NewRecord", l, "new_record", false) };
+            result.mHanamaru = new[] { Ctl("Hanamaru", l, "hanamaru", false) };
+            result.mConfettiEffect = new[] { Particle("Confetti", l, false).gameObject };
+            result.mNowStageNum = new[] { Number("NowStage", l) };
+            result.mMaxStageNum = new[] { Number("BestStage", l) };
+            result.mGetPointNum = new[] { Number("Points", l, 4) };
+            Fields(result, "resultObjectAnchor", layouts);
+            Tk2dCtlBtn("Title", l, result.ClickTitleButton);
+            Tk2dCtlBtn("Retry", l, result.ClickRetryButton);
+            Tk2dCtlBtn("MovieAd", l, result.ClickMovieAdButton);
+            Tk2dCtlBtn("Twitter", l, result.ClickTwitterButton);
+            Tk2dCtlBtn("Line", l, result.ClickLineButton);
+            return result.gameObject;
         }
     }
 }

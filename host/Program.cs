@@ -55,6 +55,8 @@ namespace Host
         /// <summary>Registers the scenes and loads the first one, as the player starts the game.</summary>
         public static void Start()
         {
+            Screen.width = 750;     // the game's standard resolution (GlobalCameraManager.STANDARD_RESOLUTION)
+            Screen.height = 1334;
             EngineHost.SceneBuilders["Scene_Loading"] = () => SceneKit.Make<Scene_Loading>("Scene_Loading");
             EngineHost.SceneBuilders["Scene_Main"] = MainScene.Build;
             EngineHost.LoadScene("Scene_Loading");

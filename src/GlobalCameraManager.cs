@@ -37,6 +37,8 @@ public class GlobalCameraManager : SingletonCustom<GlobalCameraManager>
     /// </summary>
     public void Awake() {
 
+        SetInit(Screen.width, Screen.height);
+
         //確認用に画面サイズを表示する
         if(SHOW_WINDOW_SIZE)
         {

@@ -5,7 +5,6 @@ namespace Playphone.MSports
 {
 	public enum MSportsEnvironment
 	{
-		Sandbox,
 		Production,
 	}
 

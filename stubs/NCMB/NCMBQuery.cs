@@ -1,4 +1,4 @@
-// Stand-in for NCMB's NCMBQuery<T>: filters, orders, skips, limits and counts the rows of one class in the local store.
+// Stand-in for NCMB's NCMBQuery<T>: filters, orders, limits and counts the rows of one class in the local store.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -18,9 +18,6 @@ namespace NCMB
 
 		/// <summary>Most rows FindAsync returns (the service's default is 100).</summary>
 		public int Limit { get; set; } = 100;
-
-		/// <summary>Rows FindAsync passes over before the first it returns.</summary>
-		public int Skip { get; set; }
 
 		public NCMBQuery<T> WhereEqualTo(string key, object value)
 		{
@@ -64,7 +61,7 @@ namespace NCMB
 		{
 			Func<Dictionary<string, object>, bool>[] where = conditions.ToArray();
 			KeyValuePair<string, bool>[] order = orders.ToArray();
-			int skip = Skip, limit = Limit;
+			int limit = Limit;
 			UnityEngine.LaterFrame.Run(() =>
 			{
 				List<T> found = null;
@@ -73,14 +70,14 @@ namespace NCMB
 				{
 					IEnumerable<Dictionary<string, object>> rows = Matching(where);
 					if (order.Length > 0) rows = rows.OrderBy(r => r, new RowOrder(order));
-					found = rows.Skip(skip).Take(limit).Select(r => (T)new NCMBObject(className, r)).ToList();
+					found = rows.Take(limit).Select(r => (T)new NCMBObject(className, r)).ToList();
 				}
 				catch (NCMBException e) { error = e; }
 				callback(found, error);
 			});
 		}
 
-		/// <summary>Counts the matching rows (limit and skip aside); the callback comes on a later frame.</summary>
+		/// <summary>Counts the matching rows (limit aside); the callback comes on a later frame.</summary>
 		public void CountAsync(NCMBCountCallback callback)
 		{
 			Func<Dictionary<string, object>, bool>[] where = conditions.ToArray();

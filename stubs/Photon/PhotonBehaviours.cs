@@ -12,9 +12,7 @@ namespace Photon
 		public virtual void OnFailedToConnectToPhoton(DisconnectCause cause) { }
 		public virtual void OnConnectionFail(DisconnectCause cause) { }
 		public virtual void OnDisconnectedFromPhoton() { }
-		public virtual void OnCreatedRoom() { }
 		public virtual void OnJoinedRoom() { }
-		public virtual void OnLeftRoom() { }
 		public virtual void OnPhotonRandomJoinFailed(object[] codeAndMsg) { }
 		public virtual void OnPhotonJoinRoomFailed(object[] codeAndMsg) { }
 		public virtual void OnPhotonCreateRoomFailed(object[] codeAndMsg) { }

@@ -4,16 +4,16 @@ using System.IO;
 
 // A frame on the socket: int32 length, then the body (first byte: the operation code).
 // Client to relay: Hello(version), JoinRandom(nick), JoinOrCreate(name, max, visible, open, nick),
-// Create(name, max, visible, open, nick), Leave, SetRoomProps(open, visible), SetNick(nick),
+// Create(name, max, visible, open, nick), Leave,
 // Event(target, buffered, cleanup, viewIds, payload).
 // Relay to client: Welcome, Joined(...), OpFailed(op, code, msg), Left, Event(sender, payload),
-// PlayerJoined(id, nick), PlayerLeft(id, masterId), RoomProps(open, visible), Nick(id, nick).
+// PlayerJoined(id, nick), PlayerLeft(id, masterId).
 internal static partial class PhotonWire
 {
 	public const byte OpHello = 1, OpJoinRandom = 2, OpJoinOrCreate = 3, OpCreate = 4, OpLeave = 5,
-		OpSetRoomProps = 6, OpSetNick = 7, OpEvent = 10;
+		OpEvent = 10;
 	public const byte MsgWelcome = 101, MsgJoined = 102, MsgOpFailed = 103, MsgLeft = 105, MsgEvent = 110,
-		MsgPlayerJoined = 120, MsgPlayerLeft = 121, MsgRoomProps = 122, MsgNick = 123;
+		MsgPlayerJoined = 120, MsgPlayerLeft = 121;
 
 	// Event targets and buffer clean-up, as the relay reads them.
 	public const byte TargetOthers = 0, TargetAll = 1, TargetMaster = 2;

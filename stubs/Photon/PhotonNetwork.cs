@@ -194,17 +194,6 @@ public static class PhotonNetwork
 		localPlayer.SetId(-1);
 	}
 
-	internal static void SendRoomProps(bool open, bool visible)
-	{
-		Send(delegate (BinaryWriter w) { w.Write(PhotonWire.OpSetRoomProps); w.Write(open); w.Write(visible); });
-	}
-
-	internal static void SendNick(string nick)
-	{
-		if (!inRoom) return;
-		Send(delegate (BinaryWriter w) { w.Write(PhotonWire.OpSetNick); w.Write(nick); });
-	}
-
 	static void Send(Action<BinaryWriter> write)
 	{
 		if (conn == null) return;
@@ -470,7 +459,7 @@ public static class PhotonNetwork
 						string nick = r.ReadString();
 						players.Add(id == myId ? localPlayer : new PhotonPlayer(id, false, nick));
 					}
-					currentRoom = new Room(name, max, open, visible);
+					currentRoom = new Room(name, max);
 					opPending = false;
 					lastViewNumber = 0;
 					nextSerializeTime = 0f;
@@ -513,21 +502,6 @@ public static class PhotonNetwork
 					if (p != null) players.Remove(p);
 					MasterId = master;
 					if (p != null) SendCallback("OnPhotonPlayerDisconnected", p);
-				}
-				break;
-			case PhotonWire.MsgRoomProps:
-				{
-					bool open = r.ReadBoolean();
-					bool visible = r.ReadBoolean();
-					if (currentRoom != null) currentRoom.SetPropsFromServer(open, visible);
-				}
-				break;
-			case PhotonWire.MsgNick:
-				{
-					int id = r.ReadInt32();
-					string nick = r.ReadString();
-					PhotonPlayer p = FindPlayer(id);
-					if (p != null && !p.isLocal) p.SetNickFromServer(nick);
 				}
 				break;
 			case PhotonWire.MsgEvent:

@@ -18,20 +18,9 @@ public class PhotonPlayer
 
 	public bool isMasterClient { get { return PhotonNetwork.inRoom && PhotonNetwork.MasterId == id; } }
 
-	public string NickName
-	{
-		get { return nickName; }
-		set
-		{
-			if (!local) return;
-			nickName = value ?? "";
-			PhotonNetwork.SendNick(nickName);
-		}
-	}
+	internal string NickName { get { return nickName; } }
 
 	internal void SetId(int newId) { id = newId; }
-
-	internal void SetNickFromServer(string nick) { nickName = nick ?? ""; }
 
 	public override string ToString() { return "#" + id.ToString("00") + " '" + nickName + "'"; }
 }

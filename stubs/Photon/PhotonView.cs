@@ -88,8 +88,6 @@ public class PhotonView : MonoBehaviour
 	}
 
 	// 0 for scene objects (the master client controls them), else the ID of the player that instantiated it.
-	internal int ownerId { get { return mOwnerId; } }
-
 	internal bool isSceneView { get { return mOwnerId == 0; } }
 
 	public PhotonPlayer owner

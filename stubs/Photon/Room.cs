@@ -3,41 +3,16 @@ public class Room
 {
 	readonly string roomName;
 	readonly int maxPlayerCount;
-	bool isOpen;
-	bool isVisible;
 
-	internal Room(string name, int maxPlayers, bool open, bool visible)
+	internal Room(string name, int maxPlayers)
 	{
 		roomName = name;
 		maxPlayerCount = maxPlayers;
-		isOpen = open;
-		isVisible = visible;
 	}
 
-	public string name { get { return roomName; } }
+	public int PlayerCount { get { return PhotonNetwork.room == this ? PhotonNetwork.playerList.Length : 0; } }
 
-	public int playerCount { get { return PhotonNetwork.room == this ? PhotonNetwork.playerList.Length : 0; } }
-
-	public int PlayerCount { get { return playerCount; } }
-
-	public int maxPlayers { get { return maxPlayerCount; } }
-
-	// Setting open or visible on the current room changes it on the relay too.
-	public bool open
-	{
-		get { return isOpen; }
-		set { isOpen = value; if (PhotonNetwork.room == this) PhotonNetwork.SendRoomProps(isOpen, isVisible); }
-	}
-
-	public bool visible
-	{
-		get { return isVisible; }
-		set { isVisible = value; if (PhotonNetwork.room == this) PhotonNetwork.SendRoomProps(isOpen, isVisible); }
-	}
-
-	internal void SetPropsFromServer(bool open, bool visible) { isOpen = open; isVisible = visible; }
-
-	public override string ToString() { return "Room '" + roomName + "' " + playerCount + "/" + maxPlayerCount; }
+	public override string ToString() { return "Room '" + roomName + "' " + PlayerCount + "/" + maxPlayerCount; }
 }
 
 public class RoomOptions

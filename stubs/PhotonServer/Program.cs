@@ -174,26 +174,6 @@ namespace PhotonServer
 				case OpLeave:
 					if (c.Room != null) Leave(c, true);
 					break;
-				case OpSetRoomProps:
-					{
-						bool open = r.ReadBoolean();
-						bool visible = r.ReadBoolean();
-						Room room = c.Room;
-						if (room == null) break;
-						room.Open = open;
-						room.Visible = visible;
-						byte[] m = Message(delegate (BinaryWriter w) { w.Write(MsgRoomProps); w.Write(open); w.Write(visible); });
-						foreach (Client p in room.Players) if (p != c) p.Send(m);
-					}
-					break;
-				case OpSetNick:
-					{
-						c.Nick = r.ReadString();
-						if (c.Room == null) break;
-						byte[] m = Message(delegate (BinaryWriter w) { w.Write(MsgNick); w.Write(c.Id); w.Write(c.Nick); });
-						foreach (Client p in c.Room.Players) if (p != c) p.Send(m);
-					}
-					break;
 				case OpEvent:
 					{
 						byte target = r.ReadByte();

@@ -4,7 +4,7 @@ using System.Collections.Generic;
 
 namespace UnityEngine
 {
-	public class AndroidJavaObject : IDisposable
+	public class AndroidJavaObject
 	{
 		protected readonly string className;
 		readonly Dictionary<string, object> fields = new Dictionary<string, object>();
@@ -52,10 +52,6 @@ namespace UnityEngine
 		protected Exception Missing(string member)
 		{
 			return new InvalidOperationException("No Java " + member + " of " + className + " on this machine");
-		}
-
-		public void Dispose()
-		{
 		}
 	}
 

@@ -9,7 +9,7 @@ public class iTween : MonoBehaviour
 {
 	public enum EaseType { linear, easeOutQuad, easeInCubic, easeOutCubic, easeInQuint, easeInOutSine, easeInBack, easeOutBack, easeOutBounce, easeOutExpo }
 
-	public enum LoopType { none, loop, pingPong }
+	public enum LoopType { none, pingPong }
 
 	// The project's names for the Hash keys.
 	public static class PARAM_LIST

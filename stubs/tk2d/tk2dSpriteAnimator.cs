@@ -1,10 +1,8 @@
-// Stand-in for 2D Toolkit's tk2dSpriteAnimator: counts its clip time each LateUpdate; draws nothing.
+// Stand-in for 2D Toolkit's tk2dSpriteAnimator: nothing is drawn, so a frame's update has nothing to advance.
 using UnityEngine;
 
 public class tk2dSpriteAnimator : MonoBehaviour
 {
-	public float clipTime;
-
 	public virtual void LateUpdate()
 	{
 		UpdateAnimation(Time.deltaTime);
@@ -12,6 +10,5 @@ public class tk2dSpriteAnimator : MonoBehaviour
 
 	public void UpdateAnimation(float deltaTime)
 	{
-		clipTime += deltaTime;
 	}
 }

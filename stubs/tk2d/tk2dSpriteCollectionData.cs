@@ -3,13 +3,7 @@ using System.Collections.Generic;
 
 public class tk2dSpriteCollectionData : UnityEngine.Object
 {
-	// The host gives a collection its names: new tk2dSpriteCollectionData("name0", "name1", ...).
-	public List<string> spriteNames = new List<string>();
-
-	public tk2dSpriteCollectionData(params string[] names)
-	{
-		spriteNames.AddRange(names);
-	}
+	readonly List<string> spriteNames = new List<string>();
 
 	// A name not yet in the list is added, so any name src sets is kept and read back.
 	public int GetSpriteIdByName(string name)

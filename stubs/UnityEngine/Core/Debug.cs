@@ -13,16 +13,12 @@ namespace UnityEngine
         }
 
         public static void Log(object message) { Write("", message); }
-        public static void Log(object message, Object context) { Write("", message); }
         public static void LogWarning(object message) { Write("Warning: ", message); }
-        public static void LogWarning(object message, Object context) { Write("Warning: ", message); }
         public static void LogError(object message) { Write("Error: ", message); }
-        public static void LogError(object message, Object context) { Write("Error: ", message); }
         public static void LogException(Exception exception)
         {
             Write("Exception: ", exception.GetType().Name + ": " + exception.Message);
             Console.Error.WriteLine(exception);
         }
-        public static void LogException(Exception exception, Object context) { LogException(exception); }
     }
 }

@@ -55,8 +55,7 @@ namespace UnityEngine
                 return null;
             }
             foreach (RequireComponent rc in type.GetCustomAttributes(typeof(RequireComponent), true))
-                foreach (Type t in new[] { rc.m_Type0, rc.m_Type1, rc.m_Type2 })
-                    if (t != null && go.GetComponent(t) == null) AddComponent(go, t);
+                if (rc.m_Type0 != null && go.GetComponent(rc.m_Type0) == null) AddComponent(go, rc.m_Type0);
             if (typeof(Transform).IsAssignableFrom(type))
             {
                 Transform old = go.transform;
@@ -262,30 +261,8 @@ namespace UnityEngine
             NoReceiver(name, options, SendTo(go, name, value, hasValue));
         }
 
-        internal static void BroadcastMessage(GameObject go, string name, object value, bool hasValue, SendMessageOptions options)
-        {
-            bool received = false;
-            var todo = new List<GameObject>();
-            Collect(go, todo);
-            foreach (GameObject g in todo) if (g.activeInHierarchy) received |= SendTo(g, name, value, hasValue);
-            NoReceiver(name, options, received);
-        }
-        static void Collect(GameObject go, List<GameObject> l)
-        {
-            l.Add(go);
-            foreach (Transform c in go.transform.m_Children) Collect(c.gameObject, l);
-        }
-
-        internal static void SendMessageUpwards(GameObject go, string name, object value, bool hasValue, SendMessageOptions options)
-        {
-            bool received = false;
-            for (Transform t = go.transform; (object)t != null; t = t.m_Parent)
-                if (t.gameObject.activeInHierarchy) received |= SendTo(t.gameObject, name, value, hasValue);
-            NoReceiver(name, options, received);
-        }
-
         // ---- coroutines ----
-        const int PhaseUpdate = 0, PhaseFixed = 1, PhaseEndOfFrame = 2;
+        const int PhaseUpdate = 0, PhaseEndOfFrame = 2;
 
         internal static Coroutine StartCoroutine(MonoBehaviour mb, IEnumerator routine, string methodName)
         {
@@ -332,7 +309,6 @@ namespace UnityEngine
         {
             object w = co.m_Wait;
             if (w is WaitForEndOfFrame) return phase == PhaseEndOfFrame;
-            if (w is WaitForFixedUpdate) return phase == PhaseFixed;
             if (phase != PhaseUpdate || co.m_YieldFrame >= Time.frameCount) return false;
             if (w is WaitForSeconds) return Time.time >= co.m_ResumeAt;
             var other = w as Coroutine;
@@ -366,12 +342,6 @@ namespace UnityEngine
         {
             foreach (InvokeEntry e in s_Invokes)
                 if ((object)e.Owner == mb && (name == null || e.Name == name)) e.Cancelled = true;
-        }
-        internal static bool IsInvoking(MonoBehaviour mb, string name)
-        {
-            foreach (InvokeEntry e in s_Invokes)
-                if (!e.Cancelled && (object)e.Owner == mb && (name == null || e.Name == name)) return true;
-            return false;
         }
         static void RunInvokes()
         {
@@ -526,7 +496,6 @@ namespace UnityEngine
                     {
                         RunPass("FixedUpdate");
                         Physics.Simulate(Time.fixedDeltaTime);
-                        RunCoroutines(PhaseFixed);
                     }
                     finally { Time.s_InFixedStep = false; }
                 }

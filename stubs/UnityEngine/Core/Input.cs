@@ -98,7 +98,6 @@ namespace UnityEngine
 
         public static bool GetKey(KeyCode key) { return s_Held.Contains(key); }
         public static bool GetKeyDown(KeyCode key) { return s_Down.Contains(key); }
-        public static bool GetKeyUp(KeyCode key) { return s_Up.Contains(key); }
 
         public static bool GetMouseButton(int button) { return button == 0 && s_Mouse; }
         public static bool GetMouseButtonDown(int button) { return button == 0 && s_MouseDown; }

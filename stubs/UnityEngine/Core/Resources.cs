@@ -17,8 +17,7 @@ namespace UnityEngine
         }
 
         public static Object Load(string path) { return Load(path, typeof(Object)); }
-        public static T Load<T>(string path) where T : Object { return (T)Load(path, typeof(T)); }
-        public static Object Load(string path, Type systemTypeInstance)
+        internal static Object Load(string path, Type systemTypeInstance)
         {
             Object o;
             if (s_Assets.TryGetValue(path, out o)) return systemTypeInstance.IsInstanceOfType(o) ? o : null;

@@ -5,9 +5,6 @@ namespace UnityEngine
     {
         static System.Random sRandom = new System.Random();
 
-        /// <summary>Restarts the sequence from a seed (for repeatable runs).</summary>
-        public static void InitState(int seed) { sRandom = new System.Random(seed); }
-
         /// <summary>A float in [0, 1], both ends included.</summary>
         public static float value => (float)(sRandom.Next(0, 0x1000001) / (double)0x1000000);
 

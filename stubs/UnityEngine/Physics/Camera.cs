@@ -6,14 +6,12 @@ namespace UnityEngine
         float m_FieldOfView = 60f;
         bool m_Orthographic;
         float m_OrthographicSize = 5f;
-        float m_NearClipPlane = 0.3f;
         Rect m_Rect = new Rect(0f, 0f, 1f, 1f);
         [System.NonSerialized] float mAspect = -1f;
 
         public float fieldOfView { get { return m_FieldOfView; } set { m_FieldOfView = value; } }
         public bool orthographic { get { return m_Orthographic; } set { m_Orthographic = value; } }
         public float orthographicSize { get { return m_OrthographicSize; } set { m_OrthographicSize = value; } }
-        public float nearClipPlane { get { return m_NearClipPlane; } set { m_NearClipPlane = value; } }
 
         /// <summary>Normalized viewport rect on the screen (0..1).</summary>
         public Rect rect
@@ -87,14 +85,5 @@ namespace UnityEngine
 
         /// <summary>z is the distance in front of the camera.</summary>
         public Vector3 ScreenToWorldPoint(Vector3 position) { return ViewportToWorldPoint(ScreenToViewportPoint(position)); }
-
-        /// <summary>A ray from the near plane through the screen point.</summary>
-        public Ray ScreenPointToRay(Vector3 position)
-        {
-            Vector3 v = ScreenToViewportPoint(position);
-            Vector3 near = ViewportToWorldPoint(new Vector3(v.x, v.y, m_NearClipPlane));
-            Vector3 dir = m_Orthographic ? transform.rotation * Vector3.forward : near - transform.position;
-            return new Ray(near, dir);
-        }
     }
 }

@@ -1,33 +1,18 @@
-// Stand-in for UnityEngine's Collider, BoxCollider, SphereCollider, CapsuleCollider and PhysicMaterial: shapes that Physics tests.
+// Stand-in for UnityEngine's Collider, BoxCollider, SphereCollider and CapsuleCollider: shapes that Physics tests.
 using System;
 
 namespace UnityEngine
 {
-    public class PhysicMaterial : Object
-    {
-        public float dynamicFriction = 0.6f;
-        public float bounciness = 0f;
-
-        public PhysicMaterial() { }
-        public PhysicMaterial(string name) { this.name = name; }
-    }
-
     public class Collider : Component
     {
         bool m_Enabled = true;
         bool m_IsTrigger;
-        PhysicMaterial m_Material;
 
         public bool enabled { get { return m_Enabled; } set { m_Enabled = value; } }
         public bool isTrigger { get { return m_IsTrigger; } set { m_IsTrigger = value; } }
-        public PhysicMaterial material { get { return m_Material; } set { m_Material = value; } }
-        public PhysicMaterial sharedMaterial { get { return m_Material; } set { m_Material = value; } }
 
         /// <summary>The Rigidbody on this object or the nearest parent, or null for a static collider.</summary>
         public Rigidbody attachedRigidbody { get { return gameObject == null ? null : GetComponentInParent<Rigidbody>(); } }
-
-        /// <summary>World-space axis-aligned box around the shape.</summary>
-        public Bounds bounds { get { return PhysicsShape.Of(this).WorldBounds(); } }
 
         internal virtual PhysicsShape BuildShape() { return null; }
     }

@@ -9,25 +9,13 @@ namespace UnityEngine
         public const int DefaultRaycastLayers = ~(1 << 2);
 
         static Vector3 sGravity = new Vector3(0f, -9.81f, 0f);
-        public static Vector3 gravity { get { return sGravity; } set { sGravity = value; } }
 
         const float MaxSubStep = 1f / 240f;   // longest sub-step of Simulate
         const float Slop = 1e-3f;             // contact tolerance: touching within this distance
         const float SleepSpeed = 0.1f;        // a supported body slower than this (linear and angular) stops at exactly zero
-        const float CastStep = 0.02f;         // march step of SphereCast / CapsuleCast
+        const float CastStep = 0.02f;         // march step of CapsuleCast
 
         // ---------------------------------------------------------------- queries
-
-        public static bool Raycast(Vector3 origin, Vector3 direction, float maxDistance = float.PositiveInfinity, int layerMask = DefaultRaycastLayers)
-        {
-            RaycastHit hit;
-            return Raycast(origin, direction, out hit, maxDistance, layerMask);
-        }
-
-        public static bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance = float.PositiveInfinity, int layerMask = DefaultRaycastLayers)
-        {
-            return Raycast(ray.origin, ray.direction, out hitInfo, maxDistance, layerMask);
-        }
 
         public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo, float maxDistance = float.PositiveInfinity, int layerMask = DefaultRaycastLayers)
         {
@@ -46,11 +34,6 @@ namespace UnityEngine
                 }
             }
             return found;
-        }
-
-        public static bool SphereCast(Vector3 origin, float radius, Vector3 direction, out RaycastHit hitInfo, float maxDistance = float.PositiveInfinity, int layerMask = DefaultRaycastLayers)
-        {
-            return Cast(origin, origin, radius, direction, out hitInfo, maxDistance, layerMask);
         }
 
         public static bool CapsuleCast(Vector3 point1, Vector3 point2, float radius, Vector3 direction, out RaycastHit hitInfo, float maxDistance = float.PositiveInfinity, int layerMask = DefaultRaycastLayers)
@@ -175,7 +158,7 @@ namespace UnityEngine
                     Vector3 v = rb.mVelocity, w = rb.mAngularVelocity;
                     if (rb.useGravity) v += sGravity * h;
                     v *= Mathf.Max(0f, 1f - rb.drag * h);
-                    w *= Mathf.Max(0f, 1f - rb.angularDrag * h);
+                    w *= Mathf.Max(0f, 1f - Rigidbody.AngularDrag * h);
                     rb.mVelocity = v = rb.FreezeLinear(v);
                     rb.angularVelocity = rb.FreezeAngular(w);
                     w = rb.mAngularVelocity;
@@ -245,8 +228,8 @@ namespace UnityEngine
             }
         }
 
-        static float Friction(Collider c) { return c.sharedMaterial != null ? c.sharedMaterial.dynamicFriction : 0.6f; }
-        static float Bounce(Collider c) { return c.sharedMaterial != null ? c.sharedMaterial.bounciness : 0f; }
+        // Every collider has the default material: dynamic friction 0.6, no bounce.
+        const float Friction = 0.6f, Bounce = 0f;
 
         // Pushes the bodies apart along n (from A to B) and applies a normal impulse with restitution and Coulomb friction.
         static void Resolve(Rigidbody A, Rigidbody B, Collider ca, Collider cb, PhysicsShape sa, PhysicsShape sb, Vector3 n, float depth)
@@ -264,7 +247,7 @@ namespace UnityEngine
             Vector3 va = A != null ? A.mVelocity : Vector3.zero, vb = B != null ? B.mVelocity : Vector3.zero;
             float vn = Vector3.Dot(vb - va, n);
             if (vn >= 0f) return;
-            float e = (Bounce(ca) + Bounce(cb)) * 0.5f, mu = (Friction(ca) + Friction(cb)) * 0.5f;
+            float e = Bounce, mu = Friction;
             float j = -(1f + e) * vn / sum;
             va -= n * (j * ia);
             vb += n * (j * ib);

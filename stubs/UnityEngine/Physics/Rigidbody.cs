@@ -10,15 +10,14 @@ namespace UnityEngine
     {
         None = 0,
         FreezePositionX = 2, FreezePositionY = 4, FreezePositionZ = 8,
-        FreezeRotationX = 16, FreezeRotationY = 32, FreezeRotationZ = 64,
-        FreezePosition = 14, FreezeRotation = 112, FreezeAll = 126
+        FreezeRotationX = 16, FreezeRotationY = 32, FreezeRotationZ = 64
     }
 
     public class Rigidbody : Component
     {
         float m_Mass = 1f;
         float m_Drag = 0f;
-        float m_AngularDrag = 0.05f;
+        internal const float AngularDrag = 0.05f;   // Unity's default; nothing sets another
         bool m_UseGravity = true;
         bool m_IsKinematic = false;
         RigidbodyConstraints m_Constraints = RigidbodyConstraints.None;
@@ -31,7 +30,6 @@ namespace UnityEngine
 
         public float mass { get { return m_Mass; } set { m_Mass = Mathf.Max(value, 1e-7f); } }
         public float drag { get { return m_Drag; } set { m_Drag = Mathf.Max(value, 0f); } }
-        public float angularDrag { get { return m_AngularDrag; } set { m_AngularDrag = Mathf.Max(value, 0f); } }
         public bool useGravity { get { return m_UseGravity; } set { m_UseGravity = value; } }
         public bool isKinematic { get { return m_IsKinematic; } set { m_IsKinematic = value; } }
         public RigidbodyConstraints constraints { get { return m_Constraints; } set { m_Constraints = value; } }

@@ -7,14 +7,13 @@ namespace UnityEngine
 	/// <summary>
 	/// Emits a particle every 1/emissionRate seconds from Play + startDelay, for duration seconds (for ever while loop
 	/// is on); each lives startLifetime seconds. Stop ends the emission and the emitted particles die out; Clear removes them.
-	/// With playOnAwake it plays from its creation (or, if it was first seen inactive, from the first time it is asked
+	/// It plays from its creation (or, if it was first seen inactive, from the first time it is asked
 	/// anything while active).
 	/// </summary>
 	public class ParticleSystem : Component
 	{
 		public float duration = 5f;
 		public bool loop = true;
-		public bool playOnAwake = true;
 		public float startDelay;
 		public float startLifetime = 5f;
 		public float startSize = 1f;
@@ -52,7 +51,7 @@ namespace UnityEngine
 				{
 					mAwoken = true;
 					object born;
-					if (playOnAwake && !mPlaying) PlayFrom(mSeenInactive || !sBornAt.TryGetValue(this, out born) ? now : (float)born);
+					if (!mPlaying) PlayFrom(mSeenInactive || !sBornAt.TryGetValue(this, out born) ? now : (float)born);
 				}
 			}
 			return now;

@@ -7,12 +7,6 @@ namespace UnityEngine
 		[SerializeField] private Material m_Material;
 		private int mOwnMaterialOf;  // instance id whose own copy m_Material is (an Instantiate copy makes its own)
 
-		public Material sharedMaterial
-		{
-			get { return m_Material; }
-			set { m_Material = value; mOwnMaterialOf = 0; }
-		}
-
 		/// <summary>Reading gives this renderer its own copy of the shared material (made once); setting shares the given one.</summary>
 		public Material material
 		{

@@ -1,7 +1,7 @@
 // Stand-in for UnityEngine's TextMesh, Font, CharacterInfo and TextAnchor: text and layout values kept, glyph widths from a plain rule, nothing drawn.
 namespace UnityEngine
 {
-	public enum TextAnchor { UpperLeft, UpperCenter, UpperRight, MiddleLeft, MiddleCenter, MiddleRight, LowerLeft, LowerCenter, LowerRight }
+	public enum TextAnchor { UpperLeft = 0, MiddleCenter = 4 }
 
 	public struct CharacterInfo
 	{
@@ -47,7 +47,6 @@ namespace UnityEngine
 		public TextAnchor anchor = TextAnchor.UpperLeft;
 		public float characterSize = 1f;
 		public int fontSize;
-		public float lineSpacing = 1f;
 		public Font font = Font.Default;
 
 		public string text
@@ -74,7 +73,7 @@ namespace UnityEngine
 			float em = fontSize > 0 ? fontSize : (font != null ? font.fontSize : 16);
 			Vector3 scale = transform.lossyScale;
 			float ww = w * characterSize * 0.1f * scale.x;
-			float hh = lines.Length * em * lineSpacing * characterSize * 0.1f * scale.y;
+			float hh = lines.Length * em * characterSize * 0.1f * scale.y;
 			int col = (int)anchor % 3, row = (int)anchor / 3;
 			Vector3 c0 = transform.position;
 			var center = new Vector3(c0.x + (1 - col) * ww * 0.5f, c0.y - (1 - row) * hh * 0.5f, c0.z);

@@ -1,22 +1,11 @@
 // Stand-in for UnityEngine's RectTransform, Canvas and CanvasGroup: layout values kept, nothing drawn.
 namespace UnityEngine
 {
-	/// <summary>A Transform with a rectangle. anchoredPosition is the local x and y (anchors taken at the parent's pivot).</summary>
+	/// <summary>A Transform with a size.</summary>
 	public class RectTransform : Transform
 	{
-		public Vector2 anchorMin = new Vector2(0.5f, 0.5f);
-		public Vector2 anchorMax = new Vector2(0.5f, 0.5f);
 		public Vector2 sizeDelta = new Vector2(100f, 100f);
 		public Vector2 pivot = new Vector2(0.5f, 0.5f);
-
-		public Vector2 anchoredPosition
-		{
-			get { Vector3 p = localPosition; return new Vector2(p.x, p.y); }
-			set { localPosition = new Vector3(value.x, value.y, localPosition.z); }
-		}
-
-		/// <summary>The rectangle in local space: its size is sizeDelta, placed by the pivot.</summary>
-		public Rect rect => new Rect(-pivot.x * sizeDelta.x, -pivot.y * sizeDelta.y, sizeDelta.x, sizeDelta.y);
 	}
 
 	public class Canvas : Behaviour
@@ -28,7 +17,5 @@ namespace UnityEngine
 	{
 		public float alpha = 1f;
 		public bool interactable = true;
-		public bool blocksRaycasts = true;
-		public bool ignoreParentGroups;
 	}
 }

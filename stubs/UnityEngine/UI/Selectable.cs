@@ -9,7 +9,7 @@ namespace UnityEngine.UI
 	{
 		public bool interactable = true;
 
-		/// <summary>interactable, and no CanvasGroup above (up to one that ignores its parents) turns interaction off.</summary>
+		/// <summary>interactable, and no CanvasGroup above turns interaction off.</summary>
 		public virtual bool IsInteractable()
 		{
 			if (!interactable) return false;
@@ -19,7 +19,6 @@ namespace UnityEngine.UI
 				if (g != null && g.enabled)
 				{
 					if (!g.interactable) return false;
-					if (g.ignoreParentGroups) break;
 				}
 			}
 			return true;
@@ -34,7 +33,7 @@ namespace UnityEngine.UI
 		public ButtonClickedEvent onClick = new ButtonClickedEvent();
 	}
 
-	/// <summary>A click sets isOn = !isOn. Setting isOn to a new value fires onValueChanged; while active in a group, turning one on turns the others off and the last one on stays on (unless allowSwitchOff).</summary>
+	/// <summary>A click sets isOn = !isOn. Setting isOn to a new value fires onValueChanged; while active in a group, turning one on turns the others off and the last one on stays on.</summary>
 	public class Toggle : Selectable
 	{
 		public class ToggleEvent : UnityEvent<bool> { }
@@ -62,7 +61,7 @@ namespace UnityEngine.UI
 			{
 				if (m_IsOn == value) return;
 				bool grouped = m_Group != null && IsActive();
-				if (!value && grouped && !m_Group.allowSwitchOff && !m_Group.AnyOtherOn(this)) return;
+				if (!value && grouped && !m_Group.AnyOtherOn(this)) return;
 				m_IsOn = value;
 				if (value && grouped) m_Group.NotifyToggleOn(this);
 				onValueChanged.Invoke(m_IsOn);
@@ -73,7 +72,6 @@ namespace UnityEngine.UI
 	/// <summary>Keeps at most one of its toggles on.</summary>
 	public class ToggleGroup : UIBehaviour
 	{
-		public bool allowSwitchOff;
 		internal readonly List<Toggle> toggles = new List<Toggle>();
 
 		internal bool AnyOtherOn(Toggle t)
@@ -83,20 +81,14 @@ namespace UnityEngine.UI
 		}
 
 		/// <summary>Turns the group's other toggles off (each fires its onValueChanged).</summary>
-		public void NotifyToggleOn(Toggle toggle)
+		internal void NotifyToggleOn(Toggle toggle)
 		{
 			foreach (var o in toggles.ToArray())
 				if (o != toggle && o != null) o.isOn = false;
 		}
-
-		public bool AnyTogglesOn()
-		{
-			foreach (var o in toggles) if (o != null && o.isOn) return true;
-			return false;
-		}
 	}
 
-	/// <summary>Setting text fires onValueChanged when it changes (cut to characterLimit if that is above 0).
+	/// <summary>Setting text fires onValueChanged when it changes.
 	/// An edit ends with onEndEdit.Invoke(text), as the host's `type` does after setting text.</summary>
 	public class InputField : Selectable
 	{
@@ -105,7 +97,6 @@ namespace UnityEngine.UI
 
 		public OnChangeEvent onValueChanged = new OnChangeEvent();
 		public SubmitEvent onEndEdit = new SubmitEvent();
-		public int characterLimit;
 		[SerializeField] private string m_Text = "";
 
 		public string text
@@ -114,7 +105,6 @@ namespace UnityEngine.UI
 			set
 			{
 				string v = value ?? "";
-				if (characterLimit > 0 && v.Length > characterLimit) v = v.Substring(0, characterLimit);
 				if (v == m_Text) return;
 				m_Text = v;
 				onValueChanged.Invoke(m_Text);

@@ -1,0 +1,81 @@
+using System;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.IO;
+using System.Text;
+using System.Threading.Tasks;
+using Xunit;
+
+// Runs the program itself (Host.dll, built beside the tests) as a child process on a script of commands.
+public static class HostRun
+{
+	/// <summary>A fresh data folder (PlayerPrefs, the NCMB store) for one player.</summary>
+	public static string NewData()
+	{
+		return Directory.CreateTempSubdirectory("eraser").FullName;
+	}
+
+	/// <summary>`dotnet Host.dll --data DATA OPTIONS SCRIPT`; its standard output. A non-zero exit or a run longer than
+	/// a minute fails the test with the standard error.</summary>
+	public static async Task<string> RunAsync(string data, string script, params string[] options)
+	{
+		string file = Path.Combine(data, "script-" + Guid.NewGuid().ToString("N") + ".txt");
+		File.WriteAllText(file, script, Encoding.UTF8);
+		var info = new ProcessStartInfo(Environment.GetEnvironmentVariable("DOTNET_HOST_PATH") ?? "dotnet")
+		{
+			RedirectStandardInput = true, RedirectStandardOutput = true, RedirectStandardError = true,
+			StandardOutputEncoding = Encoding.UTF8, StandardErrorEncoding = Encoding.UTF8, UseShellExecute = false,
+		};
+		info.ArgumentList.Add(Path.Combine(AppContext.BaseDirectory, "Host.dll"));
+		info.ArgumentList.Add("--data");
+		info.ArgumentList.Add(data);
+		foreach (string option in options) info.ArgumentList.Add(option);
+		info.ArgumentList.Add(file);
+		using (Process process = Process.Start(info))
+		{
+			process.StandardInput.Close();
+			Task<string> output = process.StandardOutput.ReadToEndAsync(), error = process.StandardError.ReadToEndAsync();
+			Task exited = process.WaitForExitAsync();
+			if (await Task.WhenAny(exited, Task.Delay(TimeSpan.FromSeconds(60))) != exited)
+			{
+				process.Kill(true);
+				Assert.Fail("the program did not end within 60 s\n" + await output + await error);
+			}
+			if (process.ExitCode != 0) Assert.Fail("the program exited with " + process.ExitCode + "\n" + await error + await output);
+			return await output;
+		}
+	}
+
+	public static string Run(string data, string script, params string[] options)
+	{
+		return RunAsync(data, script, options).GetAwaiter().GetResult();
+	}
+
+	/// <summary>What each `show` printed, in order (the lines after it, up to the next command).</summary>
+	public static List<string> Shows(string output)
+	{
+		var shows = new List<string>();
+		StringBuilder current = null;
+		foreach (string line in output.Split('\n'))
+		{
+			if (line.StartsWith("> "))
+			{
+				if (current != null) shows.Add(current.ToString());
+				current = line.TrimEnd() == "> show" ? new StringBuilder() : null;
+			}
+			else if (current != null) current.AppendLine(line.TrimEnd());
+		}
+		if (current != null) shows.Add(current.ToString());
+		return shows;
+	}
+
+	/// <summary>A loopback port with nothing listening on it.</summary>
+	public static int FreePort()
+	{
+		var listener = new System.Net.Sockets.TcpListener(System.Net.IPAddress.Loopback, 0);
+		listener.Start();
+		int port = ((System.Net.IPEndPoint)listener.LocalEndpoint).Port;
+		listener.Stop();
+		return port;
+	}
+}
