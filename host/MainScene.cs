@@ -36,6 +36,8 @@ namespace Host
             Prefabs.Register();
             GameObject title = TitleScene.Build();
             GameObject main = BattleScene.Build();
+            EngineHost.MakePrefab(title);
+            EngineHost.MakePrefab(main);
             Fields(sceneManager, "mSceneRoot", new[] { title, main }, "mNowScene", SceneManager.SCENE_TYPE.TITLE);
         }
 

@@ -3,8 +3,9 @@ using System.Collections;
 
 /// <summary>
 /// The game's own scene switch (not UnityEngine.SceneManagement's). Every screen root lives in the
-/// one Unity scene: a change fades out through LoadingManager, deactivates the current root,
-/// activates the next one (its OnEnable runs then) and fades back in.
+/// one Unity scene as a prefab: a change fades out through LoadingManager, discards the current
+/// root, makes a fresh one of the next (its Awake/Init, OnEnable and Start run then, as after a
+/// scene load) and fades back in.
 /// </summary>
 public class SceneManager : SingletonCustom<SceneManager>
 {
@@ -14,17 +15,34 @@ public class SceneManager : SingletonCustom<SceneManager>
 		MAIN,
 	}
 
-	[SerializeField, Header("各シーンのルート（SCENE_TYPE 順）")]
+	[SerializeField, Header("各シーンのルートのプレハブ（SCENE_TYPE 順）")]
 	private GameObject[] mSceneRoot;
-	[SerializeField, Header("開始時に表示しているシーン")]
+	[SerializeField, Header("開始時に表示するシーン")]
 	private SCENE_TYPE mNowScene = SCENE_TYPE.TITLE;
 
+	private GameObject mNowRoot;
 	private bool mFadeFlg = false;
+
+	void Start()
+	{
+		mNowRoot = CreateRoot(mNowScene);
+	}
+
+	/// <summary>
+	/// シーンのルートを新しく作る（プレハブと同じ名前で）
+	/// </summary>
+	private GameObject CreateRoot(SCENE_TYPE _scene)
+	{
+		GameObject root = Instantiate(mSceneRoot[(int)_scene]);
+		root.name = mSceneRoot[(int)_scene].name;
+		root.SetActive(true);
+		return root;
+	}
 
 	/// <summary>
 	/// 次のシーンへ。切り替えはフェードアウト後なので、呼んだフレームでは何も壊さない。
 	/// フェード中の呼び出しは無視する。_loadingFlg で暗転中にローディング表示を出す。
-	/// 今と同じシーンを指定すると、ルートを入れ直してやり直す
+	/// 今と同じシーンを指定すると、新しいルートで最初からやり直す
 	/// </summary>
 	public void NextScene(SCENE_TYPE _next, LoadingManager.FADE_TYPE _fadeType, bool _loadingFlg = true)
 	{
@@ -41,9 +59,11 @@ public class SceneManager : SingletonCustom<SceneManager>
 		LoadingManager loading = SingletonCustom<LoadingManager>.Instance;
 		yield return loading.FadeOut(_loadingFlg);
 
-		mSceneRoot[(int)mNowScene].SetActive(false);
+		// The old screen is gone before the new one wakes, as at a scene load.
+		Destroy(mNowRoot);
+		yield return null;
 		mNowScene = _next;
-		mSceneRoot[(int)mNowScene].SetActive(true);
+		mNowRoot = CreateRoot(mNowScene);
 
 		yield return loading.FadeIn();
 		mFadeFlg = false;

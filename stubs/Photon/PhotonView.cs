@@ -87,6 +87,12 @@ public class PhotonView : MonoBehaviour
 		}
 	}
 
+	// A copy (a scene root made anew, an instantiated prefab) answers to the viewID it was copied with.
+	void Awake()
+	{
+		if (mViewId != 0) views[mViewId] = this;
+	}
+
 	// 0 for scene objects (the master client controls them), else the ID of the player that instantiated it.
 	internal bool isSceneView { get { return mOwnerId == 0; } }
 
