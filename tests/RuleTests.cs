@@ -87,7 +87,7 @@ public class RuleTests
 	}
 
 	// BattleResult waits for the interstitial's close to go on: a show that cannot happen must still call back, offline at
-	// once, online also when the i-mobile spot (every fourth show) fails.
+	// once, online also at the fourth show, when the ad it would show has not loaded.
 	[Theory]
 	[InlineData(NetworkReachability.NotReachable)]
 	[InlineData(NetworkReachability.ReachableViaLocalAreaNetwork)]

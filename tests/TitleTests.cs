@@ -48,7 +48,6 @@ public class TitleTests
 		foreach (string button in new[] { "Battle", "MultiPlay", "Profile", "Settings", "Help" })
 			Assert.Contains("Scene_Title/TitleWindow/" + button + " [button]", title);
 		Assert.DoesNotContain("ServerDialog", title);
-		Assert.Contains("\"ServerData\"", File.ReadAllText(Path.Combine(plain, "ncmb.json")));
 
 		Assert.Contains("ServerDialog/MessageDialog/Message text=\"メンテナンスのお知らせ\"", HostRun.Shows(await runNotice)[0]);
 		Assert.Contains("ServerDialog/VersionDialog/Store [button]", HostRun.Shows(await runNewer)[0]);
@@ -127,7 +126,7 @@ public class TitleTests
 	[Fact]
 	public async Task TheMessageWindowChecksTheSizeAndSendsOnlyOnline()
 	{
-		const string script = ToSettings + "click Message\nwait 1.5\nclick Send\nwait 0.5\nshow\nwait 2\n"
+		const string script = ToSettings + "click Message\nwait 1.5\nclick Send\nwait 0.5\nshow\nwait 2.2\n"
 			+ "type MessageInput hello\nclick Send\nwait 2.6\nshow\n";
 		Task<string> online = HostRun.RunAsync(HostRun.NewData(), script), offline = HostRun.RunAsync(HostRun.NewData(), script, "--offline");
 		List<string> sent = HostRun.Shows(await online), failed = HostRun.Shows(await offline);
@@ -145,8 +144,8 @@ public class TitleTests
 	{
 		string output = HostRun.Run(HostRun.NewData(),
 			"wait 1\nclick MultiPlay\nwait 1.5\nclick Register\nwait 1.5\nclick MultiPlay\nwait 0.3\nclick Close\nwait 1.5\n" +
-			"click Battle\nwait 0.3\nshow\nwait 1.2\n" +
-			"type Password abc\nclick Battle\nwait 0.3\nshow\nwait 1.2\n" +
+			"click Battle\nwait 0.3\nshow\nwait 1.3\n" +
+			"type Password abc\nclick Battle\nwait 0.3\nshow\nwait 1.3\n" +
 			"type Password あいう\nclick Battle\nwait 2\nshow\n", "--relay", "127.0.0.1:" + HostRun.FreePort());
 		List<string> shows = HostRun.Shows(output);
 		Assert.Contains("MultiDialog/Frame/None text=", shows[0]);

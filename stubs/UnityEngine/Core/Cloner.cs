@@ -137,6 +137,22 @@ namespace UnityEngine
             return Unityish(t) || (t.IsSerializable && t.Assembly != typeof(object).Assembly);
         }
 
+        static object CloneClosure(object closure, Dictionary<object, object> map)
+        {
+            object copy;
+            if (map.TryGetValue(closure, out copy)) return copy;
+            copy = RuntimeHelpers.GetUninitializedObject(closure.GetType());
+            map[closure] = copy;
+            foreach (FieldInfo f in closure.GetType().GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic))
+            {
+                object value = f.GetValue(closure), mapped;
+                if (value != null && map.TryGetValue(value, out mapped)) value = mapped;
+                else if (value != null && value.GetType().IsDefined(typeof(CompilerGeneratedAttribute), false)) value = CloneClosure(value, map);
+                f.SetValue(copy, value);
+            }
+            return copy;
+        }
+
         static object CloneValue(object v, Dictionary<object, object> map, bool lenient)
         {
             if (v == null) return null;
@@ -148,10 +164,13 @@ namespace UnityEngine
             var del = v as Delegate;
             if (del != null)
             {
-                // a listener on a copied object is pointed at the copy
+                // a listener on a copied object is pointed at the copy; so is a lambda's, through a copy of
+                // what it captured (the scene's listener with its argument)
                 object target;
                 if (del.Target != null && !del.Method.IsStatic && map.TryGetValue(del.Target, out target))
                     return Delegate.CreateDelegate(t, target, del.Method);
+                if (del.Target != null && !del.Method.IsStatic && del.Target.GetType().IsDefined(typeof(CompilerGeneratedAttribute), false))
+                    return Delegate.CreateDelegate(t, CloneClosure(del.Target, map), del.Method);
                 return v;
             }
             var arr = v as Array;
