@@ -174,8 +174,9 @@ namespace Host
             desk.AddComponent<MeshRenderer>();
             Fields(stage, "deskObject", new[] { desk });
 
-            // Beyond each edge, from just under the desk top down to 2 below it.
-            float w = DeskWidth * 0.5f, l = DeskLength * 0.5f, d = 1f;
+            // Beyond each edge out to the floor's edge, from just under the desk top down to 2 below it: the other
+            // process's copy of a flicked piece moves by synced positions (10 a second), so it must land in the volume.
+            float w = DeskWidth * 0.5f, l = DeskLength * 0.5f, d = 20f;
             Goal("GoalLeft", t, new Vector3(-w - d * 0.5f, -1.05f, 0f), new Vector3(d, 2f, DeskLength + 2f * d));
             Goal("GoalRight", t, new Vector3(w + d * 0.5f, -1.05f, 0f), new Vector3(d, 2f, DeskLength + 2f * d));
             Goal("GoalNear", t, new Vector3(0f, -1.05f, -l - d * 0.5f), new Vector3(DeskWidth, 2f, d));

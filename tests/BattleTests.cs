@@ -1,0 +1,49 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+using System.Text.RegularExpressions;
+using System.Threading.Tasks;
+using Xunit;
+
+// The online battle: two players (two programs with their own data folders) meet through the relay.
+public class BattleTests
+{
+	static string Player(string name, float wait, string then)
+	{
+		return "wait 1\nclick Battle\nwait 1.5\ntype Name " + name + "\nclick Register\nwait 2\nclick Battle\nwait 2\nclick Close\nwait " + wait + "\n" + then;
+	}
+
+	[Fact]
+	public async Task TwoPlayersMeetInARoomAndPlayTheSameBattle()
+	{
+		int port = HostRun.FreePort();
+		var info = new ProcessStartInfo(Environment.GetEnvironmentVariable("DOTNET_HOST_PATH") ?? "dotnet") { RedirectStandardOutput = true, UseShellExecute = false };
+		info.ArgumentList.Add(Path.Combine(AppContext.BaseDirectory, "PhotonServer.dll"));
+		info.ArgumentList.Add("--port");
+		info.ArgumentList.Add(port.ToString());
+		using (Process relay = Process.Start(info))
+		{
+			try
+			{
+				Assert.StartsWith("Photon relay listening", relay.StandardOutput.ReadLine());
+				string relayOption = "127.0.0.1:" + port;
+				Task<string> a = HostRun.RunAsync(HostRun.NewData(), Player("Alice", 12, "click Icon2\nwait 0.5\nshow\n"), "--relay", relayOption);
+				await Task.Delay(1000);
+				Task<string> b = HostRun.RunAsync(HostRun.NewData(), Player("Bob", 11, string.Concat(System.Linq.Enumerable.Repeat("show\nwait 0.4\n", 6))), "--relay", relayOption);
+				string outA = await a, outB = await b;
+
+				// Each sees the other's profile, sent by RPC, and both start the same turn of the master's choice
+				// once the master's erasers exist on both sides.
+				Assert.Contains("RivalPlate/Name text=\"Bob\"", outA);
+				Assert.Contains("RivalPlate/Name text=\"Alice\"", outB);
+				string turnA = Regex.Match(outA, "ターン開始プレイヤー:(\\w+)").Groups[1].Value;
+				Assert.NotEqual("", turnA);
+				Assert.Equal(turnA, Regex.Match(outB, "ターン開始プレイヤー:(\\w+)").Groups[1].Value);
+				// Alice's icon shows on her side and, by RPC, as the rival's on Bob's.
+				Assert.Contains("IconMessageManager/MyIcon sprite=icon_message_1", outA);
+				Assert.Contains("IconMessageManager/RivalIcon sprite=icon_message_1", outB);
+			}
+			finally { relay.Kill(); }
+		}
+	}
+}
