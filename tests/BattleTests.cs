@@ -13,20 +13,49 @@ public class BattleTests
 		return "wait 1\nclick Battle\nwait 1.5\ntype Name " + name + "\nclick Register\nwait 2\nclick Battle\nwait 2\nclick Close\nwait " + wait + "\n" + then;
 	}
 
-	[Fact]
-	public async Task TwoPlayersMeetInARoomAndPlayTheSameBattle()
+	/// <summary>The relay (PhotonServer.dll, built beside the tests) on a free loopback port; the host's --relay value.</summary>
+	static Process StartRelay(out string relayOption)
 	{
 		int port = HostRun.FreePort();
 		var info = new ProcessStartInfo(Environment.GetEnvironmentVariable("DOTNET_HOST_PATH") ?? "dotnet") { RedirectStandardOutput = true, UseShellExecute = false };
 		info.ArgumentList.Add(Path.Combine(AppContext.BaseDirectory, "PhotonServer.dll"));
 		info.ArgumentList.Add("--port");
 		info.ArgumentList.Add(port.ToString());
-		using (Process relay = Process.Start(info))
+		Process relay = Process.Start(info);
+		Assert.StartsWith("Photon relay listening", relay.StandardOutput.ReadLine());
+		relayOption = "127.0.0.1:" + port;
+		return relay;
+	}
+
+	// While the connect window waits for a rival, the player practises against the CPU.
+	[Fact]
+	public void AloneInTheRoomThePlayerPractisesAgainstTheCpu()
+	{
+		string relayOption;
+		using (Process relay = StartRelay(out relayOption))
 		{
 			try
 			{
-				Assert.StartsWith("Photon relay listening", relay.StandardOutput.ReadLine());
-				string relayOption = "127.0.0.1:" + port;
+				string output = HostRun.Run(HostRun.NewData(), Player("Solo", 6, "show\ndrag 375 500 375 300 0.2\nwait 1\nshow\n"), "--relay", relayOption);
+				string waiting = HostRun.Shows(output)[0], played = HostRun.Shows(output)[1];
+				Assert.Contains("ConnectWindow/Status text=\"対戦相手を探しています\"", waiting);
+				Assert.Contains("Scene_MiniGame/MiniGameScreen/MiniGameScreenManager/MyTurnIcon", waiting);
+				// The flick is played: the game comments on the shot.
+				Assert.DoesNotContain("MyWord/Word", waiting);
+				Assert.Contains("MyWord/Word sprite=word_", played);
+			}
+			finally { relay.Kill(); }
+		}
+	}
+
+	[Fact]
+	public async Task TwoPlayersMeetInARoomAndPlayTheSameBattle()
+	{
+		string relayOption;
+		using (Process relay = StartRelay(out relayOption))
+		{
+			try
+			{
 				Task<string> a = HostRun.RunAsync(HostRun.NewData(), Player("Alice", 12, "click Icon2\nwait 0.5\nshow\n"), "--relay", relayOption);
 				await Task.Delay(1000);
 				Task<string> b = HostRun.RunAsync(HostRun.NewData(), Player("Bob", 11, string.Concat(System.Linq.Enumerable.Repeat("show\nwait 0.4\n", 6))), "--relay", relayOption);
