@@ -150,8 +150,8 @@ namespace Host
         {
             TitleHelp help = Window<TitleHelp>(title, "HelpWindow");
             Transform w = help.transform;
-            string[] pages = { "消しゴムを指ではじいて、相手の消しゴムを机から落とそう", "先に相手を落とした方の勝ち", "合言葉で友達と対戦できるよ" };
-            Fields(help, "mHelpPage", Many(pages.Length, i => Txt("Page" + (i + 1), w, pages[i]).gameObject));
+            // The help pages are pictures: blank placeholders.
+            Fields(help, "mHelpPage", Many(3, i => Sprite("Page" + (i + 1), w, "help_" + (i + 1)).gameObject));
             Btn("Next", w, help.ClickNextButton);
             Btn("Close", w, help.ClickCloseButton);
             return help;
