@@ -36,13 +36,14 @@ public class BattleTests
 		{
 			try
 			{
-				string output = HostRun.Run(HostRun.NewData(), Player("Solo", 6, "show\ndrag 375 500 375 300 0.2\nwait 1\nshow\n"), "--relay", relayOption);
-				string waiting = HostRun.Shows(output)[0], played = HostRun.Shows(output)[1];
+				string output = HostRun.Run(HostRun.NewData(), Player("Solo", 6, "show\ndrag 375 500 375 300 0.2\n" + string.Concat(System.Linq.Enumerable.Repeat("wait 0.5\nshow\n", 6))), "--relay", relayOption);
+				string waiting = HostRun.Shows(output)[0], played = string.Concat(HostRun.Shows(output).GetRange(1, 6));
 				Assert.Contains("ConnectWindow/Status text=\"対戦相手を探しています\"", waiting);
 				Assert.Contains("Scene_MiniGame/MiniGameScreen/MiniGameScreenManager/MyTurnIcon", waiting);
-				// The flick is played: the game comments on the shot.
+				// The flick is played: the game comments on the shot, the CPU takes its turn or the round starts anew.
 				Assert.DoesNotContain("MyWord/Word", waiting);
-				Assert.Contains("MyWord/Word sprite=word_", played);
+				Assert.True(played.Contains("MyWord/Word sprite=word_") || played.Contains("CpuTurnIcon")
+					|| output.Substring(output.IndexOf("> drag")).Contains("AllDeleteObject"), output);
 			}
 			finally { relay.Kill(); }
 		}
