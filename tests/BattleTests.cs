@@ -13,26 +13,12 @@ public class BattleTests
 		return "wait 1\nclick Battle\nwait 1.5\ntype Name " + name + "\nclick Register\nwait 2\nclick Battle\nwait 2\nclick Close\nwait " + wait + "\n" + then;
 	}
 
-	/// <summary>The relay (PhotonServer.dll, built beside the tests) on a free loopback port; the host's --relay value.</summary>
-	static Process StartRelay(out string relayOption)
-	{
-		int port = HostRun.FreePort();
-		var info = new ProcessStartInfo(Environment.GetEnvironmentVariable("DOTNET_HOST_PATH") ?? "dotnet") { RedirectStandardOutput = true, UseShellExecute = false };
-		info.ArgumentList.Add(Path.Combine(AppContext.BaseDirectory, "PhotonServer.dll"));
-		info.ArgumentList.Add("--port");
-		info.ArgumentList.Add(port.ToString());
-		Process relay = Process.Start(info);
-		Assert.StartsWith("Photon relay listening", relay.StandardOutput.ReadLine());
-		relayOption = "127.0.0.1:" + port;
-		return relay;
-	}
-
 	// While the connect window waits for a rival, the player practises against the CPU.
 	[Fact]
 	public void AloneInTheRoomThePlayerPractisesAgainstTheCpu()
 	{
 		string relayOption;
-		using (Process relay = StartRelay(out relayOption))
+		using (Process relay = HostRun.StartRelay(out relayOption))
 		{
 			try
 			{
@@ -53,7 +39,7 @@ public class BattleTests
 	public async Task TwoPlayersMeetInARoomAndPlayTheSameBattle()
 	{
 		string relayOption;
-		using (Process relay = StartRelay(out relayOption))
+		using (Process relay = HostRun.StartRelay(out relayOption))
 		{
 			try
 			{

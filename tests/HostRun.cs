@@ -78,4 +78,18 @@ public static class HostRun
 		listener.Stop();
 		return port;
 	}
+
+	/// <summary>The relay (PhotonServer.dll, built beside the tests) on a free loopback port; the host's --relay value.</summary>
+	public static Process StartRelay(out string relayOption)
+	{
+		int port = HostRun.FreePort();
+		var info = new ProcessStartInfo(Environment.GetEnvironmentVariable("DOTNET_HOST_PATH") ?? "dotnet") { RedirectStandardOutput = true, UseShellExecute = false };
+		info.ArgumentList.Add(Path.Combine(AppContext.BaseDirectory, "PhotonServer.dll"));
+		info.ArgumentList.Add("--port");
+		info.ArgumentList.Add(port.ToString());
+		Process relay = Process.Start(info);
+		Assert.StartsWith("Photon relay listening", relay.StandardOutput.ReadLine());
+		relayOption = "127.0.0.1:" + port;
+		return relay;
+	}
 }
