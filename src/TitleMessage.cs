@@ -1,10 +1,12 @@
 using UnityEngine;
 using UnityEngine.UI;
+using NCMB;
 
 /// <summary>
 /// Title：お問い合わせメッセージ画面
 /// A text input and a send button. An empty or too long text shows TextSizeDialog with the
-/// current length; otherwise SendDialog plays the sending animation and, when it hides, calls
+/// current length; otherwise the text is saved in NCMB (class Message) and SendDialog plays the
+/// sending animation and, when it hides, calls
 /// DeleteText (on success), SendEnd and Close. The back key closes the window (Scene_Title leaves
 /// it to this window while it is open).
 /// </summary>
@@ -77,6 +79,14 @@ public class TitleMessage : MonoBehaviour
 		}
 
 		mSendFlg = true;
+		NCMBObject _message = new NCMBObject( "Message" );
+		_message["message"] = mMessageInput.text;
+		_message.SaveAsync( ( NCMBException e ) => {
+			if( e != null )
+			{
+				Debug.Log( "メッセージの送信に失敗しました:" + e.Message );
+			}
+		});
 		mSendDialog.Show();
 	}
 

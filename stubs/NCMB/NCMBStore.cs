@@ -15,9 +15,11 @@ namespace NCMB
 		internal const string ObjectId = "objectId", CreateDate = "createDate", UpdateDate = "updateDate";
 
 		/// <summary>Opens the store under an exclusive lock, runs body on its classes (name -> rows) and writes it back
-		/// when body returns true or the store was new. A store that cannot be opened or read gives an NCMBException.</summary>
+		/// when body returns true or the store was new. A store that cannot be opened or read, or a device without
+		/// network (Application.internetReachability), gives an NCMBException.</summary>
 		internal static void Use(Func<Dictionary<string, List<Dictionary<string, object>>>, bool> body)
 		{
+			if (UnityEngine.Application.internetReachability == UnityEngine.NetworkReachability.NotReachable) throw new NCMBException("NCMB cannot be reached: no network");
 			string path = NCMBSettings.StorePath;
 			FileStream stream = null;
 			Dictionary<string, List<Dictionary<string, object>>> classes;
