@@ -4,14 +4,14 @@ using System.IO;
 
 // A frame on the socket: int32 length, then the body (first byte: the operation code).
 // Client to relay: Hello(version), JoinRandom(nick), JoinOrCreate(name, max, visible, open, nick),
-// Create(name, max, visible, open, nick), Leave,
+// Create(name, max, visible, open, nick), Leave, SetOpen(open),
 // Event(target, buffered, cleanup, viewIds, payload).
 // Relay to client: Welcome, Joined(...), OpFailed(op, code, msg), Left, Event(sender, payload),
 // PlayerJoined(id, nick), PlayerLeft(id, masterId).
 internal static partial class PhotonWire
 {
 	public const byte OpHello = 1, OpJoinRandom = 2, OpJoinOrCreate = 3, OpCreate = 4, OpLeave = 5,
-		OpEvent = 10;
+		OpSetOpen = 6, OpEvent = 10;
 	public const byte MsgWelcome = 101, MsgJoined = 102, MsgOpFailed = 103, MsgLeft = 105, MsgEvent = 110,
 		MsgPlayerJoined = 120, MsgPlayerLeft = 121;
 

@@ -184,6 +184,11 @@ public static class PhotonNetwork
 		return true;
 	}
 
+	internal static void SetRoomOpen(Room r, bool open)
+	{
+		if (r == currentRoom) Send(delegate (BinaryWriter w) { w.Write(PhotonWire.OpSetOpen); w.Write(open); });
+	}
+
 	// Leaving a room removes the objects PhotonNetwork.Instantiate made in it.
 	static void LeaveRoomLocally()
 	{
@@ -459,7 +464,7 @@ public static class PhotonNetwork
 						string nick = r.ReadString();
 						players.Add(id == myId ? localPlayer : new PhotonPlayer(id, false, nick));
 					}
-					currentRoom = new Room(name, max);
+					currentRoom = new Room(name, max, open);
 					opPending = false;
 					lastViewNumber = 0;
 					nextSerializeTime = 0f;

@@ -3,11 +3,20 @@ public class Room
 {
 	readonly string roomName;
 	readonly int maxPlayerCount;
+	bool open;
 
-	internal Room(string name, int maxPlayers)
+	internal Room(string name, int maxPlayers, bool isOpen)
 	{
 		roomName = name;
 		maxPlayerCount = maxPlayers;
+		open = isOpen;
+	}
+
+	/// <summary>Whether others may still join; set by a player in the room, the relay keeps it.</summary>
+	public bool IsOpen
+	{
+		get { return open; }
+		set { open = value; PhotonNetwork.SetRoomOpen(this, value); }
 	}
 
 	public int PlayerCount { get { return PhotonNetwork.room == this ? PhotonNetwork.playerList.Length : 0; } }

@@ -174,6 +174,11 @@ namespace PhotonServer
 				case OpLeave:
 					if (c.Room != null) Leave(c, true);
 					break;
+				case OpSetOpen:
+					if (c.Room == null) break;
+					c.Room.Open = r.ReadBoolean();
+					Console.WriteLine("Room '" + c.Room.Name + "': " + (c.Room.Open ? "open" : "closed"));
+					break;
 				case OpEvent:
 					{
 						byte target = r.ReadByte();
