@@ -4,6 +4,7 @@ using System.Collections.Generic;
 using System.Globalization;
 using System.Text;
 using UnityEngine;
+using UnityEngine.EventSystems;
 using UnityEngine.UI;
 
 namespace Host
@@ -51,6 +52,8 @@ namespace Host
                         return true;
                 }
             }
+            // The game's own handler threw: logged as Unity's event system logs it (and as a frame's exceptions are).
+            catch (Exception e) when (cmd == "click" || cmd == "type") { Debug.LogException(e); Program.Frames(1); return true; }
             catch (FormatException) { Say("bad number in: " + line); return true; }
         }
 
@@ -74,13 +77,13 @@ namespace Host
             return s;
         }
 
-        /// <summary>Active objects named name, or whose path is name or ends with "/" + name.</summary>
+        /// <summary>Active objects on screen (not scaled to nothing) named name, or whose path is name or ends with "/" + name.</summary>
         public static List<GameObject> FindActive(string name)
         {
             var found = new List<GameObject>();
             foreach (GameObject go in EngineHost.AllObjects())
             {
-                if (go == null || !go.activeInHierarchy) continue;
+                if (go == null || !go.activeInHierarchy || Shrunk(go)) continue;
                 string path = EngineHost.GetPath(go);
                 if (go.name == name || path == name || path.EndsWith("/" + name)) found.Add(go);
             }
@@ -133,20 +136,41 @@ namespace Host
             Say("no active input field named " + name);
         }
 
-        /// <summary>A touch in screen pixels from (x1, y1) to (x2, y2) over seconds: down, moves each frame, up.</summary>
+        /// <summary>A touch in screen pixels from (x1, y1) to (x2, y2) over seconds: down, moves each frame, up. Each move
+        /// also goes to the UI drag handler (a ScrollRect) under the touch's start, as Unity's event system sends it.</summary>
         static void Drag(float x1, float y1, float x2, float y2, float seconds)
         {
             int n = Math.Max(1, (int)Math.Round(seconds * 60f));
+            IDragHandler handler = DragHandlerAt(x1, y1);
             EngineHost.TouchDown(x1, y1);
             Program.Frames(1);
+            Vector2 last = new Vector2(x1, y1);
             for (int i = 1; i <= n; i++)
             {
                 float t = (float)i / n;
-                EngineHost.TouchMove(x1 + (x2 - x1) * t, y1 + (y2 - y1) * t);
+                Vector2 p = new Vector2(x1 + (x2 - x1) * t, y1 + (y2 - y1) * t);
+                EngineHost.TouchMove(p.x, p.y);
+                if (handler != null) handler.OnDrag(new PointerEventData { position = p, delta = p - last });
+                last = p;
                 Program.Frames(1);
             }
             EngineHost.TouchUp(x2, y2);
             Program.Frames(1);
+        }
+
+        // The last (topmost) active drag handler whose rectangle holds the screen point (UI world units are screen pixels).
+        static IDragHandler DragHandlerAt(float x, float y)
+        {
+            IDragHandler found = null;
+            foreach (GameObject go in EngineHost.AllObjects())
+            {
+                var rt = go == null ? null : go.transform as RectTransform;
+                if (rt == null || !go.activeInHierarchy || Shrunk(go) || go.GetComponent<IDragHandler>() == null) continue;
+                Vector3 p = rt.worldToLocalMatrix.MultiplyPoint3x4(new Vector3(x, y));
+                Rect r = rt.rect;
+                if (p.x >= r.x && p.x <= r.x + r.width && p.y >= r.y && p.y <= r.y + r.height) found = go.GetComponent<IDragHandler>();
+            }
+            return found;
         }
 
         /// <summary>Prints the active screen: each active object with a text, a sprite name or a button.</summary>
@@ -154,7 +178,7 @@ namespace Host
         {
             foreach (GameObject go in EngineHost.AllObjects())
             {
-                if (go == null || !go.activeInHierarchy || Shrunk(go)) continue;
+                if (go == null || !go.activeInHierarchy || Shrunk(go) || Clipped(go)) continue;
                 string desc = Describe(go);
                 if (desc != null) Say("  " + EngineHost.GetPath(go) + desc);
             }
@@ -165,6 +189,24 @@ namespace Host
         {
             for (Transform t = go.transform; t != null; t = t.parent)
                 if (t.localScale.x == 0f || t.localScale.y == 0f) return true;
+            return false;
+        }
+
+        // In a scroll view's content but outside its viewport, whose mask clips it: not on screen.
+        static bool Clipped(GameObject go)
+        {
+            ScrollRect scroll = go.GetComponentInParent<ScrollRect>();
+            if (scroll == null || scroll.content == null) return false;
+            RectTransform view = scroll.viewport != null ? scroll.viewport : (RectTransform)scroll.transform;
+            for (Transform t = go.transform; t.parent != null; t = t.parent)
+            {
+                var item = t as RectTransform;
+                if (t.parent != scroll.content || item == null) continue;
+                Rect r = item.rect, v = view.rect;
+                Matrix4x4 m = view.worldToLocalMatrix * item.localToWorldMatrix;
+                Vector3 a = m.MultiplyPoint3x4(new Vector3(r.x, r.y)), b = m.MultiplyPoint3x4(new Vector3(r.x + r.width, r.y + r.height));
+                return Math.Max(a.x, b.x) <= v.x || Math.Min(a.x, b.x) >= v.x + v.width || Math.Max(a.y, b.y) <= v.y || Math.Min(a.y, b.y) >= v.y + v.height;
+            }
             return false;
         }
 
@@ -194,6 +236,12 @@ namespace Host
             var raw = go.GetComponent<RawImage>();
             if (sprite == null && raw != null && raw.texture != null) sprite = raw.texture.name;
             if (sprite != null) sb.Append(" sprite=" + sprite);
+            // A tk2d sprite shown: a placeholder is one unit square, so its scale is its size; its colour tints it.
+            if (s != null && s.GetTextureName() != null)
+            {
+                if (s.scale != Vector3.one) sb.Append(" size=" + s.scale.x.ToString("0.##", CultureInfo.InvariantCulture) + "x" + s.scale.y.ToString("0.##", CultureInfo.InvariantCulture));
+                if (s.color != Color.white) sb.Append(" color=" + s.color);
+            }
             return sb.Length == 0 ? null : sb.ToString();
         }
     }

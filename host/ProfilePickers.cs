@@ -16,12 +16,15 @@ namespace Host
         static T List<T>(string name, Transform parent, GameObject row, out ScrollRect scroll) where T : Component
         {
             scroll = Make<ScrollRect>(name, parent);
+            ((RectTransform)scroll.transform).sizeDelta = new Vector2(500f, 710f);     // OnlineProfileList's view height
             GameObject content = Obj("Content", scroll.transform);
             RectTransform rect = content.AddComponent<RectTransform>();
+            rect.pivot = new Vector2(0.5f, 1f);     // content and rows pivoted at their top, as InfiniteScroll asks
             scroll.content = rect;
             row.transform.SetParent(content.transform, false);
             RectTransform rowRect = Add<RectTransform>(row);
             rowRect.sizeDelta = new Vector2(500f, RowHeight);
+            rowRect.pivot = new Vector2(0.5f, 1f);
             content.AddComponent<InfiniteScroll>().itemPrototype = rowRect;
             return Set(content.AddComponent<T>(), "scrollRect", scroll);
         }

@@ -193,7 +193,8 @@ namespace Host
             return window;
         }
 
-        /// <summary>The rate graph: one RateGauge per NiftyNetwork.fieldList bucket (22).</summary>
+        /// <summary>The rate graph: one RateGauge per NiftyNetwork.fieldList bucket (22), each with its bar (a unit-wide
+        /// placeholder that RateGauge scales to its width).</summary>
         static TitleRate BuildRate(Scene_Title title)
         {
             TitleRate rate = Window<TitleRate>(title, "RateWindow");
@@ -201,7 +202,7 @@ namespace Host
             rate.rateGaugeList = Many(NiftyNetwork.fieldList.Length, i =>
             {
                 RateGauge gauge = Make<RateGauge>("Gauge" + NiftyNetwork.fieldList[i], w);
-                return Fields(gauge, "gaugeSprite", Sprite("Bar", gauge.transform));
+                return Fields(gauge, "gaugeSprite", Sprite("Bar", gauge.transform, "rate_bar"));
             });
             rate.rateText = Mesh("MyRate", w);
             Btn("Close", w, rate.ClickCloseButton);
@@ -209,15 +210,20 @@ namespace Host
         }
 
         /// <summary>The ranking window prefab, instantiated under Scene_Title: a list (SetRanking + InfiniteScroll)
-        /// whose row prototype (43.2 high) holds a RankBase.</summary>
+        /// whose row prototype (43.2 high) holds a RankBase. The list's viewport (the ScrollRect, about seven rows high)
+        /// sits at the screen's centre; its content and rows are pivoted at their top, as InfiniteScroll asks.</summary>
         static TitleRanking BuildRankingPrefab()
         {
             TitleRanking ranking = Make<TitleRanking>("RankingWindow");
             Transform w = ranking.transform;
             GameObject list = Obj("List", w);
             ScrollRect scroll = Make<ScrollRect>("Scroll", list.transform);
+            scroll.transform.localPosition = new Vector3(Screen.width / 2f, Screen.height / 2f);
+            ((RectTransform)scroll.transform).sizeDelta = new Vector2(600f, 300f);
+            scroll.horizontal = false;
             GameObject content = Obj("Content", scroll.transform);
             RectTransform contentRect = content.AddComponent<RectTransform>();
+            contentRect.pivot = new Vector2(0.5f, 1f);
             scroll.content = contentRect;
             RectTransform row = BuildRankRow(content.transform);
             InfiniteScroll infinite = content.AddComponent<InfiniteScroll>();
@@ -236,6 +242,7 @@ namespace Host
             GameObject row = Obj("Row", parent);
             RectTransform rect = row.AddComponent<RectTransform>();
             rect.sizeDelta = new Vector2(600f, 43.2f);
+            rect.pivot = new Vector2(0.5f, 1f);
             RankBase rank = Make<RankBase>("Rank", row.transform);
             Transform r = rank.transform;
             Fields(rank, "imageFrame", Make<Image>("Frame", r), "numImage", Make<Image>("Medal", r),

@@ -1,5 +1,7 @@
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
+using System.Linq;
 using System.Text.RegularExpressions;
 using System.Threading.Tasks;
 using Xunit;
@@ -9,12 +11,12 @@ public class TitleTests
 {
 	const string ToSettings = "wait 1\nclick Settings\nwait 1.5\n";
 
-	/// <summary>An NCMB store file in data with this ServerData row, an empty Rate row and these Ranking rows.</summary>
-	static string Store(string data, int version, int status, string message, string rankingRows = "")
+	/// <summary>An NCMB store file in data with this ServerData row, a Rate row (these counts, 0 elsewhere) and these Ranking rows.</summary>
+	static string Store(string data, int version, int status, string message, string rankingRows = "", Dictionary<int, int> rateCounts = null)
 	{
 		string path = Path.Combine(data, "store.json");
 		string rate = "\"999\":0";
-		for (int bucket = 1000; bucket <= 2000; bucket += 50) rate += ",\"" + bucket + "\":0";
+		for (int bucket = 1000; bucket <= 2000; bucket += 50) rate += ",\"" + bucket + "\":" + (rateCounts != null && rateCounts.ContainsKey(bucket) ? rateCounts[bucket] : 0);
 		File.WriteAllText(path, "{\"ServerData\":[{\"android_version\":" + version + ",\"android_message\":\"" + message + "\",\"android_status\":" + status
 			+ "}],\"Rate\":[{" + rate + "}],\"Ranking\":[" + rankingRows + "]}");
 		return path;
@@ -102,39 +104,75 @@ public class TitleTests
 		Assert.Contains(title, second[1]);
 	}
 
-	// The ranking window lists the store's Ranking rows by rate, highest first; the list opens scrolled by one row
-	// (TitleRanking puts it at rank 1 x 43.2), so ranks 2 and 3 are the rows in view with their medals.
+	// The ranking window lists the store's Ranking rows by rate, highest first. It opens with the player's own row
+	// (rank 6 of six, after ten games) in the viewport and rank 1 above it; a drag down over the list brings rank 1 in.
 	[Fact]
-	public void TheRankingWindowListsTheRankingRowsByRate()
+	public void TheRankingWindowOpensAtThePlayersRowAndADragDownBringsRankOne()
 	{
 		string data = HostRun.NewData();
-		string store = Store(data, 3, 0, "", "{\"userId\":\"u1\",\"userName\":\"はなこ\",\"rate\":1620},"
-			+ "{\"userId\":\"u2\",\"userName\":\"ジロウ\",\"rate\":1710},{\"userId\":\"u3\",\"userName\":\"さぶ\",\"rate\":1550}");
-		string ranking = HostRun.Shows(HostRun.Run(data, ToSettings + "click Ranking\nwait 1.5\nshow\n", "--ncmb", store))[0];
-		Assert.Contains("MyRank text=\"10戦すると順位が表示されます\"", ranking);
-		foreach (string[] rank in new[] { new[] { "rank_silver", "はなこ", "1620" }, new[] { "rank_bronze", "さぶ", "1550" } })
+		File.WriteAllText(Path.Combine(data, "PlayerPrefs.txt"), "s\tPREF_USER_ID\tme\ni\tPREF_MY_USER_DATA_WIN\t7\ni\tPREF_MY_USER_DATA_LOSE\t5\n");
+		string rows = "";
+		foreach (string[] row in new[] { new[] { "u4", "しろう", "1700" }, new[] { "u1", "はなこ", "1900" }, new[] { "me", "わたし", "1560" },
+			new[] { "u3", "さぶ", "1750" }, new[] { "u5", "ごろう", "1650" }, new[] { "u2", "ジロウ", "1800" } })
+			rows += (rows == "" ? "" : ",") + "{\"userId\":\"" + row[0] + "\",\"userName\":\"" + row[1] + "\",\"rate\":" + row[2] + "}";
+		List<string> shows = HostRun.Shows(HostRun.Run(data, ToSettings + "click Ranking\nwait 1.5\nshow\ndrag 375 700 375 450\nshow\n",
+			"--ncmb", Store(data, 3, 0, "", rows)));
+		Assert.Contains("MyRank text=\"あなたの順位：6位\"", shows[0]);
+		Assert.Contains("/Rank/Name text=\"わたし\"", shows[0]);
+		Assert.DoesNotContain("はなこ", shows[0]);
+		foreach (string[] rank in new[] { new[] { "rank_gold", "はなこ", "1900" }, new[] { "rank_silver", "ジロウ", "1800" }, new[] { "rank_bronze", "さぶ", "1750" } })
 		{
-			string row = Regex.Match(ranking, @"(Row\d+)/Rank/Medal sprite=" + rank[0]).Groups[1].Value;
+			string row = Regex.Match(shows[1], @"(Row\d+)/Rank/Medal sprite=" + rank[0]).Groups[1].Value;
 			Assert.NotEqual("", row);
-			Assert.Contains(row + "/Rank/Name text=\"" + rank[1] + "\"", ranking);
-			Assert.Contains(row + "/Rank/Rate text=\"" + rank[2] + "\"", ranking);
+			Assert.Contains(row + "/Rank/Name text=\"" + rank[1] + "\"", shows[1]);
+			Assert.Contains(row + "/Rank/Rate text=\"" + rank[2] + "\"", shows[1]);
 		}
 	}
 
-	// The message window: empty text shows the size dialog; a text sent online is thanked for and cleared, offline it fails
-	// and stays.
+	// The rate graph: each bucket's bar is its count / the largest count x 39 wide, the player's own bucket (a new
+	// player's rate, 1500) pink and the others light blue.
+	[Fact]
+	public void TheRateGraphShowsEachBucketsBarAndMarksThePlayersOwn()
+	{
+		string data = HostRun.NewData();
+		var counts = new Dictionary<int, int> { { 1000, 2 }, { 1100, 8 }, { 1200, 16 }, { 1300, 24 }, { 1400, 30 },
+			{ 1500, 40 }, { 1600, 20 }, { 1700, 12 }, { 1800, 4 }, { 1900, 10 } };
+		string graph = HostRun.Shows(HostRun.Run(data, ToSettings + "click Rate\nwait 4\nshow\n", "--ncmb", Store(data, 3, 0, "", "", counts)))[0];
+		foreach (KeyValuePair<int, int> bucket in counts)
+			Assert.Contains("RateWindow/Gauge" + bucket.Key + "/Bar sprite=rate_bar size=" + (bucket.Value * 39f / 40f).ToString("0.##", CultureInfo.InvariantCulture)
+				+ "x1 color=" + (bucket.Key == 1500 ? "RGBA(1.000, 0.150, 0.550, 1.000)" : "RGBA(0.150, 0.640, 1.000, 1.000)"), graph);
+		Assert.Single(Regex.Matches(graph, @"RGBA\(1\.000, 0\.150"));
+	}
+
+	// A click reaches only what is on screen: the access-failed pop-up, closed (shrunk, not yet switched off), takes no
+	// second OK. An exception of the game's own handler (an empty age on Register) prints as that exception.
+	[Fact]
+	public void AClosedPopUpTakesNoClickAndTheGamesExceptionPrintsAsItself()
+	{
+		string output = HostRun.Run(HostRun.NewData(), "wait 1\nclick Battle\nwait 1.5\ntype Age\nclick Register\ntype Age 20\nclick Register\nwait 2\n"
+			+ "click Battle\nwait 2\nclick Close\nwait 2\nclick OK\nwait 0.25\nclick OK\n", "--relay", "127.0.0.1:" + HostRun.FreePort());
+		Assert.Contains("> click Register\nException: FormatException: ", output);
+		Assert.Contains("> click OK\n> wait 0.25\n> click OK\nno active object named OK", output);
+	}
+
+	// The message window: empty text shows the size dialog; a text sent online is thanked for, cleared and stored in the
+	// backend, offline it fails, stays and is not stored.
 	[Fact]
 	public async Task TheMessageWindowChecksTheSizeAndSendsOnlyOnline()
 	{
 		const string script = ToSettings + "click Message\nwait 1.5\nclick Send\nwait 0.5\nshow\nwait 2.2\n"
-			+ "type MessageInput hello\nclick Send\nwait 2.6\nshow\n";
-		Task<string> online = HostRun.RunAsync(HostRun.NewData(), script), offline = HostRun.RunAsync(HostRun.NewData(), script, "--offline");
+			+ "type MessageInput hello\nclick Send\nwait 2.6\nshow\nwait 3\nclick Message\nwait 1.5\ntype MessageInput 机から落ちない\nclick Send\nwait 0.5\n";
+		string onlineData = HostRun.NewData(), offlineData = HostRun.NewData();
+		Task<string> online = HostRun.RunAsync(onlineData, script), offline = HostRun.RunAsync(offlineData, script, "--offline");
 		List<string> sent = HostRun.Shows(await online), failed = HostRun.Shows(await offline);
 		Assert.Contains("TextSizeDialog/Frame/Text text=\"※現在:0文字\"", sent[0]);
 		Assert.Contains("SendDialog/Frame/Text text=\"送信が完了しました。", sent[1]);
 		Assert.Contains("MessageInput [input] text=\"\"", sent[1]);
+		Assert.Equal(new[] { "hello", "机から落ちない" }, Regex.Matches(File.ReadAllText(Path.Combine(onlineData, "ncmb.json")), "\"message\": \"([^\"]*)\"")
+			.Select(m => m.Groups[1].Value));
 		Assert.Contains("SendDialog/Frame/Text text=\"送信に失敗しました。\"", failed[1]);
 		Assert.Contains("MessageInput [input] text=\"hello\"", failed[1]);
+		Assert.False(File.Exists(Path.Combine(offlineData, "ncmb.json")));
 	}
 
 	// Multi-play: no password, a password not in hiragana, and a hiragana one that opens the connect window, whose

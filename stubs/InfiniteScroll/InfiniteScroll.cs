@@ -21,8 +21,9 @@ public class InfiniteScroll : MonoBehaviour
 		get { return itemPrototype.sizeDelta.y; }
 	}
 
-	// Row k lies at y = -k * ItemScale in the content (this object); the content's localPosition.y is how far
-	// it has scrolled up, so the first row in view is floor(localPosition.y / ItemScale).
+	// Row k's pivot lies at y = -k * ItemScale from the content's pivot (this object; both pivoted at their top, as the
+	// plug-in asks); the content's localPosition is measured from its parent's pivot (the viewport's), so the first
+	// row in view is floor((localPosition.y - the viewport's top) / ItemScale).
 	private void Start()
 	{
 		itemPrototype.gameObject.SetActive(false);
@@ -49,7 +50,8 @@ public class InfiniteScroll : MonoBehaviour
 	private void Update()
 	{
 		if (rows == null || rows.Length == 0 || ItemScale <= 0f) return;
-		int top = Mathf.FloorToInt(transform.localPosition.y / ItemScale);
+		Rect view = ((RectTransform)transform.parent).rect;
+		int top = Mathf.FloorToInt((transform.localPosition.y - (view.y + view.height)) / ItemScale);
 		while (topIndex < top)
 		{
 			// The top row goes to the bottom.

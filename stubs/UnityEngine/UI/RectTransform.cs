@@ -1,4 +1,5 @@
 // Stand-in for UnityEngine's RectTransform, Canvas and CanvasGroup: layout values kept, nothing drawn.
+// A RectTransform's localPosition is its pivot's place measured from its parent's pivot, as in Unity.
 namespace UnityEngine
 {
 	/// <summary>A Transform with a size.</summary>
@@ -6,6 +7,9 @@ namespace UnityEngine
 	{
 		public Vector2 sizeDelta = new Vector2(100f, 100f);
 		public Vector2 pivot = new Vector2(0.5f, 0.5f);
+
+		/// <summary>The rectangle in its own space, around the pivot (its size is sizeDelta: no stretching anchors here).</summary>
+		public Rect rect => new Rect(-pivot.x * sizeDelta.x, -pivot.y * sizeDelta.y, sizeDelta.x, sizeDelta.y);
 	}
 
 	public class Canvas : Behaviour
