@@ -14,20 +14,21 @@ namespace Host
     {
         public const float FrameTime = 1f / 60f;
 
-        const string Usage = "usage: Host [--data DIR] [--relay HOST:PORT] [--ncmb FILE] [--offline] [SCRIPT]";
+        const string Usage = "usage: Host [--data DIR] [--relay HOST:PORT] [--ncmb FILE] [--offline] [--msports MATCH_ID] [SCRIPT]";
 
         public static int Main(string[] args)
         {
             Console.OutputEncoding = Encoding.UTF8;
-            string data = "data", relay = null, ncmb = null, script = null;
+            string data = "data", relay = null, ncmb = null, msports = null, script = null;
             bool offline = false;
             for (int i = 0; i < args.Length; i++)
             {
                 string a = args[i];
-                if ((a == "--data" || a == "--relay" || a == "--ncmb") && i + 1 >= args.Length) { Console.Error.WriteLine(Usage); return 2; }
+                if ((a == "--data" || a == "--relay" || a == "--ncmb" || a == "--msports") && i + 1 >= args.Length) { Console.Error.WriteLine(Usage); return 2; }
                 if (a == "--data") data = args[++i];
                 else if (a == "--relay") relay = args[++i];
                 else if (a == "--ncmb") ncmb = args[++i];
+                else if (a == "--msports") msports = args[++i];
                 else if (a == "--offline") offline = true;
                 else if (a.StartsWith("--")) { Console.Error.WriteLine(Usage); return 2; }
                 else script = a;
@@ -43,6 +44,7 @@ namespace Host
                 PhotonNetwork.RelayPort = int.Parse(relay.Substring(colon + 1), CultureInfo.InvariantCulture);
             }
             if (ncmb != null) NCMB.NCMBSettings.StorePath = Path.GetFullPath(ncmb);
+            Playphone.MSports.MSportsUnity.MatchId = msports;
             if (offline) Application.internetReachability = NetworkReachability.NotReachable;
 
             TextReader input = script != null ? new StreamReader(script, Encoding.UTF8) : Console.In;

@@ -1,4 +1,4 @@
-// Stand-in for the Playphone MSports Unity plug-in: reports itself not available (unless MSportsUnity.Available is set) and prints each call.
+// Stand-in for the Playphone MSports Unity plug-in: available only with a match id (the host's --msports); its screen pairs the player into that match, and each call prints.
 using UnityEngine;
 
 namespace Playphone.MSports
@@ -24,8 +24,10 @@ namespace Playphone.MSports
 
 	public static class MSportsUnity
 	{
-		/// <summary>Whether the MSports service is there (default false: it is not).</summary>
-		public static bool Available = false;
+		/// <summary>The tournament match the service pairs this player into; null: the service is not there.</summary>
+		public static string MatchId;
+
+		static bool Available { get { return MatchId != null; } }
 
 		static IMSportsDelegate mainDelegate;
 		static IMSportsPvpDelegate pvpDelegate;
@@ -56,6 +58,14 @@ namespace Playphone.MSports
 		public static void Show()
 		{
 			Debug.Log("[MSports] show" + (initialized ? "" : ": not available, nothing shown"));
+			if (!initialized) return;
+			// The service's screen: shown, then it pairs the player into the match and hides.
+			mainDelegate.MSportsShown();
+			LaterFrame.Run(() =>
+			{
+				pvpDelegate.MSportsStartPvpMatch(MatchId);
+				mainDelegate.MSportsHidden();
+			});
 		}
 
 		public static void PostScore(double score)
