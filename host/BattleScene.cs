@@ -194,7 +194,7 @@ namespace Host
         /// <summary>The mini game under window: Scene_MiniGame with its stage manager (the practice desk, its camera,
         /// the eraser and stage prefabs, the field objects), its 3D object manager, the player manager (at the desk
         /// centre), the screen manager with turn icons and words, the pause and screenshot buttons, the "practice"
-        /// balloon, and the "waiting for a rival" text with its dots (MiniGameConnectText).</summary>
+        /// balloon, the pause menu's help, and the "waiting for a rival" text with its dots (MiniGameConnectText).</summary>
         public static Scene_MiniGame BuildMiniGame(Transform window)
         {
             Scene_MiniGame scene = Make<Scene_MiniGame>("Scene_MiniGame", window);
@@ -241,6 +241,13 @@ namespace Host
                 "mUIAnchor", Obj("UIAnchor", root).transform, "mBackFade", Obj("BackFade", root, false),
                 "mAccessFailedDialog", Obj("AccessFailedDialog", root, false), "mPauseBtn", pause,
                 "practiceSprite", Sprite("Practice", screen.transform, "practice"));
+
+            // The pause menu's help (Scene_Help): its Japanese and English pages, the background (a tap turns the page)
+            // and the return button, both hidden until the help is shown.
+            Scene_Help help = Make<Scene_Help>("Scene_Help", root);
+            Fields(help, "mHelpObjJapanesePref", Prefabs.HelpPages("HelpJapanese"), "mHelpObjEnglishPref", Prefabs.HelpPages("HelpEnglish"),
+                "mBackGround", Tk2dCtlBtn("BackGround", help.transform, help.ClickHelp, false).gameObject,
+                "mReturnButton", Tk2dCtlBtn("Return", help.transform, help.ClickCloseHelp, false).gameObject);
 
             // "対戦相手を待っています" with dots that grow to three and start again.
             GameObject connect = Obj("ConnectText", window);

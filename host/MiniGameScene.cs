@@ -6,8 +6,8 @@ namespace Host
 {
     public static class MiniGameScene
     {
-        /// <summary>Builds the mini-game window under the title root (inactive; Scene_Title and TitleBattleConnect
-        /// switch it) with the mini game in it (BattleScene.BuildMiniGame), and returns it.</summary>
+        /// <summary>Builds the mini-game window under the title root with the mini game in it (BattleScene.BuildMiniGame),
+        /// and returns it. It stays inactive: TitleBattleConnect shows a fresh copy of it each time.</summary>
         public static GameObject BuildWindow(Transform titleRoot)
         {
             GameObject window = Obj("MiniGameWindow", titleRoot, false);

@@ -345,6 +345,15 @@ namespace Host
             return stage;
         }
 
+        /// <summary>One language's help (kept by reference): HelpManager with its pages, blank picture placeholders
+        /// that Scene_Help shows one at a time.</summary>
+        public static HelpManager HelpPages(string name)
+        {
+            HelpManager help = Make<HelpManager>(name);
+            help.mHelpList = Many(3, i => Sprite("Page" + (i + 1), help.transform, "help_" + (i + 1), false).gameObject);
+            return Prefab(help);
+        }
+
         static NumberSpriteManager Number(string name, Transform parent, int digits = 3)
         {
             NumberSpriteManager n = Make<NumberSpriteManager>(name, parent);

@@ -45,7 +45,8 @@ public class PauseMenuManager : StateBaseClass {
 		SingletonCustom<AudioManager>.Instance.SePlay(AudioManager.SE_INDEX.BUTTON_OK01);
 		
 		// リトライ
-		SingletonCustom<SceneManager>.Instance.NextScene(SceneManager.SCENE_TYPE.MAIN, LoadingManager.FADE_TYPE.OUT, false);
+		// This menu serves only the practice: it starts anew in the connect window (MAIN is the online battle).
+		SingletonCustom<TitleBattleConnect>.Instance.ShowMiniGame();
 
 		// 設定保存
 		PlayerPrefs.Save();

@@ -22,6 +22,12 @@ public class SceneManager : SingletonCustom<SceneManager>
 
 	private GameObject mNowRoot;
 	private bool mFadeFlg = false;
+	// フェードイン中（新しいシーンは起動済み）
+	private bool mFadeInFlg = false;
+	// フェードイン中に呼ばれた次のシーン（フェード後に切り替える）
+	private bool mReserveFlg = false;
+	private SCENE_TYPE mReserveScene;
+	private bool mReserveLoadingFlg;
 
 	void Start()
 	{
@@ -41,13 +47,20 @@ public class SceneManager : SingletonCustom<SceneManager>
 
 	/// <summary>
 	/// 次のシーンへ。切り替えはフェードアウト後なので、呼んだフレームでは何も壊さない。
-	/// フェード中の呼び出しは無視する。_loadingFlg で暗転中にローディング表示を出す。
+	/// フェードアウト中の呼び出しは無視し、フェードイン中（新しいシーンから）の呼び出しはフェード後に行う。
+	/// _loadingFlg で暗転中にローディング表示を出す。
 	/// 今と同じシーンを指定すると、新しいルートで最初からやり直す
 	/// </summary>
 	public void NextScene(SCENE_TYPE _next, LoadingManager.FADE_TYPE _fadeType, bool _loadingFlg = true)
 	{
 		if(mFadeFlg)
 		{
+			if(mFadeInFlg)
+			{
+				mReserveFlg = true;
+				mReserveScene = _next;
+				mReserveLoadingFlg = _loadingFlg;
+			}
 			return;
 		}
 		mFadeFlg = true;
@@ -65,8 +78,15 @@ public class SceneManager : SingletonCustom<SceneManager>
 		mNowScene = _next;
 		mNowRoot = CreateRoot(mNowScene);
 
+		mFadeInFlg = true;
 		yield return loading.FadeIn();
+		mFadeInFlg = false;
 		mFadeFlg = false;
+		if(mReserveFlg)
+		{
+			mReserveFlg = false;
+			NextScene(mReserveScene, LoadingManager.FADE_TYPE.OUT, mReserveLoadingFlg);
+		}
 	}
 
 	public SCENE_TYPE GetNowScene()

@@ -74,8 +74,10 @@ public class TitleBattleConnect : Photon.PunBehaviour
 	private Scene_Title mSceneTitle;
 	#endregion
 
-	[SerializeField, Header("ミニゲーム画面(Scene_Titleと同じオブジェクト)")]
+	[SerializeField, Header("ミニゲーム画面(Scene_Titleと同じオブジェクト。表示のたびに複製する)")]
 	private GameObject mMiniGameWindow;
+	// 表示中のミニゲーム（mMiniGameWindow の複製）
+	private GameObject mMiniGame;
 
 	[SerializeField, Header("接続状態テキスト")]
 	private TextMesh mStatusText;
@@ -122,6 +124,8 @@ public class TitleBattleConnect : Photon.PunBehaviour
 
 	private void OnDisable()
 	{
+		// The practice goes with this window, whichever way it is left.
+		HideMiniGame();
 		// Hidden while still matching: the connection is not left open in the background.
 		if( mState == STATE.CONNECT || mState == STATE.JOIN || mState == STATE.WAIT || mState == STATE.EXCHANGE )
 		{
@@ -240,7 +244,7 @@ public class TitleBattleConnect : Photon.PunBehaviour
 		// 対戦相手が来るまでミニゲームで練習
 		if( PhotonNetwork.playerList.Length < ROOM_MAX_PLAYERS )
 		{
-			mMiniGameWindow.SetActive( true );
+			ShowMiniGame();
 		}
 		CheckRival();
 	}
@@ -302,6 +306,8 @@ public class TitleBattleConnect : Photon.PunBehaviour
 			return;
 		}
 		mState = STATE.EXCHANGE;
+		// 二人そろったルームには誰も入れない（対戦後に残った相手のルームにも）
+		PhotonNetwork.room.IsOpen = false;
 
 		HideMiniGame();
 		mStatusText.text = "対戦相手が見つかりました";
@@ -433,9 +439,20 @@ public class TitleBattleConnect : Photon.PunBehaviour
 		mAccessFailedDialog.Show( OnlineAccessFailedDialog.FAILED_TYPE.NONE );
 	}
 
+	/// <summary>
+	/// The practice is made anew from the window each time (as SceneManager makes a screen from its
+	/// prefab), so a second showing, or the pause menu's Retry, starts it from the beginning.
+	/// </summary>
+	public void ShowMiniGame()
+	{
+		HideMiniGame();
+		mMiniGame = Instantiate( mMiniGameWindow, mMiniGameWindow.transform.parent );
+		mMiniGame.SetActive( true );
+	}
+
 	private void HideMiniGame()
 	{
-		mMiniGameWindow.SetActive( false );
+		Destroy( mMiniGame );
 		// A practice game paused from its menu must not leave the pause on.
 		StateBaseClass.SetPauseFlg( StateBaseClass.PAUSE_LEVEL.NONE );
 	}

@@ -35,26 +35,31 @@ public class BattleTests
 		}
 	}
 
+	// Two players meet and play the same battle; the turn player's flick drops a piece, and both press Retry on the
+	// result 1.5 s apart: the old room is closed, so they meet again in a new one, and battle 2 starts on both.
 	[Fact]
-	public async Task TwoPlayersMeetInARoomAndPlayTheSameBattle()
+	public async Task TwoPlayersMeetInARoomPlayTheSameBattleAndARematch()
 	{
 		string relayOption;
 		using (Process relay = HostRun.StartRelay(out relayOption))
 		{
 			try
 			{
-				Task<string> a = HostRun.RunAsync(HostRun.NewData(), Player("Alice", 12, "click Icon2\nwait 0.5\nshow\n"), "--relay", relayOption);
+				// Strong flicks every 3 s (only the turn player's shoots) until a piece drops, the result, Retry.
+				string flicksAndRetry = string.Concat(System.Linq.Enumerable.Repeat("drag 375 900 375 200 0.2\nwait 2.8\n", 4)) + "wait {0}\nclick Retry\nwait 14\n";
+				Task<string> a = HostRun.RunAsync(HostRun.NewData(), Player("Alice", 10, "click Icon2\nwait 0.5\nshow\n" + string.Format(flicksAndRetry, 9.5)), "--relay", relayOption);
 				await Task.Delay(1000);
-				Task<string> b = HostRun.RunAsync(HostRun.NewData(), Player("Bob", 11, string.Concat(System.Linq.Enumerable.Repeat("show\nwait 0.4\n", 6))), "--relay", relayOption);
+				Task<string> b = HostRun.RunAsync(HostRun.NewData(), Player("Bob", 9, string.Concat(System.Linq.Enumerable.Repeat("show\nwait 0.4\n", 6))
+					+ string.Format(flicksAndRetry, 8.1)), "--relay", relayOption);
 				string outA = await a, outB = await b;
 
 				// Each sees the other's profile, sent by RPC, and both start the same turn of the master's choice
-				// once the master's erasers exist on both sides.
+				// once the master's erasers exist on both sides, in both battles.
 				Assert.Contains("RivalPlate/Name text=\"Bob\"", outA);
 				Assert.Contains("RivalPlate/Name text=\"Alice\"", outB);
-				string turnA = Regex.Match(outA, "ターン開始プレイヤー:(\\w+)").Groups[1].Value;
-				Assert.NotEqual("", turnA);
-				Assert.Equal(turnA, Regex.Match(outB, "ターン開始プレイヤー:(\\w+)").Groups[1].Value);
+				MatchCollection turnsA = Regex.Matches(outA, "ターン開始プレイヤー:(\\w+)"), turnsB = Regex.Matches(outB, "ターン開始プレイヤー:(\\w+)");
+				Assert.True(turnsA.Count == 2 && turnsB.Count == 2, outA + "\n----\n" + outB);
+				for (int i = 0; i < 2; i++) Assert.Equal(turnsA[i].Groups[1].Value, turnsB[i].Groups[1].Value);
 				// Alice's icon shows on her side and, by RPC, as the rival's on Bob's.
 				Assert.Contains("IconMessageManager/MyIcon sprite=icon_message_1", outA);
 				Assert.Contains("IconMessageManager/RivalIcon sprite=icon_message_1", outB);

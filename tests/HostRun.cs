@@ -16,7 +16,7 @@ public static class HostRun
 	}
 
 	/// <summary>`dotnet Host.dll --data DATA OPTIONS SCRIPT`; its standard output. A non-zero exit or a run longer than
-	/// a minute fails the test with the standard error.</summary>
+	/// 90 s fails the test with the standard error.</summary>
 	public static async Task<string> RunAsync(string data, string script, params string[] options)
 	{
 		string file = Path.Combine(data, "script-" + Guid.NewGuid().ToString("N") + ".txt");
@@ -36,10 +36,10 @@ public static class HostRun
 			process.StandardInput.Close();
 			Task<string> output = process.StandardOutput.ReadToEndAsync(), error = process.StandardError.ReadToEndAsync();
 			Task exited = process.WaitForExitAsync();
-			if (await Task.WhenAny(exited, Task.Delay(TimeSpan.FromSeconds(60))) != exited)
+			if (await Task.WhenAny(exited, Task.Delay(TimeSpan.FromSeconds(90))) != exited)
 			{
 				process.Kill(true);
-				Assert.Fail("the program did not end within 60 s\n" + await output + await error);
+				Assert.Fail("the program did not end within 90 s\n" + await output + await error);
 			}
 			if (process.ExitCode != 0) Assert.Fail("the program exited with " + process.ExitCode + "\n" + await error + await output);
 			return await output;
