@@ -106,8 +106,7 @@ public class TitleBattleConnect : Photon.PunBehaviour
 		mSendStartFlg = false;
 		mReconnectFlg = false;
 
-		// The mini game is shown once this client waits in a room (OnJoinedRoom), not here:
-		// Scene_Title.OnEnable hides it right after enabling this window on a rematch.
+		// The mini game is shown once this client waits alone in a room (OnJoinedRoom).
 		mStatusText.text = "サーバーに接続しています";
 
 		// A connection left over from the last battle is closed first and then made again.
