@@ -35,7 +35,7 @@ public class BattleTests
 		}
 	}
 
-	// Two players meet and play the same battle; the turn player's flick drops a piece, and both press Retry on the
+	// Two players meet and play the same battle; the turn player flicks its own piece off the desk, and both press Retry on the
 	// result 1.5 s apart: the old room is closed, so they meet again in a new one, and battle 2 starts on both.
 	[Fact]
 	public async Task TwoPlayersMeetInARoomPlayTheSameBattleAndARematch()
@@ -45,8 +45,9 @@ public class BattleTests
 		{
 			try
 			{
-				// Strong flicks every 3 s (only the turn player's shoots) until a piece drops, the result, Retry.
-				string flicksAndRetry = string.Concat(System.Linq.Enumerable.Repeat("drag 375 900 375 200 0.2\nwait 2.8\n", 4)) + "wait {0}\nclick Retry\nwait 14\n";
+				// Strong flicks backwards every 3 s (only the turn player's shoots): its eraser leaves the desk at its own end,
+				// where no desk object stands (a forward flick may hit one), the result, Retry.
+				string flicksAndRetry = string.Concat(System.Linq.Enumerable.Repeat("drag 375 200 375 900 0.2\nwait 2.8\n", 4)) + "wait {0}\nclick Retry\nwait 14\n";
 				Task<string> a = HostRun.RunAsync(HostRun.NewData(), Player("Alice", 10, "click Icon2\nwait 0.5\nshow\n" + string.Format(flicksAndRetry, 9.5)), "--relay", relayOption);
 				await Task.Delay(1000);
 				Task<string> b = HostRun.RunAsync(HostRun.NewData(), Player("Bob", 9, string.Concat(System.Linq.Enumerable.Repeat("show\nwait 0.4\n", 6))
