@@ -6,8 +6,6 @@ public static class Everyplay
 	static bool recording;
 	static bool paused;
 	static bool hasRecording;
-	static int thumbnailWidth;
-	static int thumbnailHeight;
 
 	public static void StartRecording()
 	{
@@ -43,13 +41,11 @@ public static class Everyplay
 
 	public static void SetThumbnailTargetTextureHeight(int height)
 	{
-		thumbnailHeight = height;
 		Debug.Log("[Everyplay] thumbnail height " + height);
 	}
 
 	public static void SetThumbnailTargetTextureWidth(int width)
 	{
-		thumbnailWidth = width;
 		Debug.Log("[Everyplay] thumbnail width " + width);
 	}
 

@@ -17,7 +17,6 @@ namespace UnityEngine
         internal static bool s_PendingSweep;
         internal static bool s_InStep;
         internal static string s_PendingScene;
-        internal static string s_ActiveScene = "";
         static float s_FixedAccumulator;
 
         class InvokeEntry { public MonoBehaviour Owner; public string Name; public float At; public float Rate; public bool Cancelled; }
@@ -464,7 +463,6 @@ namespace UnityEngine
             s_PendingScene = null;
             foreach (GameObject go in s_Objects.ToArray())
                 if ((object)go.transform.m_Parent == null && !go.m_DontDestroy && !go.m_Destroyed) DestroyNow(go);
-            s_ActiveScene = name;
             Time.s_TimeSinceLevelLoad = 0f;
             Action build;
             if (!EngineHost.SceneBuilders.TryGetValue(name, out build))
@@ -524,7 +522,6 @@ namespace UnityEngine
             s_DeferDepth = 0;
             s_PendingSweep = false;
             s_PendingScene = null;
-            s_ActiveScene = "";
             s_FixedAccumulator = 0f;
             Time.ResetTime();
             Input.ResetInput();

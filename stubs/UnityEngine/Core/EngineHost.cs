@@ -46,9 +46,6 @@ namespace UnityEngine
         /// <summary>Set by Application.Quit.</summary>
         public static bool QuitRequested { get; internal set; }
 
-        /// <summary>Name of the scene last loaded.</summary>
-        public static string ActiveScene { get { return Engine.s_ActiveScene; } }
-
         // ---- input (screen pixels, origin bottom-left as Unity's) ----
         /// <summary>A finger touches the screen; seen as TouchPhase.Began and mouse button 0 down on the next frame.</summary>
         public static void TouchDown(float x, float y, int fingerId = 0) { Input.Queue(fingerId, TouchPhase.Began, x, y); }
@@ -58,8 +55,5 @@ namespace UnityEngine
         public static void TouchUp(float x, float y, int fingerId = 0) { Input.Queue(fingerId, TouchPhase.Ended, x, y); }
         /// <summary>A key pressed for one frame (down on the next frame, up on the one after).</summary>
         public static void KeyPress(KeyCode key) { Input.QueueKey(key, true); Input.QueueKey(key, false); }
-        /// <summary>A key held from the next frame until KeyUp.</summary>
-        public static void KeyDown(KeyCode key) { Input.QueueKey(key, true); }
-        public static void KeyUp(KeyCode key) { Input.QueueKey(key, false); }
     }
 }
