@@ -4,7 +4,6 @@
 // and the buttons a player presses in the battle, wired to their handlers as the scene wires them.
 using UnityEngine;
 using static Host.SceneKit;
-using static Host.Prefabs;
 
 namespace Host
 {
@@ -29,13 +28,7 @@ namespace Host
             // perspective stage camera looking down, the field sizes, and the floor under the desk.
             MainStageManager stage = Make<MainStageManager>("MainStageManager", root);
             stage.transform.position = new Vector3(0f, StageY, 0f);
-            Camera stageCamera = Make<Camera>("StageCamera", stage.transform);
-            stageCamera.fieldOfView = Define.CAMERA_DEF_SIZE;
-            stageCamera.transform.localEulerAngles = new Vector3(89.98f, 0f, 0f);
-            FieldSizeManager fieldSize = Make<FieldSizeManager>("FieldSize", stage.transform);
-            Fields(fieldSize, "mFieldSizeData", Many(5, i => new Vector3(Prefabs.DeskWidth, 0f, Prefabs.DeskLength)));
-            Fields(stage, "mFieldSizeManager", fieldSize, "mDeskMaterial", Many(2, i => new Material { name = "desk_" + i }));
-            stage.mStageCamera = stageCamera;
+            Camera stageCamera = StageCamera(stage);
             BuildFloor(root);
 
             Main3DObjectManger objects = Make<Main3DObjectManger>("Main3DObjectManger", root);
@@ -71,6 +64,19 @@ namespace Host
             return scene.gameObject;
         }
 
+        /// <summary>The stage camera under the stage manager (perspective, looking down) and the manager's field sizes
+        /// (FieldSizeManager) and desk materials, for the battle's and the mini game's stage managers alike.</summary>
+        internal static Camera StageCamera(MonoBehaviour stage)
+        {
+            Camera camera = Make<Camera>("StageCamera", stage.transform);
+            camera.fieldOfView = Define.CAMERA_DEF_SIZE;
+            camera.transform.localEulerAngles = new Vector3(89.98f, 0f, 0f);
+            FieldSizeManager fieldSize = Make<FieldSizeManager>("FieldSize", stage.transform);
+            Fields(fieldSize, "mFieldSizeData", Many(5, i => new Vector3(Prefabs.DeskWidth, 0f, Prefabs.DeskLength)));
+            Fields(stage, "mFieldSizeManager", fieldSize, "mDeskMaterial", Many(2, i => new Material { name = "desk_" + i }), "mStageCamera", camera);
+            return camera;
+        }
+
         /// <summary>The room's floor below the desk (tag "Floor": MainNormalObject counts an object pushed onto it).</summary>
         static void BuildFloor(Transform root)
         {
@@ -101,9 +107,7 @@ namespace Host
                 m.mWordText[i] = Sprite("Word", m.mWordObj[i].transform);
             }
             m.mAreaTextAnchor = Obj("AreaText", s, false);
-            NumberSpriteManager area = Make<NumberSpriteManager>("AreaNum", m.mAreaTextAnchor.transform);
-            Fields(area, "mNumberSprite", Many(3, i => Sprite("Digit" + i, area.transform)));
-            m.mAreaNum = area;
+            m.mAreaNum = Number("AreaNum", m.mAreaTextAnchor.transform);
             m.mTurnCutInObj = Obj("TurnCutIn", s, false);
             m.mTurnBackSprite = Make<tk2dSlicedSprite>("Underlay", m.mTurnCutInObj.transform);
             m.mTurnPlayerSprite = Sprite("Turn", m.mTurnCutInObj.transform);
@@ -128,9 +132,8 @@ namespace Host
             IconMessageManager icons = Make<IconMessageManager>("IconMessageManager", root);
             Add<PhotonView>(icons.gameObject).viewID = MainScene.ViewIconMessageManager;
             Transform t = icons.transform;
-            Fields(icons,
-                "mIconButton", Many(4, i => Tk2dBtn("Icon" + (i + 1), t, icons.gameObject, "ClickIcon" + (i + 1))),
-                "mIconSprite", new[] { Sprite("MyIcon", t, null, false), Sprite("RivalIcon", t, null, false) });
+            for (int i = 0; i < 4; i++) Tk2dBtn("Icon" + (i + 1), t, icons.gameObject, "ClickIcon" + (i + 1));
+            Fields(icons, "mIconSprite", new[] { Sprite("MyIcon", t, null, false), Sprite("RivalIcon", t, null, false) });
         }
 
         static void BuildEraserManager(MainEraserManager m, Scene_Main scene, MainStageManager stage,
@@ -138,7 +141,7 @@ namespace Host
         {
             Transform t = m.transform;
             m.sceneMain = scene;
-            // Stock icons: 4 players x 5 (index [0] of each is read in Start and InitStockEraser).
+            // Stock icons: 4 players x 5 (Start reads all five; it and InitStockEraser switch only index [0]).
             Transform stock = Obj("Stock", screen).transform;
             GameObject[][] stocks = new GameObject[4][];
             for (int p = 0; p < 4; p++)
@@ -184,76 +187,6 @@ namespace Host
             delete.mDeleteEffect = Many((int)Define.AREA_NUM, i => Particle("DeleteEffect" + i, delete.transform));
             CutInManager cutIn = Make<CutInManager>("CutInManager", root);
             cutIn.mPointAddObject = Prefabs.PointAdd();
-        }
-
-        // ---- the practice mini game (the title's mini-game window) ----
-
-        /// <summary>Position of the mini game's desk (away from the battle's).</summary>
-        static readonly Vector3 MiniGameStagePos = new Vector3(50f, 0f, 0f);
-
-        /// <summary>The mini game under window: Scene_MiniGame with its stage manager (the practice desk, its camera,
-        /// the eraser and stage prefabs, the field objects), its 3D object manager, the player manager (at the desk
-        /// centre), the screen manager with turn icons and words, the pause and screenshot buttons, the "practice"
-        /// balloon, the pause menu's help, and the "waiting for a rival" text with its dots (MiniGameConnectText).</summary>
-        public static Scene_MiniGame BuildMiniGame(Transform window)
-        {
-            Scene_MiniGame scene = Make<Scene_MiniGame>("Scene_MiniGame", window);
-            Transform root = scene.transform;
-
-            MiniGameStageManager stage = Make<MiniGameStageManager>("MiniGameStageManager", root);
-            stage.transform.position = MiniGameStagePos;
-            Camera stageCamera = Make<Camera>("StageCamera", stage.transform);
-            stageCamera.fieldOfView = Define.CAMERA_DEF_SIZE;
-            stageCamera.transform.localEulerAngles = new Vector3(89.98f, 0f, 0f);
-            FieldSizeManager fieldSize = Make<FieldSizeManager>("FieldSize", stage.transform);
-            Fields(fieldSize, "mFieldSizeData", Many(5, i => new Vector3(Prefabs.DeskWidth, 0f, Prefabs.DeskLength)));
-            stage.mStageCamera = stageCamera;
-            stage.mCreateObjPrefName = Prefabs.FieldObjectNames();
-            Fields(stage, "mFieldSizeManager", fieldSize,
-                "mDeskMaterial", Many(2, i => new Material { name = "desk_" + i }),
-                "minigameEraserPref", new[] { Prefabs.MiniGameEraser() },
-                "minigameStagePref", Prefabs.MiniGameStage());
-
-            MiniGame3DObjectManager objects = Make<MiniGame3DObjectManager>("MiniGame3DObjectManager", root);
-            objects.mStageManager = stage;
-            objects.m3DCamera = stageCamera;
-
-            GameObject screen = Obj("MiniGameScreen", root);
-            MiniGamePlayerManager player = Make<MiniGamePlayerManager>("MiniGamePlayerManager", root);
-            player.transform.position = MiniGameStagePos;
-            player.mPuckArrow = Ctl("PuckArrow", screen.transform, "arrow", false);
-            player.mEnemyArrow = Ctl("EnemyArrow", screen.transform, "arrow", false);
-            Fields(player, "mStageManager", stage);
-
-            MiniGameScreenManager screenManager = Make<MiniGameScreenManager>("MiniGameScreenManager", screen.transform);
-            Transform s = screenManager.transform;
-            screenManager.mTurnObj = new[] { Sprite("MyTurnIcon", s, "turn_icon_0", false).gameObject, Sprite("CpuTurnIcon", s, "turn_icon_1", false).gameObject };
-            screenManager.mWordObj = Many(2, i =>
-            {
-                GameObject word = Sprite(i == 0 ? "MyWord" : "CpuWord", s, "word_frame", false).gameObject;
-                Sprite("Word", word.transform);
-                return word;
-            });
-
-            tk2dButtonController pause = Tk2dCtlBtn("Pause", screen.transform, scene.ClickMenuButton);
-            Tk2dCtlBtn("ScreenShot", screen.transform, scene.ClickScreenShotButton);
-            Fields(scene, "mMiniGameStageManager", stage, "mMiniGame3DObjectManger", objects, "mMainScreenObject", screen,
-                "mUIAnchor", Obj("UIAnchor", root).transform, "mBackFade", Obj("BackFade", root, false),
-                "mAccessFailedDialog", Obj("AccessFailedDialog", root, false), "mPauseBtn", pause,
-                "practiceSprite", Sprite("Practice", screen.transform, "practice"));
-
-            // The pause menu's help (Scene_Help): its Japanese and English pages, the background (a tap turns the page)
-            // and the return button, both hidden until the help is shown.
-            Scene_Help help = Make<Scene_Help>("Scene_Help", root);
-            Fields(help, "mHelpObjJapanesePref", Prefabs.HelpPages("HelpJapanese"), "mHelpObjEnglishPref", Prefabs.HelpPages("HelpEnglish"),
-                "mBackGround", Tk2dCtlBtn("BackGround", help.transform, help.ClickHelp, false).gameObject,
-                "mReturnButton", Tk2dCtlBtn("Return", help.transform, help.ClickCloseHelp, false).gameObject);
-
-            // "対戦相手を待っています" with dots that grow to three and start again.
-            GameObject connect = Obj("ConnectText", window);
-            Mesh("Text", connect.transform, "対戦相手を待っています");
-            Fields(Make<MiniGameConnectText>("Dots", connect.transform), "m_Dot", Mesh("Dot", connect.transform, ""));
-            return scene;
         }
     }
 }

@@ -83,7 +83,7 @@ namespace Host
             var found = new List<GameObject>();
             foreach (GameObject go in EngineHost.AllObjects())
             {
-                if (go == null || !go.activeInHierarchy || Shrunk(go)) continue;
+                if (!OnScreen(go)) continue;
                 string path = EngineHost.GetPath(go);
                 if (go.name == name || path == name || path.EndsWith("/" + name)) found.Add(go);
             }
@@ -93,18 +93,12 @@ namespace Host
         /// <summary>Presses what a touch on the object would press; false if it has nothing pressable.</summary>
         public static bool Press(GameObject go)
         {
-            var button = go.GetComponent<Button>();
-            if (button != null && button.IsActive())
+            foreach (Selectable ui in new Selectable[] { go.GetComponent<Button>(), go.GetComponent<Toggle>() })
             {
-                if (button.IsInteractable()) button.onClick.Invoke();
-                else Say("(" + go.name + " is not interactable)");
-                return true;
-            }
-            var toggle = go.GetComponent<Toggle>();
-            if (toggle != null && toggle.IsActive())
-            {
-                if (toggle.IsInteractable()) toggle.isOn = !toggle.isOn;
-                else Say("(" + go.name + " is not interactable)");
+                if (ui == null || !ui.IsActive()) continue;
+                if (!ui.IsInteractable()) Say("(" + go.name + " is not interactable)");
+                else if (ui is Button button) button.onClick.Invoke();
+                else if (ui is Toggle toggle) toggle.isOn = !toggle.isOn;
                 return true;
             }
             var controller = go.GetComponent<tk2dButtonController>();
@@ -165,7 +159,7 @@ namespace Host
             foreach (GameObject go in EngineHost.AllObjects())
             {
                 var rt = go == null ? null : go.transform as RectTransform;
-                if (rt == null || !go.activeInHierarchy || Shrunk(go) || go.GetComponent<IDragHandler>() == null) continue;
+                if (rt == null || !OnScreen(go) || go.GetComponent<IDragHandler>() == null) continue;
                 Vector3 p = rt.worldToLocalMatrix.MultiplyPoint3x4(new Vector3(x, y));
                 Rect r = rt.rect;
                 if (p.x >= r.x && p.x <= r.x + r.width && p.y >= r.y && p.y <= r.y + r.height) found = go.GetComponent<IDragHandler>();
@@ -178,11 +172,14 @@ namespace Host
         {
             foreach (GameObject go in EngineHost.AllObjects())
             {
-                if (go == null || !go.activeInHierarchy || Shrunk(go) || Clipped(go)) continue;
+                if (!OnScreen(go) || Clipped(go)) continue;
                 string desc = Describe(go);
                 if (desc != null) Say("  " + EngineHost.GetPath(go) + desc);
             }
         }
+
+        // Active and not scaled to nothing.
+        static bool OnScreen(GameObject go) { return go != null && go.activeInHierarchy && !Shrunk(go); }
 
         // Scaled to nothing (a closed pop-up's frame): not on screen.
         static bool Shrunk(GameObject go)

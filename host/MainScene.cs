@@ -25,15 +25,16 @@ namespace Host
             Make<MsportsManager>("MsportsManager");
             Make<TouchManager>("TouchManager");
             BuildCameras();
-            Make<GlobalEraserManager>("GlobalEraserManager");
+            GlobalEraserManager erasers = Make<GlobalEraserManager>("GlobalEraserManager");
             Make<PuckStatusManager>("PuckStatusManager");
-            Add<PhotonView>(Make<PhotonObjManager>("PhotonObjManager").gameObject).viewID = ViewPhotonObjManager;
+            PhotonObjManager objects = Make<PhotonObjManager>("PhotonObjManager");
+            Add<PhotonView>(objects.gameObject).viewID = ViewPhotonObjManager;
             BuildRepryManager();
             BuildScreenShotManager();
             BuildDialogManager();
             Make<DailyConfirmkManager>("DailyConfirmkManager");
 
-            Prefabs.Register();
+            Prefabs.Register(erasers, objects);
             GameObject title = TitleScene.Build();
             GameObject main = BattleScene.Build();
             EngineHost.MakePrefab(title);

@@ -27,14 +27,12 @@ namespace Host
 
         /// <summary>Registers every prefab (call inside a scene build, so no prefab ever wakes) and fills the name tables
         /// of the scene's GlobalEraserManager and PhotonObjManager.</summary>
-        public static void Register()
+        public static void Register(GlobalEraserManager tables, PhotonObjManager objects)
         {
             Resources.Register("DeathEffect", Particle("DeathEffect", null).gameObject);
             Resources.Register("AfterEffect", Particle("AfterEffect", null).gameObject);
             for (int i = 0; i < TitleBattleConnect.MAX_STAGE_NO; i++) Resources.Register("StageObj_" + i, Stage(i));
-            GlobalEraserManager tables = Object.FindObjectOfType<GlobalEraserManager>();
-            if (tables == null) Debug.LogError("Prefabs: no GlobalEraserManager in the scene; the erasers are not registered.");
-            else foreach (KeyValuePair<string, string> e in ErasersByPath(tables)) Resources.Register(e.Key, Eraser(e.Value));
+            foreach (KeyValuePair<string, string> e in ErasersByPath(tables)) Resources.Register(e.Key, Eraser(e.Value));
             for (int i = 0; i < SmallObjects.GetLength(0); i++)
                 Resources.Register("StageObject/" + SmallObjects[i, 0], FieldObject(SmallObjects[i, 0], SmallObjects[i, 1], new Vector3(0.3f, 0.06f, 0.06f), 0.05f));
             for (int i = 0; i < BigObjects.GetLength(0); i++)
@@ -48,14 +46,11 @@ namespace Host
             Resources.Register("UI/PauseMulitiMenuAnchor", PauseMenu("PauseMulitiMenuAnchor"));
             Resources.Register("Direction/EndlessNextStage", NextStage());
             Resources.Register("UI/ResultEndlessFailedAnchor", EndlessFailed());
-            FillTables();
+            FillTables(tables, objects);
         }
 
         // ---- the name tables ----
 
-        /// <summary>Eraser numbers 0 .. MAX_ERASER_NO-1 (the rows of PuckStatusManager's table) and the colour
-        /// variants GlobalEraserManager lists, each under Eraser/Normal|Special|Deluxe by GlobalEraserManager's
-        /// category lists. Prefab names carry the category ("Normal_000") as GlobalEraserManager.GetEraser expects.</summary>
         static int[] Ints(GlobalEraserManager m, string field)
         {
             return (int[])typeof(GlobalEraserManager).GetField(field, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(m);
@@ -78,7 +73,10 @@ namespace Host
             return "Eraser/" + prefabName.Substring(0, prefabName.IndexOf('_')) + "/" + prefabName;
         }
 
-        /// <summary>Resources path -> prefab name of every eraser.</summary>
+        /// <summary>Resources path -> prefab name of every eraser: eraser numbers 0 .. MAX_ERASER_NO-1 (the rows of
+        /// PuckStatusManager's table) and the colour variants GlobalEraserManager lists, each under
+        /// Eraser/Normal|Special|Deluxe by GlobalEraserManager's category lists. Prefab names carry the category
+        /// ("Normal_000") as GlobalEraserManager.GetEraser expects.</summary>
         static Dictionary<string, string> ErasersByPath(GlobalEraserManager m)
         {
             var d = new Dictionary<string, string>();
@@ -89,43 +87,40 @@ namespace Host
 
         /// <summary>Fills the scene's GlobalEraserManager (prefab names; Photon names = Resources paths, "none" when an
         /// eraser has no colour variant) and PhotonObjManager (the small and big field objects' Photon names).</summary>
-        public static void FillTables()
+        static void FillTables(GlobalEraserManager eraser, PhotonObjManager objects)
         {
-            GlobalEraserManager eraser = Object.FindObjectOfType<GlobalEraserManager>();
-            if (eraser != null)
-            {
-                int n = TitleBattleConnect.MAX_ERASER_NO;
-                int[] colorNo = Ints(eraser, "differentColorEraserNo");
-                Fields(eraser,
-                    "eraserPrefabName", Many(n, i => PrefabName(eraser, i, false)),
-                    "differentColorEraserPrefabName", Many(colorNo.Length, i => PrefabName(eraser, colorNo[i], true)));
-                eraser.eraserName = Many(n, i => PathOf(PrefabName(eraser, i, false)));
-                eraser.eraserNameColor = Many(n, i => System.Array.IndexOf(colorNo, i) >= 0 ? PathOf(PrefabName(eraser, i, true)) : "none");
-            }
-            PhotonObjManager objects = Object.FindObjectOfType<PhotonObjManager>();
-            if (objects != null)
-            {
-                objects.mCreateSmallObjPrefName = Many(SmallObjects.GetLength(0), i => "StageObject/" + SmallObjects[i, 0]);
-                objects.mCreateBigObjPrefName = Many(BigObjects.GetLength(0), i => "StageObject/" + BigObjects[i, 0]);
-            }
+            int n = TitleBattleConnect.MAX_ERASER_NO;
+            int[] colorNo = Ints(eraser, "differentColorEraserNo");
+            Fields(eraser,
+                "eraserPrefabName", Many(n, i => PrefabName(eraser, i, false)),
+                "differentColorEraserPrefabName", Many(colorNo.Length, i => PrefabName(eraser, colorNo[i], true)));
+            eraser.eraserName = Many(n, i => PathOf(PrefabName(eraser, i, false)));
+            eraser.eraserNameColor = Many(n, i => System.Array.IndexOf(colorNo, i) >= 0 ? PathOf(PrefabName(eraser, i, true)) : "none");
+            objects.mCreateSmallObjPrefName = Many(SmallObjects.GetLength(0), i => "StageObject/" + SmallObjects[i, 0]);
+            objects.mCreateBigObjPrefName = Many(BigObjects.GetLength(0), i => "StageObject/" + BigObjects[i, 0]);
         }
 
         // ---- networked pieces ----
 
-        /// <summary>An eraser: tag TargetPack, Rigidbody + BoxCollider, MainObjectEraser with its three effects and
-        /// trail, PhotonView + PhotonTransformView (MainObjectEraser.Init needs the latter).</summary>
-        static GameObject Eraser(string name)
+        /// <summary>What the battle's and the mini game's erasers share: Rigidbody + BoxCollider, the model, and T
+        /// (MainObjectEraser or MiniGameObjectEraser) with its three effects.</summary>
+        static T EraserBody<T>(string name) where T : Component
         {
             GameObject go = Obj(name, null);
-            go.tag = "TargetPack";
-            Rigidbody body = go.AddComponent<Rigidbody>();
-            body.mass = 0.1f;
+            go.AddComponent<Rigidbody>().mass = 0.1f;
             go.AddComponent<BoxCollider>().size = EraserSize;
             Obj("Model", go.transform).AddComponent<MeshRenderer>();
-            MainObjectEraser eraser = go.AddComponent<MainObjectEraser>();
-            eraser.mCrashWaveEffect = Particle("CrashWaveEffect", go.transform);
-            eraser.mApperEffect = Particle("ApperEffect", go.transform);
-            eraser.mTurnEffect = Particle("TurnEffect", go.transform, false);
+            return Fields(go.AddComponent<T>(), "mCrashWaveEffect", Particle("CrashWaveEffect", go.transform),
+                "mApperEffect", Particle("ApperEffect", go.transform), "mTurnEffect", Particle("TurnEffect", go.transform, false));
+        }
+
+        /// <summary>An eraser: tag TargetPack, the shared body with MainObjectEraser and its trail, PhotonView +
+        /// PhotonTransformView (MainObjectEraser.Init needs the latter).</summary>
+        static GameObject Eraser(string name)
+        {
+            MainObjectEraser eraser = EraserBody<MainObjectEraser>(name);
+            GameObject go = eraser.gameObject;
+            go.tag = "TargetPack";
             eraser.mTrailEffect = new[] { Obj("Trail", go.transform, false) };
             go.AddComponent<PhotonView>();
             go.AddComponent<PhotonTransformView>();
@@ -195,12 +190,6 @@ namespace Host
         }
 
         // ---- the battle's directions and screens ----
-
-        /// <summary>A tk2dSpriteController with its sprite (the helper SceneKit lacks; BattleScene uses it too).</summary>
-        internal static tk2dSpriteController Ctl(string name, Transform parent, string sprite = null, bool active = true)
-        {
-            return Add<tk2dSpriteController>(Sprite(name, parent, sprite, active).gameObject);
-        }
 
         /// <summary>Direction/StartDirection: GameStart with the falling start texts (each with a Rigidbody and a
         /// collider, tag StartText), the two erasers that knock them away (GameStartEraser on a trigger) and the
@@ -320,20 +309,8 @@ namespace Host
             return names.ToArray();
         }
 
-        /// <summary>The mini game's eraser (kept by reference): Rigidbody + BoxCollider, MiniGameObjectEraser with its
-        /// three effects.</summary>
-        public static MiniGameObjectEraser MiniGameEraser()
-        {
-            GameObject go = Obj("MiniGameEraser", null);
-            go.AddComponent<Rigidbody>().mass = 0.1f;
-            go.AddComponent<BoxCollider>().size = EraserSize;
-            Obj("Model", go.transform).AddComponent<MeshRenderer>();
-            MiniGameObjectEraser eraser = go.AddComponent<MiniGameObjectEraser>();
-            eraser.mCrashWaveEffect = Particle("CrashWaveEffect", go.transform);
-            eraser.mApperEffect = Particle("ApperEffect", go.transform);
-            eraser.mTurnEffect = Particle("TurnEffect", go.transform, false);
-            return Prefab(eraser);
-        }
+        /// <summary>The mini game's eraser (kept by reference): the shared body with MiniGameObjectEraser.</summary>
+        public static MiniGameObjectEraser MiniGameEraser() { return Prefab(EraserBody<MiniGameObjectEraser>("MiniGameEraser")); }
 
         /// <summary>The mini game's desk (kept by reference): the same desk as StageObj_N, with the two single-mode
         /// spawn anchors.</summary>
@@ -352,13 +329,6 @@ namespace Host
             HelpManager help = Make<HelpManager>(name);
             help.mHelpList = Many(3, i => Sprite("Page" + (i + 1), help.transform, "help_" + (i + 1), false).gameObject);
             return Prefab(help);
-        }
-
-        static NumberSpriteManager Number(string name, Transform parent, int digits = 3)
-        {
-            NumberSpriteManager n = Make<NumberSpriteManager>(name, parent);
-            Fields(n, "mNumberSprite", Many(digits, i => Sprite("Digit" + i, n.transform)));
-            return n;
         }
 
         /// <summary>MiniGameStartDirection: MiniGame_Start with two start texts and the two start erasers.</summary>

@@ -9,25 +9,9 @@ namespace Host
 {
     public static class ProfilePickers
     {
+        static readonly Vector2 ViewSize = new Vector2(500f, 710f);     // OnlineProfileList's view height
         const float RowHeight = 80f;
         const int Tabs = 5;
-
-        /// <summary>An InfiniteScroll list under a ScrollRect: returns the content (which gets T); row is the prototype.</summary>
-        static T List<T>(string name, Transform parent, GameObject row, out ScrollRect scroll) where T : Component
-        {
-            scroll = Make<ScrollRect>(name, parent);
-            ((RectTransform)scroll.transform).sizeDelta = new Vector2(500f, 710f);     // OnlineProfileList's view height
-            GameObject content = Obj("Content", scroll.transform);
-            RectTransform rect = content.AddComponent<RectTransform>();
-            rect.pivot = new Vector2(0.5f, 1f);     // content and rows pivoted at their top, as InfiniteScroll asks
-            scroll.content = rect;
-            row.transform.SetParent(content.transform, false);
-            RectTransform rowRect = Add<RectTransform>(row);
-            rowRect.sizeDelta = new Vector2(500f, RowHeight);
-            rowRect.pivot = new Vector2(0.5f, 1f);
-            content.AddComponent<InfiniteScroll>().itemPrototype = rowRect;
-            return Set(content.AddComponent<T>(), "scrollRect", scroll);
-        }
 
         /// <summary>The title picker prefab: tabs "Tab1".."Tab5" (ChangeTag), rows "Title0".. (ClickAchieveButton), "Close" (Hide).</summary>
         public static OnlineAchieveList AchieveListPrefab()
@@ -49,7 +33,7 @@ namespace Host
                 Add<Button>(row.gameObject).onClick.AddListener(row.ClickAchieveButton);
                 Fields(row, "onlineAchieveList", picker, "imageFrame", Add<Image>(row.gameObject),
                     "nameText", Txt("Name", row.transform), "requireText", Txt("Require", row.transform), "newText", Txt("New", row.transform));
-                lists[i] = List<OnlineSetAchieveList>("Scroll", tagList[i].transform, row.gameObject, out scrolls[i]);
+                lists[i] = ScrollList<OnlineSetAchieveList>("Scroll", tagList[i].transform, row.gameObject, ViewSize, RowHeight, out scrolls[i]);
             }
             Fields(picker, "dialog", dialog, "Frame", frame, "achieveList", lists, "scroll", scrolls,
                 "tagList", tagList, "tagObject", tagObject,
@@ -69,7 +53,7 @@ namespace Host
             Add<Button>(row.gameObject).onClick.AddListener(row.Click);
             Fields(row, "onlineProfileList", picker, "imageFrame", Add<Image>(row.gameObject), "nameText", Txt("Name", row.transform));
             ScrollRect scroll;
-            OnlineSetProfileList list = List<OnlineSetProfileList>("Scroll", dialog.transform, row.gameObject, out scroll);
+            OnlineSetProfileList list = ScrollList<OnlineSetProfileList>("Scroll", dialog.transform, row.gameObject, ViewSize, RowHeight, out scroll);
             picker.scrollRect = scroll;
             Fields(picker, "dialog", dialog, "Frame", frame, "profileList", list, "titleText", Txt("Heading", dialog.transform));
             Btn("Close", dialog.transform, picker.Hide);

@@ -42,7 +42,7 @@ namespace Host
             return Fields(Make<T>(name, title.transform, false), "mSceneTitle", title);
         }
 
-        /// <summary>A pop-up's frame (scaled by the dialog) and fade blocker.</summary>
+        /// <summary>A pop-up's frame (scaled by the dialog).</summary>
         static GameObject Frame(Transform parent) { return Obj("Frame", parent); }
 
         static TitleSelect BuildSelect(Scene_Title title, OpenDialogList dialogs)
@@ -217,19 +217,11 @@ namespace Host
             TitleRanking ranking = Make<TitleRanking>("RankingWindow");
             Transform w = ranking.transform;
             GameObject list = Obj("List", w);
-            ScrollRect scroll = Make<ScrollRect>("Scroll", list.transform);
+            ScrollRect scroll;
+            SetRanking set = ScrollList<SetRanking>("Scroll", list.transform, BuildRankRow(), new Vector2(600f, 300f), 43.2f, out scroll);
             scroll.transform.localPosition = new Vector3(Screen.width / 2f, Screen.height / 2f);
-            ((RectTransform)scroll.transform).sizeDelta = new Vector2(600f, 300f);
             scroll.horizontal = false;
-            GameObject content = Obj("Content", scroll.transform);
-            RectTransform contentRect = content.AddComponent<RectTransform>();
-            contentRect.pivot = new Vector2(0.5f, 1f);
-            scroll.content = contentRect;
-            RectTransform row = BuildRankRow(content.transform);
-            InfiniteScroll infinite = content.AddComponent<InfiniteScroll>();
-            infinite.itemPrototype = row;
-            SetRanking set = content.AddComponent<SetRanking>();
-            Fields(set, "scrollRect", scroll, "topObj", Obj("Top", list.transform), "bottomObj", Obj("Bottom", list.transform));
+            Fields(set, "topObj", Obj("Top", list.transform), "bottomObj", Obj("Bottom", list.transform));
             Fields(ranking, "loadText", Txt("Loading", w), "numText", Txt("MyRank", w), "rankingObj", list,
                 "setRanking", set, "scrollRect", scroll, "imageDialog", Make<Image>("Dialog", w));
             Btn("Privacy", w, ranking.ClickPrivacyPolicy);
@@ -237,19 +229,16 @@ namespace Host
             return Prefab(ranking);
         }
 
-        static RectTransform BuildRankRow(Transform parent)
+        static GameObject BuildRankRow()
         {
-            GameObject row = Obj("Row", parent);
-            RectTransform rect = row.AddComponent<RectTransform>();
-            rect.sizeDelta = new Vector2(600f, 43.2f);
-            rect.pivot = new Vector2(0.5f, 1f);
+            GameObject row = Obj("Row");
             RankBase rank = Make<RankBase>("Rank", row.transform);
             Transform r = rank.transform;
             Fields(rank, "imageFrame", Make<Image>("Frame", r), "numImage", Make<Image>("Medal", r),
                 "numText", Txt("No", r), "nameText", Txt("Name", r), "rateText", Txt("Rate", r),
                 "gold", new UnityEngine.Sprite { name = "rank_gold" }, "silver", new UnityEngine.Sprite { name = "rank_silver" },
                 "bronze", new UnityEngine.Sprite { name = "rank_bronze" }, "canvasGroup", Add<CanvasGroup>(rank.gameObject));
-            return rect;
+            return row;
         }
 
         static TitleMultiPlay BuildMultiPlay(Scene_Title title)

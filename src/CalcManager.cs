@@ -39,8 +39,8 @@ public static class CalcManager
 	}
 
 	/// <summary>
-	/// _pos を _center の周りに _axis 軸で _angle 度回転した位置。Quaternion.Euler と同じ向きで、
-	/// 例えば Y 軸で (0, 0, 1) を 90 度回すと (1, 0, 0)
+	/// _pos を _center の周りに Y 軸で _angle 度回転した位置（_axis は Y のみ。呼び出しはすべて Y）。
+	/// Quaternion.Euler と同じ向きで、例えば (0, 0, 1) を 90 度回すと (1, 0, 0)
 	/// </summary>
 	public static Vector3 PosRotation2D(Vector3 _pos, Vector3 _center, float _angle, AXIS _axis)
 	{
@@ -48,21 +48,8 @@ public static class CalcManager
 		float cos = Mathf.Cos(_angle * Mathf.Deg2Rad);
 		Vector3 vec = _pos - _center;
 		Vector3 rot = vec;
-		switch(_axis)
-		{
-		case AXIS.X:
-			rot.y = vec.y * cos - vec.z * sin;
-			rot.z = vec.y * sin + vec.z * cos;
-			break;
-		case AXIS.Y:
-			rot.x = vec.x * cos + vec.z * sin;
-			rot.z = -vec.x * sin + vec.z * cos;
-			break;
-		case AXIS.Z:
-			rot.x = vec.x * cos - vec.y * sin;
-			rot.y = vec.x * sin + vec.y * cos;
-			break;
-		}
+		rot.x = vec.x * cos + vec.z * sin;
+		rot.z = -vec.x * sin + vec.z * cos;
 		return _center + rot;
 	}
 }

@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// The emote icons of the online battle. Pressing icon button i shows icon i on this player's side
+/// The emote icons of the online battle. Pressing icon button i (the scene wires it to ClickIcon1 ... ClickIcon4) shows icon i on this player's side
 /// and passes i to the callback given to Init, which sends it to the rival by RPC; the rival's
 /// ShowIcon then shows it on the rival's side there.
 /// </summary>
@@ -18,8 +18,6 @@ public class IconMessageManager : SingletonCustomPhoton<IconMessageManager>
 	// アイコンを出しておく時間
 	private const float SHOW_TIME = 2.0f;
 
-	[SerializeField, Header("アイコンボタン（TYPE 順。押すと ClickIcon1 ... ClickIcon4 が届く）")]
-	private tk2dButton[] mIconButton;
 	[SerializeField, Header("アイコンの表示先（0:自分側 1:相手側）。画像名は \"icon_message_\" + 番号")]
 	private tk2dSprite[] mIconSprite;
 
@@ -35,11 +33,6 @@ public class IconMessageManager : SingletonCustomPhoton<IconMessageManager>
 		mMyPlayerNo = _myPlayerNo;
 		mPushCallBack = _callBack;
 		mShowTime = new float[mIconSprite.Length];
-		for(int i = 0; i < mIconButton.Length; i++)
-		{
-			mIconButton[i].targetObject = gameObject;
-			mIconButton[i].messageName = "ClickIcon" + (i + 1);
-		}
 		for(int i = 0; i < mIconSprite.Length; i++)
 		{
 			mIconSprite[i].gameObject.SetActive(false);

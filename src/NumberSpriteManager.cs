@@ -26,10 +26,7 @@ public class NumberSpriteManager : MonoBehaviour
 	/// </summary>
 	public void SetNumber(string _number, float _scale, FONT_TYPE _font = FONT_TYPE.MAX)
 	{
-		if(_font != FONT_TYPE.MAX)
-		{
-			mFont = _font;
-		}
+		SetFont(_font);
 		for(int i = 0; i < mNumberSprite.Length; i++)
 		{
 			if(i >= _number.Length)

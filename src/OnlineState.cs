@@ -70,7 +70,7 @@ public class OnlineState : MonoBehaviour
 			int mAX_STAGE_NO = TitleBattleConnect.MAX_STAGE_NO;
 			int mAX_SMALL_OBJECT_NO = TitleBattleConnect.MAX_SMALL_OBJECT_NO;
 			int mAX_BIG_OBJECT_NO = TitleBattleConnect.MAX_BIG_OBJECT_NO;
-			// The order of the first ten fields must match the indices read by SetData.
+			// The order of all fourteen fields must match the indices read by SetData.
 			return string.Concat (new object[] {
 				userData_Name,
 				"區",

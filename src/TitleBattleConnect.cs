@@ -37,8 +37,7 @@ public class TitleBattleConnect : Photon.PunBehaviour
 
 	#region 定数
 	/// <summary>
-	/// 1 while an online battle is under way; BattleResult and MainEraserManager write 0 when it
-	/// ends.
+	/// BattleResult and MainEraserManager write 0 when an online battle ends; nothing reads it.
 	/// </summary>
 	public const string PREF_BATTLE_FLG = "PREF_BATTLE_FLG";
 
@@ -291,8 +290,8 @@ public class TitleBattleConnect : Photon.PunBehaviour
 
 	#region マッチング
 	/// <summary>
-	/// Once a rival is in the room: hide the mini game, fix the player numbers (the master client is
-	/// PLAYER_1) and send this client's profile to the master.
+	/// Once a rival is in the room: hide the mini game and send this client's profile to the master
+	/// (StartBattle_RPC fixes the player numbers).
 	/// </summary>
 	private void CheckRival()
 	{
@@ -310,8 +309,6 @@ public class TitleBattleConnect : Photon.PunBehaviour
 
 		HideMiniGame();
 		mStatusText.text = "対戦相手が見つかりました";
-
-		OnlineState.SetMyPlayerNum( PhotonNetwork.isMasterClient ? OnlineState.PLAYER_NUM.PLAYER_1 : OnlineState.PLAYER_NUM.PLAYER_2 );
 
 		mMyProfile = new OnlineState.PLAYER_DATA().toString();
 
@@ -401,7 +398,6 @@ public class TitleBattleConnect : Photon.PunBehaviour
 		OnlineState.disconnectStartFlg = false;
 		OnlineState.disconnectLoseFlg = false;
 
-		PlayerPrefs.SetInt( PREF_BATTLE_FLG, 1 );
 		PlayerPrefs.Save();
 
 		// MSポーツのタイムアウトを止める

@@ -114,13 +114,6 @@ public class TitleHelp : MonoBehaviour
 		GameSaveData.SetStartHelp( false );
 		PlayerPrefs.Save();
 
-		if( mCallBack != null )
-		{
-			mCallBack();
-		}
-		else
-		{
-			gameObject.SetActive( false );
-		}
+		mCallBack();
 	}
 }

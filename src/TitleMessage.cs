@@ -30,17 +30,6 @@ public class TitleMessage : MonoBehaviour
 	[SerializeField, Header("文字数ダイアログ")]
 	private TextSizeDialog mTextSizeDialog;
 
-	// 送信中フラグ
-	private bool mSendFlg = false;
-
-	//---------------------
-	//起動時
-	//---------------------
-	private void OnEnable()
-	{
-		mSendFlg = false;
-	}
-
 	//---------------------
 	//更新
 	//---------------------
@@ -64,7 +53,7 @@ public class TitleMessage : MonoBehaviour
 			return;
 		}
 		// 送信中・ダイアログ表示中は受け付けない
-		if( mSendFlg || mSendDialog.GetShowFlg() || mTextSizeDialog.GetShowFlg() )
+		if( mSendDialog.GetShowFlg() || mTextSizeDialog.GetShowFlg() )
 		{
 			return;
 		}
@@ -78,7 +67,6 @@ public class TitleMessage : MonoBehaviour
 			return;
 		}
 
-		mSendFlg = true;
 		NCMBObject _message = new NCMBObject( "Message" );
 		_message["message"] = mMessageInput.text;
 		_message.SaveAsync( ( NCMBException e ) => {
@@ -103,7 +91,6 @@ public class TitleMessage : MonoBehaviour
 	//---------------------
 	public void SendEnd()
 	{
-		mSendFlg = false;
 	}
 
 	//---------------------
@@ -117,7 +104,7 @@ public class TitleMessage : MonoBehaviour
 			return;
 		}
 		// 送信中は閉じない（送信ダイアログが閉じた後に Close が呼ばれる）
-		if( mSendFlg || mSendDialog.GetShowFlg() )
+		if( mSendDialog.GetShowFlg() )
 		{
 			return;
 		}

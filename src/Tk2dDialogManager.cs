@@ -42,8 +42,6 @@ public class Tk2dDialogManager : SingletonCustom<Tk2dDialogManager>
 			mButton[i].gameObject.SetActive(use);
 			if(use)
 			{
-				mButton[i].targetObject = gameObject;
-				mButton[i].messageName = "ClickButton" + i;
 				mButtonText[i].text = _labels[i];
 			}
 		}

@@ -9,7 +9,7 @@ public class TouchManager : SingletonCustom<TouchManager>
 	public enum TOUCH_TYPE
 	{
 		DOWN,	// 押したフレーム・押した位置
-		UP,		// 離したフレーム・離した位置
+		UP,		// 離したフレーム
 		MAX,	// 今の位置
 	}
 
@@ -17,7 +17,6 @@ public class TouchManager : SingletonCustom<TouchManager>
 	private const int TOUCH_NUM = 5;
 
 	private Vector3[] mDownPos = new Vector3[TOUCH_NUM];
-	private Vector3[] mUpPos = new Vector3[TOUCH_NUM];
 
 	void Update()
 	{
@@ -28,17 +27,13 @@ public class TouchManager : SingletonCustom<TouchManager>
 	}
 
 	/// <summary>
-	/// 押した・離したフレームの位置を覚える。読む側が先に動いても同じ値になるよう、各取得でも呼ぶ
+	/// 押したフレームの位置を覚える。読む側が先に動いても同じ値になるよう、各取得でも呼ぶ
 	/// </summary>
 	private void UpdatePos(int _no)
 	{
 		if(CheckTouchFlg(TOUCH_TYPE.DOWN, _no))
 		{
 			mDownPos[_no] = GetNowPos(_no);
-		}
-		if(CheckTouchFlg(TOUCH_TYPE.UP, _no))
-		{
-			mUpPos[_no] = GetNowPos(_no);
 		}
 	}
 
@@ -74,15 +69,14 @@ public class TouchManager : SingletonCustom<TouchManager>
 	}
 
 	/// <summary>
-	/// DOWN は押した位置、UP は離した位置、MAX は今の位置（UI カメラのワールド座標）
+	/// DOWN は押した位置、それ以外は今の位置（UI カメラのワールド座標）
 	/// </summary>
 	public Vector3 GetTouchPos(TOUCH_TYPE _type, int _no = 0)
 	{
 		UpdatePos(_no);
-		switch(_type)
+		if(_type == TOUCH_TYPE.DOWN)
 		{
-		case TOUCH_TYPE.DOWN:	return mDownPos[_no];
-		case TOUCH_TYPE.UP:		return mUpPos[_no];
+			return mDownPos[_no];
 		}
 		return GetNowPos(_no);
 	}
@@ -104,23 +98,11 @@ public class TouchManager : SingletonCustom<TouchManager>
 	}
 
 	/// <summary>
-	/// 今の位置。その指が無ければ最後に押した・離した位置のまま
+	/// 今の位置（タッチが無ければマウスの位置）
 	/// </summary>
 	private Vector3 GetNowPos(int _no)
 	{
-		Vector3 screenPos;
-		if(Input.touchCount > 0)
-		{
-			if(_no >= Input.touchCount)
-			{
-				return mUpPos[_no];
-			}
-			screenPos = Input.GetTouch(_no).position;
-		}
-		else
-		{
-			screenPos = Input.mousePosition;
-		}
+		Vector3 screenPos = Input.touchCount > 0 ? (Vector3)Input.GetTouch(_no).position : Input.mousePosition;
 		return SingletonCustom<GlobalCameraManager>.Instance.GetMainCamera().GetComponent<Camera>().ScreenToWorldPoint(screenPos);
 	}
 }

@@ -1,5 +1,4 @@
 using System;
-using System.Diagnostics;
 using System.IO;
 using System.Text.RegularExpressions;
 using System.Threading.Tasks;
@@ -8,30 +7,20 @@ using Xunit;
 // The online battle: two players (two programs with their own data folders) meet through the relay.
 public class BattleTests
 {
-	static string Player(string name, float wait, string then)
-	{
-		return "wait 1\nclick Battle\nwait 1.5\ntype Name " + name + "\nclick Register\nwait 2\nclick Battle\nwait 2\nclick Close\nwait " + wait + "\n" + then;
-	}
-
 	// While the connect window waits for a rival, the player practises against the CPU.
 	[Fact]
 	public void AloneInTheRoomThePlayerPractisesAgainstTheCpu()
 	{
-		string relayOption;
-		using (Process relay = HostRun.StartRelay(out relayOption))
+		using (var relay = new HostRun.Relay())
 		{
-			try
-			{
-				string output = HostRun.Run(HostRun.NewData(), Player("Solo", 6, "show\ndrag 375 500 375 300 0.2\n" + string.Concat(System.Linq.Enumerable.Repeat("wait 0.5\nshow\n", 6))), "--relay", relayOption);
-				string waiting = HostRun.Shows(output)[0], played = string.Concat(HostRun.Shows(output).GetRange(1, 6));
-				Assert.Contains("ConnectWindow/Status text=\"対戦相手を探しています\"", waiting);
-				Assert.Contains("Scene_MiniGame/MiniGameScreen/MiniGameScreenManager/MyTurnIcon", waiting);
-				// The flick is played: the game comments on the shot, the CPU takes its turn or the round starts anew.
-				Assert.DoesNotContain("MyWord/Word", waiting);
-				Assert.True(played.Contains("MyWord/Word sprite=word_") || played.Contains("CpuTurnIcon")
-					|| output.Substring(output.IndexOf("> drag")).Contains("AllDeleteObject"), output);
-			}
-			finally { relay.Kill(); }
+			string output = HostRun.Run(HostRun.NewData(), HostRun.Player("Solo", 6, "show\ndrag 375 500 375 300 0.2\n" + string.Concat(System.Linq.Enumerable.Repeat("wait 0.5\nshow\n", 6))), "--relay", relay.Option);
+			string waiting = HostRun.Shows(output)[0], played = string.Concat(HostRun.Shows(output).GetRange(1, 6));
+			Assert.Contains("ConnectWindow/Status text=\"対戦相手を探しています\"", waiting);
+			Assert.Contains("Scene_MiniGame/MiniGameScreen/MiniGameScreenManager/MyTurnIcon", waiting);
+			// The flick is played: the game comments on the shot, the CPU takes its turn or the round starts anew.
+			Assert.DoesNotContain("MyWord/Word", waiting);
+			Assert.True(played.Contains("MyWord/Word sprite=word_") || played.Contains("CpuTurnIcon")
+				|| output.Substring(output.IndexOf("> drag")).Contains("AllDeleteObject"), output);
 		}
 	}
 
@@ -40,32 +29,27 @@ public class BattleTests
 	[Fact]
 	public async Task TwoPlayersMeetInARoomPlayTheSameBattleAndARematch()
 	{
-		string relayOption;
-		using (Process relay = HostRun.StartRelay(out relayOption))
+		using (var relay = new HostRun.Relay())
 		{
-			try
-			{
-				// Strong flicks backwards every 3 s (only the turn player's shoots): its eraser leaves the desk at its own end,
-				// where no desk object stands (a forward flick may hit one), the result, Retry.
-				string flicksAndRetry = string.Concat(System.Linq.Enumerable.Repeat("drag 375 200 375 900 0.2\nwait 2.8\n", 4)) + "wait {0}\nclick Retry\nwait 14\n";
-				Task<string> a = HostRun.RunAsync(HostRun.NewData(), Player("Alice", 10, "click Icon2\nwait 0.5\nshow\n" + string.Format(flicksAndRetry, 9.5)), "--relay", relayOption);
-				await Task.Delay(1000);
-				Task<string> b = HostRun.RunAsync(HostRun.NewData(), Player("Bob", 9, string.Concat(System.Linq.Enumerable.Repeat("show\nwait 0.4\n", 6))
-					+ string.Format(flicksAndRetry, 8.1)), "--relay", relayOption);
-				string outA = await a, outB = await b;
+			// Strong flicks backwards every 3 s (only the turn player's shoots): its eraser leaves the desk at its own end,
+			// where no desk object stands (a forward flick may hit one), the result, Retry.
+			string flicksAndRetry = string.Concat(System.Linq.Enumerable.Repeat("drag 375 200 375 900 0.2\nwait 2.8\n", 4)) + "wait {0}\nclick Retry\nwait 14\n";
+			Task<string> a = HostRun.RunAsync(HostRun.NewData(), HostRun.Player("Alice", 10, "click Icon2\nwait 0.5\nshow\n" + string.Format(flicksAndRetry, 9.5)), "--relay", relay.Option);
+			await Task.Delay(1000);
+			Task<string> b = HostRun.RunAsync(HostRun.NewData(), HostRun.Player("Bob", 9, string.Concat(System.Linq.Enumerable.Repeat("show\nwait 0.4\n", 6))
+				+ string.Format(flicksAndRetry, 8.1)), "--relay", relay.Option);
+			string outA = await a, outB = await b;
 
-				// Each sees the other's profile, sent by RPC, and both start the same turn of the master's choice
-				// once the master's erasers exist on both sides, in both battles.
-				Assert.Contains("RivalPlate/Name text=\"Bob\"", outA);
-				Assert.Contains("RivalPlate/Name text=\"Alice\"", outB);
-				MatchCollection turnsA = Regex.Matches(outA, "ターン開始プレイヤー:(\\w+)"), turnsB = Regex.Matches(outB, "ターン開始プレイヤー:(\\w+)");
-				Assert.True(turnsA.Count == 2 && turnsB.Count == 2, outA + "\n----\n" + outB);
-				for (int i = 0; i < 2; i++) Assert.Equal(turnsA[i].Groups[1].Value, turnsB[i].Groups[1].Value);
-				// Alice's icon shows on her side and, by RPC, as the rival's on Bob's.
-				Assert.Contains("IconMessageManager/MyIcon sprite=icon_message_1", outA);
-				Assert.Contains("IconMessageManager/RivalIcon sprite=icon_message_1", outB);
-			}
-			finally { relay.Kill(); }
+			// Each sees the other's profile, sent by RPC, and both start the same turn of the master's choice
+			// once the master's erasers exist on both sides, in both battles.
+			Assert.Contains("RivalPlate/Name text=\"Bob\"", outA);
+			Assert.Contains("RivalPlate/Name text=\"Alice\"", outB);
+			MatchCollection turnsA = Regex.Matches(outA, "ターン開始プレイヤー:(\\w+)"), turnsB = Regex.Matches(outB, "ターン開始プレイヤー:(\\w+)");
+			Assert.True(turnsA.Count == 2 && turnsB.Count == 2, outA + "\n----\n" + outB);
+			for (int i = 0; i < 2; i++) Assert.Equal(turnsA[i].Groups[1].Value, turnsB[i].Groups[1].Value);
+			// Alice's icon shows on her side and, by RPC, as the rival's on Bob's.
+			Assert.Contains("IconMessageManager/MyIcon sprite=icon_message_1", outA);
+			Assert.Contains("IconMessageManager/RivalIcon sprite=icon_message_1", outB);
 		}
 	}
 }

@@ -15,6 +15,21 @@ public static class HostRun
 		return Directory.CreateTempSubdirectory("eraser").FullName;
 	}
 
+	/// <summary>Writes an NCMB store file at path with this ServerData row, this Rate row's fields and these Ranking rows.</summary>
+	public static string Store(string path, int version, int status, string message, string rate, string ranking)
+	{
+		File.WriteAllText(path, "{\"ServerData\":[{\"android_version\":" + version + ",\"android_message\":\"" + message + "\",\"android_status\":" + status
+			+ "}],\"Rate\":[{" + rate + "}],\"Ranking\":[" + ranking + "]}");
+		return path;
+	}
+
+	/// <summary>A player's script: registers as name, presses Battle, closes the ad pop-up, waits wait seconds in the
+	/// connect window, then then.</summary>
+	public static string Player(string name, float wait, string then)
+	{
+		return "wait 1\nclick Battle\nwait 1.5\ntype Name " + name + "\nclick Register\nwait 2\nclick Battle\nwait 2\nclick Close\nwait " + wait + "\n" + then;
+	}
+
 	/// <summary>`dotnet Host.dll --data DATA OPTIONS SCRIPT`; its standard output. A non-zero exit or a run longer than
 	/// 90 s fails the test with the standard error.</summary>
 	public static async Task<string> RunAsync(string data, string script, params string[] options)
@@ -91,5 +106,14 @@ public static class HostRun
 		Assert.StartsWith("Photon relay listening", relay.StandardOutput.ReadLine());
 		relayOption = "127.0.0.1:" + port;
 		return relay;
+	}
+
+	/// <summary>The relay (StartRelay) for a using block: Option is the host's --relay value; Dispose kills it.</summary>
+	public sealed class Relay : IDisposable
+	{
+		readonly Process process;
+		public readonly string Option;
+		public Relay() { process = StartRelay(out Option); }
+		public void Dispose() { process.Kill(); process.Dispose(); }
 	}
 }

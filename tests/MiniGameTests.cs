@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using System.Diagnostics;
 using System.Linq;
 using Xunit;
 
@@ -10,23 +9,18 @@ public class MiniGameTests
 	const string MyTurn = "Scene_MiniGame/MiniGameScreen/MiniGameScreenManager/MyTurnIcon";
 
 	// Registers, presses Battle, closes the ad pop-up and waits in the connect window until the practice is under way.
-	const string Practise = "wait 1\nclick Battle\nwait 1.5\ntype Name Solo\nclick Register\nwait 2\nclick Battle\nwait 2\nclick Close\nwait 6\n";
+	static readonly string Practise = HostRun.Player("Solo", 6, "");
 
 	// A short flick forward (the turn passes to the CPU), then a show every half second.
 	static readonly string FlickAndWatch = "drag 375 500 375 440 0.2\n" + string.Concat(Enumerable.Repeat("show\nwait 0.5\n", 12));
 
 	static string Run(string script)
 	{
-		string relayOption;
-		using (Process relay = HostRun.StartRelay(out relayOption))
+		using (var relay = new HostRun.Relay())
 		{
-			try
-			{
-				string output = HostRun.Run(HostRun.NewData(), script + "quit\n", "--relay", relayOption);
-				Assert.DoesNotContain("Exception", output);
-				return output;
-			}
-			finally { relay.Kill(); }
+			string output = HostRun.Run(HostRun.NewData(), script + "quit\n", "--relay", relay.Option);
+			Assert.DoesNotContain("Exception", output);
+			return output;
 		}
 	}
 

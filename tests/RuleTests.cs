@@ -56,8 +56,7 @@ public class RuleTests
 
 	static void Store(string rate, string ranking)
 	{
-		File.WriteAllText(Path.Combine(EngineHost.DataPath, "ncmb.json"), "{\"ServerData\":[{\"android_version\":3,\"android_message\":\"\",\"android_status\":0}],"
-			+ "\"Rate\":[{" + rate + "}],\"Ranking\":[" + ranking + "]}");
+		HostRun.Store(Path.Combine(EngineHost.DataPath, "ncmb.json"), 3, 0, "", rate, ranking);
 	}
 
 	// The ranking window asks again each time it opens: rows added since the last look are listed too.

@@ -14,12 +14,9 @@ public class TitleTests
 	/// <summary>An NCMB store file in data with this ServerData row, a Rate row (these counts, 0 elsewhere) and these Ranking rows.</summary>
 	static string Store(string data, int version, int status, string message, string rankingRows = "", Dictionary<int, int> rateCounts = null)
 	{
-		string path = Path.Combine(data, "store.json");
 		string rate = "\"999\":0";
 		for (int bucket = 1000; bucket <= 2000; bucket += 50) rate += ",\"" + bucket + "\":" + (rateCounts != null && rateCounts.ContainsKey(bucket) ? rateCounts[bucket] : 0);
-		File.WriteAllText(path, "{\"ServerData\":[{\"android_version\":" + version + ",\"android_message\":\"" + message + "\",\"android_status\":" + status
-			+ "}],\"Rate\":[{" + rate + "}],\"Ranking\":[" + rankingRows + "]}");
-		return path;
+		return HostRun.Store(Path.Combine(data, "store.json"), version, status, message, rate, rankingRows);
 	}
 
 	// Issue 8, run 3.

@@ -6,7 +6,7 @@ public class InfiniteScroll : MonoBehaviour
 {
 	public class OnItemChangeEvent : UnityEvent<int, GameObject> { }
 
-	// Set by the scene: the row to copy (its RectTransform's sizeDelta.y is the row height) and how many copies.
+	// The row to copy, set by the scene (its RectTransform's sizeDelta.y is the row height), and how many copies (the scenes keep the default).
 	public RectTransform itemPrototype;
 	public int instantiateItemCount = 9;
 

@@ -35,7 +35,6 @@ namespace NCMB
 			{
 				fields[key] = value;
 				dirty.Add(key);
-				increments.Remove(key);
 			}
 		}
 
@@ -50,7 +49,6 @@ namespace NCMB
 			object current;
 			fields.TryGetValue(key, out current);
 			fields[key] = NCMBStore.Add(current, amount);
-			if (dirty.Contains(key) && !increments.ContainsKey(key)) return; // a plain set stays a set
 			long sum;
 			increments.TryGetValue(key, out sum);
 			increments[key] = sum + amount;

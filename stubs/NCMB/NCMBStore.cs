@@ -264,7 +264,6 @@ namespace NCMB
 			else if (v is bool) w.WriteBooleanValue((bool)v);
 			else if (v is double || v is float || v is decimal) w.WriteNumberValue(Convert.ToDouble(v, CultureInfo.InvariantCulture));
 			else if (IsNumber(v)) w.WriteNumberValue(Convert.ToInt64(v, CultureInfo.InvariantCulture));
-			else if (v is DateTime) w.WriteStringValue(((DateTime)v).ToUniversalTime().ToString("yyyy-MM-dd'T'HH:mm:ss.fff'Z'", CultureInfo.InvariantCulture));
 			else if (v is IDictionary)
 			{
 				w.WriteStartObject();

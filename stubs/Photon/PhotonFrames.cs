@@ -3,11 +3,10 @@ using System;
 using System.IO;
 
 // A frame on the socket: int32 length, then the body (first byte: the operation code).
-// Client to relay: Hello(version), JoinRandom(nick), JoinOrCreate(name, max, visible, open, nick),
-// Create(name, max, visible, open, nick), Leave, SetOpen(open),
-// Event(target, buffered, cleanup, viewIds, payload).
-// Relay to client: Welcome, Joined(...), OpFailed(op, code, msg), Left, Event(sender, payload),
-// PlayerJoined(id, nick), PlayerLeft(id, masterId).
+// Client to relay: Hello(version), JoinRandom, JoinOrCreate(name, max, visible, open),
+// Create(name, max, visible, open), Leave, SetOpen(open), Event(target, buffered, cleanup, payload).
+// Relay to client: Welcome, Joined(...), OpFailed(op, code, msg), Left, Event(payload),
+// PlayerJoined(id), PlayerLeft(id, masterId).
 internal static partial class PhotonWire
 {
 	public const byte OpHello = 1, OpJoinRandom = 2, OpJoinOrCreate = 3, OpCreate = 4, OpLeave = 5,
@@ -16,11 +15,11 @@ internal static partial class PhotonWire
 		MsgPlayerJoined = 120, MsgPlayerLeft = 121;
 
 	// Event targets and buffer clean-up, as the relay reads them.
-	public const byte TargetOthers = 0, TargetAll = 1, TargetMaster = 2;
-	public const byte CleanupNone = 0, CleanupViews = 1, CleanupAll = 2;
+	public const byte TargetOthers = 0, TargetAll = 1;
+	public const byte CleanupNone = 0, CleanupAll = 2;
 
 	// Payload kinds (read by the clients only).
-	public const byte EvInstantiate = 1, EvRpc = 2, EvSerialize = 3, EvDestroy = 4, EvDestroyAll = 5;
+	public const byte EvInstantiate = 1, EvRpc = 2, EvSerialize = 3, EvDestroyAll = 5;
 
 	public static byte[] ReadFrame(Stream s)
 	{
@@ -52,4 +51,13 @@ internal static partial class PhotonWire
 		return f;
 	}
 
+	// A frame body (or an event payload) as the delegate writes it.
+	public static byte[] Payload(Action<BinaryWriter> write)
+	{
+		MemoryStream ms = new MemoryStream();
+		BinaryWriter w = new BinaryWriter(ms);
+		write(w);
+		w.Flush();
+		return ms.ToArray();
+	}
 }

@@ -26,10 +26,9 @@ public static class PhotonNetwork
 	static bool opPending;
 	static Room currentRoom;
 	static readonly List<PhotonPlayer> players = new List<PhotonPlayer>();
-	static readonly PhotonPlayer localPlayer = new PhotonPlayer(-1, true, "");
+	static readonly PhotonPlayer localPlayer = new PhotonPlayer(-1, true);
 	static int lastViewNumber;
 	static float nextSerializeTime;
-	static readonly Queue<Action> deferred = new Queue<Action>();
 
 	internal static int MasterId;
 
@@ -92,20 +91,17 @@ public static class PhotonNetwork
 	public static void Disconnect()
 	{
 		if (state == State.Disconnected) return;
-		LeaveRoomLocally();
 		DropConnection();
-		Defer(delegate { SendCallback("OnDisconnectedFromPhoton"); });
+		LaterFrame.Run(delegate { SendCallback("OnDisconnectedFromPhoton"); });
 	}
 
 	static void DropConnection()
 	{
+		LeaveRoomLocally();
 		if (conn != null) conn.Close();
 		conn = null;
 		state = State.Disconnected;
 		opPending = false;
-		currentRoom = null;
-		players.Clear();
-		localPlayer.SetId(-1);
 	}
 
 	static void EnsurePump()
@@ -116,14 +112,12 @@ public static class PhotonNetwork
 		UnityEngine.Object.DontDestroyOnLoad(go);
 	}
 
-	static void Defer(Action a) { deferred.Enqueue(a); }
-
 	// ---- Matchmaking ----
 
 	public static bool JoinRandomRoom()
 	{
 		if (!CanStartOp("JoinRandomRoom")) return false;
-		Send(delegate (BinaryWriter w) { w.Write(PhotonWire.OpJoinRandom); w.Write(localPlayer.NickName); });
+		Send(delegate (BinaryWriter w) { w.Write(PhotonWire.OpJoinRandom); });
 		return true;
 	}
 
@@ -156,7 +150,6 @@ public static class PhotonNetwork
 			w.Write((int)o.MaxPlayers);
 			w.Write(o.IsVisible);
 			w.Write(o.IsOpen);
-			w.Write(localPlayer.NickName);
 		});
 	}
 
@@ -193,7 +186,7 @@ public static class PhotonNetwork
 	static void LeaveRoomLocally()
 	{
 		if (!inRoom) return;
-		DestroyInstantiated(null);
+		DestroyInstantiated();
 		currentRoom = null;
 		players.Clear();
 		localPlayer.SetId(-1);
@@ -203,15 +196,11 @@ public static class PhotonNetwork
 	{
 		if (conn == null) return;
 		EnsurePump();
-		MemoryStream ms = new MemoryStream();
-		BinaryWriter w = new BinaryWriter(ms);
-		write(w);
-		w.Flush();
-		conn.Send(ms.ToArray());
+		conn.Send(PhotonWire.Payload(write));
 	}
 
-	// Event: target, buffered, buffer clean-up, the viewIDs it concerns, then the payload for the other clients.
-	static void SendEvent(byte target, bool buffered, byte cleanup, IList<int> viewIds, byte[] payload)
+	// Event: target, buffered, buffer clean-up, then the payload for the other clients.
+	static void SendEvent(byte target, bool buffered, byte cleanup, byte[] payload)
 	{
 		Send(delegate (BinaryWriter w)
 		{
@@ -219,19 +208,9 @@ public static class PhotonNetwork
 			w.Write(target);
 			w.Write(buffered);
 			w.Write(cleanup);
-			PhotonWire.WriteInts(w, viewIds);
 			w.Write(payload.Length);
 			w.Write(payload);
 		});
-	}
-
-	static byte[] Payload(Action<BinaryWriter> write)
-	{
-		MemoryStream ms = new MemoryStream();
-		BinaryWriter w = new BinaryWriter(ms);
-		write(w);
-		w.Flush();
-		return ms.ToArray();
 	}
 
 	// ---- Instantiation ----
@@ -253,17 +232,16 @@ public static class PhotonNetwork
 		List<int> ids = new List<int>();
 		for (int i = 0; i < count; i++) ids.Add(AllocateViewId());
 		int owner = localPlayer.ID;
-		byte[] payload = Payload(delegate (BinaryWriter w)
+		byte[] payload = PhotonWire.Payload(delegate (BinaryWriter w)
 		{
 			w.Write(PhotonWire.EvInstantiate);
 			w.Write(prefabName);
 			PhotonWire.WriteVector3(w, position);
 			PhotonWire.WriteQuaternion(w, rotation);
-			w.Write(group);
 			w.Write(owner);
 			PhotonWire.WriteInts(w, ids);
 		});
-		SendEvent(PhotonWire.TargetOthers, true, PhotonWire.CleanupNone, ids, payload);
+		SendEvent(PhotonWire.TargetOthers, true, PhotonWire.CleanupNone, payload);
 		return CreateInstance(prefabName, prefab, position, rotation, ids.ToArray(), owner);
 	}
 
@@ -291,30 +269,6 @@ public static class PhotonNetwork
 		return go;
 	}
 
-	public static void Destroy(GameObject targetGo)
-	{
-		if (targetGo == null) return;
-		PhotonView view = targetGo.GetComponent<PhotonView>();
-		if (view == null || !view.Instantiated)
-		{
-			Debug.LogError("PhotonNetwork.Destroy: " + targetGo.name + " was not made by PhotonNetwork.Instantiate.");
-			return;
-		}
-		if (inRoom)
-		{
-			if (!view.isMine && !isMasterClient)
-			{
-				Debug.LogError("PhotonNetwork.Destroy: " + targetGo.name + " belongs to another player.");
-				return;
-			}
-			List<int> ids = new List<int>();
-			foreach (PhotonView v in targetGo.GetComponentsInChildren<PhotonView>(true)) ids.Add(v.viewID);
-			byte[] payload = Payload(delegate (BinaryWriter w) { w.Write(PhotonWire.EvDestroy); PhotonWire.WriteInts(w, ids); });
-			SendEvent(PhotonWire.TargetOthers, false, PhotonWire.CleanupViews, ids, payload);
-		}
-		UnityEngine.Object.Destroy(targetGo);
-	}
-
 	// The master client removes every instantiated object, here and on the others, and the relay forgets them.
 	public static void DestroyAll()
 	{
@@ -323,18 +277,17 @@ public static class PhotonNetwork
 			Debug.LogError("DestroyAll() can only be called by the master client.");
 			return;
 		}
-		byte[] payload = Payload(delegate (BinaryWriter w) { w.Write(PhotonWire.EvDestroyAll); });
-		SendEvent(PhotonWire.TargetOthers, false, PhotonWire.CleanupAll, new int[0], payload);
-		DestroyInstantiated(null);
+		byte[] payload = PhotonWire.Payload(delegate (BinaryWriter w) { w.Write(PhotonWire.EvDestroyAll); });
+		SendEvent(PhotonWire.TargetOthers, false, PhotonWire.CleanupAll, payload);
+		DestroyInstantiated();
 	}
 
-	// Destroys the GameObjects of instantiated views (all of them, or those with the given viewIDs).
-	static void DestroyInstantiated(ICollection<int> onlyIds)
+	// Destroys the GameObjects of all instantiated views.
+	static void DestroyInstantiated()
 	{
 		foreach (PhotonView v in PhotonView.AllViews())
 		{
 			if (!v.Instantiated) continue;
-			if (onlyIds != null && !onlyIds.Contains(v.viewID)) continue;
 			GameObject go = v.InstantiationRoot != null ? v.InstantiationRoot : v.gameObject;
 			if (go != null) UnityEngine.Object.Destroy(go);
 		}
@@ -355,7 +308,7 @@ public static class PhotonNetwork
 			return;
 		}
 		int viewId = view.viewID;
-		byte[] payload = Payload(delegate (BinaryWriter w)
+		byte[] payload = PhotonWire.Payload(delegate (BinaryWriter w)
 		{
 			w.Write(PhotonWire.EvRpc);
 			w.Write(viewId);
@@ -363,25 +316,16 @@ public static class PhotonNetwork
 			w.Write(args.Length);
 			foreach (object a in args) PhotonWire.WriteValue(w, a);
 		});
-		int[] ids = new int[] { viewId };
 		switch (target)
 		{
-			case PhotonTargets.All:
-				SendEvent(PhotonWire.TargetOthers, false, PhotonWire.CleanupNone, ids, payload);
-				view.ExecuteRpc(methodName, args, localPlayer);
-				break;
 			case PhotonTargets.Others:
-				SendEvent(PhotonWire.TargetOthers, false, PhotonWire.CleanupNone, ids, payload);
+				SendEvent(PhotonWire.TargetOthers, false, PhotonWire.CleanupNone, payload);
 				break;
 			case PhotonTargets.OthersBuffered:
-				SendEvent(PhotonWire.TargetOthers, true, PhotonWire.CleanupNone, ids, payload);
-				break;
-			case PhotonTargets.MasterClient:
-				if (isMasterClient) view.ExecuteRpc(methodName, args, localPlayer);
-				else SendEvent(PhotonWire.TargetMaster, false, PhotonWire.CleanupNone, ids, payload);
+				SendEvent(PhotonWire.TargetOthers, true, PhotonWire.CleanupNone, payload);
 				break;
 			case PhotonTargets.AllViaServer:
-				SendEvent(PhotonWire.TargetAll, false, PhotonWire.CleanupNone, ids, payload);
+				SendEvent(PhotonWire.TargetAll, false, PhotonWire.CleanupNone, payload);
 				break;
 		}
 	}
@@ -390,8 +334,6 @@ public static class PhotonNetwork
 
 	internal static void Pump()
 	{
-		while (deferred.Count > 0) deferred.Dequeue()();
-
 		RelayConnection c = conn;
 		RelayConnection.Incoming msg;
 		while (c != null && c == conn && c.Inbox.TryDequeue(out msg))
@@ -424,7 +366,6 @@ public static class PhotonNetwork
 				return;
 			case RelayConnection.Kind.Lost:
 				bool wasConnected = state == State.Connected;
-				LeaveRoomLocally();
 				DropConnection();
 				if (wasConnected)
 				{
@@ -448,11 +389,9 @@ public static class PhotonNetwork
 				break;
 			case PhotonWire.MsgJoined:
 				{
-					bool created = r.ReadBoolean();
 					string name = r.ReadString();
 					int max = r.ReadInt32();
 					bool open = r.ReadBoolean();
-					bool visible = r.ReadBoolean();
 					int myId = r.ReadInt32();
 					MasterId = r.ReadInt32();
 					int n = r.ReadInt32();
@@ -461,14 +400,12 @@ public static class PhotonNetwork
 					for (int i = 0; i < n; i++)
 					{
 						int id = r.ReadInt32();
-						string nick = r.ReadString();
-						players.Add(id == myId ? localPlayer : new PhotonPlayer(id, false, nick));
+						players.Add(id == myId ? localPlayer : new PhotonPlayer(id, false));
 					}
 					currentRoom = new Room(name, max, open);
 					opPending = false;
 					lastViewNumber = 0;
 					nextSerializeTime = 0f;
-					if (created) SendCallback("OnCreatedRoom");
 					SendCallback("OnJoinedRoom");
 				}
 				break;
@@ -486,14 +423,12 @@ public static class PhotonNetwork
 				break;
 			case PhotonWire.MsgLeft:
 				opPending = false;
-				SendCallback("OnLeftRoom");
 				break;
 			case PhotonWire.MsgPlayerJoined:
 				{
 					int id = r.ReadInt32();
-					string nick = r.ReadString();
 					if (!inRoom) break;
-					PhotonPlayer p = new PhotonPlayer(id, false, nick);
+					PhotonPlayer p = new PhotonPlayer(id, false);
 					players.Add(p);
 					SendCallback("OnPhotonPlayerConnected", p);
 				}
@@ -510,20 +445,14 @@ public static class PhotonNetwork
 				}
 				break;
 			case PhotonWire.MsgEvent:
-				{
-					int sender = r.ReadInt32();
-					int len = r.ReadInt32();
-					byte[] payload = r.ReadBytes(len);
-					if (inRoom) HandleEvent(sender, payload);
-				}
+				if (inRoom) HandleEvent(r.ReadBytes(r.ReadInt32()));
 				break;
 		}
 	}
 
-	static void HandleEvent(int senderId, byte[] payload)
+	static void HandleEvent(byte[] payload)
 	{
 		BinaryReader r = new BinaryReader(new MemoryStream(payload));
-		PhotonPlayer sender = FindPlayer(senderId);
 		switch (r.ReadByte())
 		{
 			case PhotonWire.EvInstantiate:
@@ -531,7 +460,6 @@ public static class PhotonNetwork
 					string prefabName = r.ReadString();
 					Vector3 pos = PhotonWire.ReadVector3(r);
 					Quaternion rot = PhotonWire.ReadQuaternion(r);
-					r.ReadInt32();
 					int owner = r.ReadInt32();
 					int[] ids = PhotonWire.ReadInts(r);
 					GameObject prefab = Resources.Load(prefabName) as GameObject;
@@ -555,7 +483,7 @@ public static class PhotonNetwork
 						Debug.LogWarning("Photon: received RPC \"" + method + "\" for viewID " + viewId + ", which does not exist here.");
 						break;
 					}
-					view.ExecuteRpc(method, args, sender);
+					view.ExecuteRpc(method, args);
 				}
 				break;
 			case PhotonWire.EvSerialize:
@@ -571,15 +499,12 @@ public static class PhotonNetwork
 						int n = r.ReadInt32();
 						for (int k = 0; k < n; k++) values.Add(PhotonWire.ReadValue(r));
 						if (i >= observed.Count) continue;
-						Invoke(observed[i].Value, observed[i].Key, new PhotonStream(false, values), new PhotonMessageInfo(sender, view));
+						Invoke(observed[i].Value, observed[i].Key, new PhotonStream(false, values), new PhotonMessageInfo());
 					}
 				}
 				break;
-			case PhotonWire.EvDestroy:
-				DestroyInstantiated(new HashSet<int>(PhotonWire.ReadInts(r)));
-				break;
 			case PhotonWire.EvDestroyAll:
-				DestroyInstantiated(null);
+				DestroyInstantiated();
 				break;
 		}
 	}
@@ -595,11 +520,11 @@ public static class PhotonNetwork
 			foreach (KeyValuePair<MonoBehaviour, MethodInfo> o in observed)
 			{
 				PhotonStream stream = new PhotonStream(true, null);
-				Invoke(o.Value, o.Key, stream, new PhotonMessageInfo(localPlayer, view));
+				Invoke(o.Value, o.Key, stream, new PhotonMessageInfo());
 				parts.Add(stream.Values);
 			}
 			int viewId = view.viewID;
-			byte[] payload = Payload(delegate (BinaryWriter w)
+			byte[] payload = PhotonWire.Payload(delegate (BinaryWriter w)
 			{
 				w.Write(PhotonWire.EvSerialize);
 				w.Write(viewId);
@@ -610,7 +535,7 @@ public static class PhotonNetwork
 					foreach (object v in values) PhotonWire.WriteValue(w, v);
 				}
 			});
-			SendEvent(PhotonWire.TargetOthers, false, PhotonWire.CleanupNone, new int[] { viewId }, payload);
+			SendEvent(PhotonWire.TargetOthers, false, PhotonWire.CleanupNone, payload);
 		}
 	}
 
@@ -681,7 +606,7 @@ public static class PhotonNetwork
 					client = c;
 					stream = c.GetStream();
 					if (closed) { c.Close(); return; }
-					Send(Payload(delegate (BinaryWriter w) { w.Write(PhotonWire.OpHello); w.Write(version); }));
+					Send(PhotonWire.Payload(delegate (BinaryWriter w) { w.Write(PhotonWire.OpHello); w.Write(version); }));
 				}
 				catch (Exception)
 				{

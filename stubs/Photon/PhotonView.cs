@@ -6,9 +6,7 @@ using UnityEngine;
 
 public enum PhotonTargets
 {
-	All = 0,
 	Others = 1,
-	MasterClient = 2,
 	OthersBuffered = 4,
 	AllViaServer = 5,
 }
@@ -20,18 +18,6 @@ public class PunRPC : Attribute
 
 public struct PhotonMessageInfo
 {
-	readonly PhotonPlayer senderPlayer;
-	readonly PhotonView view;
-
-	internal PhotonMessageInfo(PhotonPlayer sender, PhotonView view)
-	{
-		senderPlayer = sender;
-		this.view = view;
-	}
-
-	public PhotonPlayer sender { get { return senderPlayer; } }
-
-	public PhotonView photonView { get { return view; } }
 }
 
 // The values one OnPhotonSerializeView writes (owner) or reads (the other side), in order.
@@ -93,14 +79,6 @@ public class PhotonView : MonoBehaviour
 		if (mViewId != 0) views[mViewId] = this;
 	}
 
-	// 0 for scene objects (the master client controls them), else the ID of the player that instantiated it.
-	internal bool isSceneView { get { return mOwnerId == 0; } }
-
-	public PhotonPlayer owner
-	{
-		get { return isSceneView ? null : PhotonNetwork.FindPlayer(mOwnerId); }
-	}
-
 	public bool isMine
 	{
 		get
@@ -155,7 +133,7 @@ public class PhotonView : MonoBehaviour
 	}
 
 	// Runs the [PunRPC] methods of that name (private ones too) on every component of this GameObject.
-	internal void ExecuteRpc(string methodName, object[] args, PhotonPlayer sender)
+	internal void ExecuteRpc(string methodName, object[] args)
 	{
 		bool found = false;
 		foreach (MonoBehaviour mb in GetComponents<MonoBehaviour>())
@@ -169,22 +147,11 @@ public class PhotonView : MonoBehaviour
 				{
 					if (m.Name != methodName || !m.IsDefined(typeof(PunRPC), true)) continue;
 					if (m.IsVirtual && !seen.Add(m.GetBaseDefinition().MethodHandle)) continue;
-					ParameterInfo[] ps = m.GetParameters();
-					object[] call = args;
-					if (ps.Length == args.Length + 1 && ps[ps.Length - 1].ParameterType == typeof(PhotonMessageInfo))
-					{
-						call = new object[args.Length + 1];
-						args.CopyTo(call, 0);
-						call[args.Length] = new PhotonMessageInfo(sender, this);
-					}
-					else if (ps.Length != args.Length)
-					{
-						continue;
-					}
+					if (m.GetParameters().Length != args.Length) continue;
 					found = true;
 					try
 					{
-						m.Invoke(mb, call);
+						m.Invoke(mb, args);
 					}
 					catch (TargetInvocationException e)
 					{

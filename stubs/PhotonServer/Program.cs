@@ -1,4 +1,4 @@
-// Stand-in for Photon's game server: a TCP relay on loopback with rooms of at most two players (wire format: stubs/Photon/PhotonWire.cs).
+// Stand-in for Photon's game server: a TCP relay on loopback with rooms of at most two players (wire format: stubs/Photon/PhotonFrames.cs).
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -23,7 +23,6 @@ namespace PhotonServer
 			public string Version = "";
 			public Room Room;
 			public int Id = -1;
-			public string Nick = "";
 
 			public void Send(byte[] body)
 			{
@@ -42,7 +41,6 @@ namespace PhotonServer
 		class Buffered
 		{
 			public int Sender;
-			public int[] ViewIds;
 			public byte[] Payload;
 		}
 
@@ -109,15 +107,6 @@ namespace PhotonServer
 			c.Tcp.Close();
 		}
 
-		static byte[] Message(Action<BinaryWriter> write)
-		{
-			MemoryStream ms = new MemoryStream();
-			BinaryWriter w = new BinaryWriter(ms);
-			write(w);
-			w.Flush();
-			return ms.ToArray();
-		}
-
 		static void Handle(Client c, BinaryReader r)
 		{
 			byte op = r.ReadByte();
@@ -129,7 +118,6 @@ namespace PhotonServer
 					break;
 				case OpJoinRandom:
 					{
-						c.Nick = r.ReadString();
 						if (c.Room != null) { Fail(c, op, GameDoesNotExist, "Already in a room."); break; }
 						Room found = null;
 						foreach (Room room in rooms)
@@ -137,7 +125,7 @@ namespace PhotonServer
 							if (room.Version == c.Version && room.Open && room.Visible && room.Players.Count < room.MaxPlayers) { found = room; break; }
 						}
 						if (found == null) Fail(c, op, NoRandomMatchFound, "No match found");
-						else Join(c, found, false);
+						else Join(c, found);
 					}
 					break;
 				case OpJoinOrCreate:
@@ -147,7 +135,6 @@ namespace PhotonServer
 						int max = r.ReadInt32();
 						bool visible = r.ReadBoolean();
 						bool open = r.ReadBoolean();
-						c.Nick = r.ReadString();
 						if (c.Room != null) { Fail(c, op, GameDoesNotExist, "Already in a room."); break; }
 						if (name == "") name = Guid.NewGuid().ToString();
 						Room room = FindRoom(c.Version, name);
@@ -156,7 +143,7 @@ namespace PhotonServer
 							if (op == OpCreate) Fail(c, op, GameIdAlreadyExists, "A game with the specified id already exist.");
 							else if (!room.Open) Fail(c, op, GameClosed, "Game closed");
 							else if (room.Players.Count >= room.MaxPlayers) Fail(c, op, GameFull, "Game full");
-							else Join(c, room, false);
+							else Join(c, room);
 							break;
 						}
 						room = new Room
@@ -168,7 +155,7 @@ namespace PhotonServer
 							Visible = visible,
 						};
 						rooms.Add(room);
-						Join(c, room, true);
+						Join(c, room);
 					}
 					break;
 				case OpLeave:
@@ -184,32 +171,21 @@ namespace PhotonServer
 						byte target = r.ReadByte();
 						bool buffered = r.ReadBoolean();
 						byte cleanup = r.ReadByte();
-						int[] viewIds = new int[r.ReadInt32()];
-						for (int i = 0; i < viewIds.Length; i++) viewIds[i] = r.ReadInt32();
 						byte[] payload = r.ReadBytes(r.ReadInt32());
 						Room room = c.Room;
 						if (room == null) break;
 						if (cleanup == CleanupAll) room.Buffer.Clear();
-						else if (cleanup == CleanupViews)
-						{
-							room.Buffer.RemoveAll(b => Array.Exists(b.ViewIds, id => Array.IndexOf(viewIds, id) >= 0));
-						}
-						if (buffered) room.Buffer.Add(new Buffered { Sender = c.Id, ViewIds = viewIds, Payload = payload });
-						byte[] m = EventMessage(c.Id, payload);
-						foreach (Client p in room.Players)
-						{
-							if (target == TargetOthers && p == c) continue;
-							if (target == TargetMaster && p.Id != room.MasterId) continue;
-							p.Send(m);
-						}
+						if (buffered) room.Buffer.Add(new Buffered { Sender = c.Id, Payload = payload });
+						byte[] m = EventMessage(payload);
+						foreach (Client p in room.Players) if (target != TargetOthers || p != c) p.Send(m);
 					}
 					break;
 			}
 		}
 
-		static byte[] EventMessage(int sender, byte[] payload)
+		static byte[] EventMessage(byte[] payload)
 		{
-			return Message(delegate (BinaryWriter w) { w.Write(MsgEvent); w.Write(sender); w.Write(payload.Length); w.Write(payload); });
+			return Payload(delegate (BinaryWriter w) { w.Write(MsgEvent); w.Write(payload.Length); w.Write(payload); });
 		}
 
 		static Room FindRoom(string version, string name)
@@ -220,32 +196,30 @@ namespace PhotonServer
 
 		static void Fail(Client c, byte op, short code, string text)
 		{
-			c.Send(Message(delegate (BinaryWriter w) { w.Write(MsgOpFailed); w.Write(op); w.Write(code); w.Write(text); }));
+			c.Send(Payload(delegate (BinaryWriter w) { w.Write(MsgOpFailed); w.Write(op); w.Write(code); w.Write(text); }));
 		}
 
 		// The joiner gets the room, then what was buffered in it (instantiations, buffered RPCs); the other player is told.
-		static void Join(Client c, Room room, bool created)
+		static void Join(Client c, Room room)
 		{
 			c.Room = room;
 			c.Id = room.NextId++;
 			room.Players.Add(c);
 			if (room.Players.Count == 1) room.MasterId = c.Id;
-			Console.WriteLine("Room '" + room.Name + "': player " + c.Id + " '" + c.Nick + "' joined (" + room.Players.Count + "/" + room.MaxPlayers + ")");
-			c.Send(Message(delegate (BinaryWriter w)
+			Console.WriteLine("Room '" + room.Name + "': player " + c.Id + " joined (" + room.Players.Count + "/" + room.MaxPlayers + ")");
+			c.Send(Payload(delegate (BinaryWriter w)
 			{
 				w.Write(MsgJoined);
-				w.Write(created);
 				w.Write(room.Name);
 				w.Write(room.MaxPlayers);
 				w.Write(room.Open);
-				w.Write(room.Visible);
 				w.Write(c.Id);
 				w.Write(room.MasterId);
 				w.Write(room.Players.Count);
-				foreach (Client p in room.Players) { w.Write(p.Id); w.Write(p.Nick); }
+				foreach (Client p in room.Players) w.Write(p.Id);
 			}));
-			foreach (Buffered b in room.Buffer) c.Send(EventMessage(b.Sender, b.Payload));
-			byte[] m = Message(delegate (BinaryWriter w) { w.Write(MsgPlayerJoined); w.Write(c.Id); w.Write(c.Nick); });
+			foreach (Buffered b in room.Buffer) c.Send(EventMessage(b.Payload));
+			byte[] m = Payload(delegate (BinaryWriter w) { w.Write(MsgPlayerJoined); w.Write(c.Id); });
 			foreach (Client p in room.Players) if (p != c) p.Send(m);
 		}
 
@@ -269,7 +243,7 @@ namespace PhotonServer
 					foreach (Client p in room.Players) master = Math.Min(master, p.Id);
 					room.MasterId = master;
 				}
-				byte[] m = Message(delegate (BinaryWriter w) { w.Write(MsgPlayerLeft); w.Write(c.Id); w.Write(room.MasterId); });
+				byte[] m = Payload(delegate (BinaryWriter w) { w.Write(MsgPlayerLeft); w.Write(c.Id); w.Write(room.MasterId); });
 				foreach (Client p in room.Players) p.Send(m);
 			}
 			c.Id = -1;

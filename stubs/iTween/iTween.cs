@@ -154,13 +154,14 @@ public class iTween : MonoBehaviour
 		}
 		elapsed += dt;
 		float percent = time <= 0f ? 1f : Mathf.Clamp01(elapsed / time);
-		Apply(Ease(reverse ? 1f - percent : percent));
-		Call("onupdate", method == "valueto" ? Value(Ease(reverse ? 1f - percent : percent)) : args["onupdateparams"]);
+		float eased = Ease(reverse ? 1f - percent : percent);
+		Apply(eased);
+		Call("onupdate", method == "valueto" ? Value(eased) : null);
 		if (stopped || percent < 1f) return;
 		if (loopType == LoopType.none)
 		{
 			Kill();
-			Call("oncomplete", args["oncompleteparams"]);
+			Call("oncomplete", null);
 			return;
 		}
 		if (loopType == LoopType.pingPong) reverse = !reverse;
@@ -186,10 +187,6 @@ public class iTween : MonoBehaviour
 			for (int i = 0; i < renderers.Length; i++) colorsFrom[sprites.Length + i] = renderers[i].material.color;
 			Color c = colorsFrom.Length > 0 ? colorsFrom[0] : Color.white;
 			if (args["color"] is Color given) c = given;
-			if (args["r"] != null) c.r = Number("r", 0f);
-			if (args["g"] != null) c.g = Number("g", 0f);
-			if (args["b"] != null) c.b = Number("b", 0f);
-			if (args["a"] != null) c.a = Number("a", 0f);
 			colorTo = c;
 			break;
 		case "shake":
@@ -201,7 +198,6 @@ public class iTween : MonoBehaviour
 			if (!toFixed) to = method == "rotateadd" ? from + Given(Vector3.zero) : Given(from);
 			break;
 		}
-		Call("onstart", args["onstartparams"]);
 	}
 
 	private void Apply(float t)
@@ -226,12 +222,9 @@ public class iTween : MonoBehaviour
 		}
 	}
 
-	// ValueTo's value at t, of the type of "from" (numbers give float).
+	// ValueTo's value at t, as a float.
 	private object Value(float t)
 	{
-		if (valueFrom is Vector3 v3) return v3 + ((Vector3)valueTo - v3) * t;
-		if (valueFrom is Vector2 v2) return v2 + ((Vector2)valueTo - v2) * t;
-		if (valueFrom is Color c) return c + ((Color)valueTo - c) * t;
 		float a = Convert.ToSingle(valueFrom);
 		return a + (Convert.ToSingle(valueTo) - a) * t;
 	}
@@ -267,7 +260,6 @@ public class iTween : MonoBehaviour
 	{
 		if (value == null) return type.IsValueType ? Activator.CreateInstance(type) : null;
 		if (type.IsInstanceOfType(value)) return value;
-		if (value is float f && (type == typeof(int) || type == typeof(long))) return Convert.ChangeType(Math.Round(f), type);
 		return Convert.ChangeType(value, type);
 	}
 

@@ -38,16 +38,15 @@ public class tk2dButton : MonoBehaviour
 	}
 
 	// A touch pressed and released on the button (the host's `click`). Ignored while the button is inactive,
-	// disabled or still within pressedWaitTime of the last press; returns whether the message was sent.
-	public bool Press()
+	// disabled or still within pressedWaitTime of the last press.
+	public void Press()
 	{
-		if (!enabled || !gameObject.activeInHierarchy || Time.realtimeSinceStartup < pressedUntil) return false;
+		if (!enabled || !gameObject.activeInHierarchy || Time.realtimeSinceStartup < pressedUntil) return;
 		pressed = true;
 		pressedUntil = Time.realtimeSinceStartup + pressedWaitTime;
 		ShowSprite(buttonPressedSpriteId);
 		if (targetObject != null && !string.IsNullOrEmpty(messageName))
 			targetObject.SendMessage(messageName, SendMessageOptions.DontRequireReceiver);
-		return true;
 	}
 
 	private void Update()

@@ -16,7 +16,7 @@ namespace UnityEngine
         }
 
 
-        internal static Object Clone(Object original, Transform parent, bool worldSpace, Vector3? position, Quaternion? rotation)
+        internal static Object Clone(Object original, Transform parent, Vector3? position, Quaternion? rotation)
         {
             if ((object)original == null || original.m_Destroyed) throw new ArgumentException("The Object you want to instantiate is null.");
             var map = new Dictionary<object, object>(new RefEq());
@@ -26,7 +26,7 @@ namespace UnityEngine
             {
                 var copy = (Object)original.ShallowCopy();
                 map[original] = copy;
-                CopyFields(original, copy, typeof(Object), map);
+                CopyFields(original, copy, map);
                 copy.name = original.name + "(Clone)";
                 return copy;
             }
@@ -37,7 +37,7 @@ namespace UnityEngine
             try
             {
                 root = CopyTree(src, map, pairs);
-                foreach (var p in pairs) CopyFields(p.Key, p.Value, null, map);
+                foreach (var p in pairs) CopyFields(p.Key, p.Value, map);
                 root.name = src.name + "(Clone)";
                 Transform rt = root.transform;
                 if ((object)parent != null)
@@ -47,14 +47,9 @@ namespace UnityEngine
                     if (parent.gameObject.m_IsAsset) Engine.MarkAsset(root);
                 }
                 if (position.HasValue) { rt.position = position.Value; rt.rotation = rotation.Value; }
-                else if ((object)parent != null && worldSpace) { rt.position = src.transform.position; rt.rotation = src.transform.rotation; }
             }
             finally { Engine.s_DeferDepth--; }
-            if (root.activeInHierarchy && !root.m_IsAsset)
-            {
-                if (Engine.s_DeferDepth > 0) Engine.s_PendingSweep = true;
-                else Engine.ActivateTree(root);
-            }
+            if (root.activeInHierarchy) Engine.ActiveChanged(root, true);
             return original is GameObject ? root : (Object)map[original];
         }
 
@@ -102,9 +97,9 @@ namespace UnityEngine
         // Copies the fields of src into dst, type by type down to the engine's own base classes. The game's
         // scripts give their serialized fields (public or [SerializeField]); the engine's own components (the
         // stand-ins, which keep in fields what Unity keeps natively) give every field of a copyable type.
-        static void CopyFields(object src, object dst, Type stopAt, Dictionary<object, object> map)
+        static void CopyFields(object src, object dst, Dictionary<object, object> map)
         {
-            for (Type t = src.GetType(); t != null && !IsCoreBase(t) && t != stopAt; t = t.BaseType)
+            for (Type t = src.GetType(); t != null && !IsCoreBase(t); t = t.BaseType)
                 CopyDeclared(t, src, dst, IsEngineType(t), map);
         }
 

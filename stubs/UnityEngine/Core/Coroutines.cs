@@ -10,12 +10,10 @@ namespace UnityEngine
     public sealed class Coroutine : YieldInstruction
     {
         internal MonoBehaviour m_Owner;
-        internal IEnumerator m_Routine;
-        internal string m_MethodName;
         internal readonly Stack<IEnumerator> m_Stack = new Stack<IEnumerator>();
         internal bool m_Done;
         internal object m_Wait;        // what the coroutine waits for (its last yield value)
-        internal float m_ResumeAt;     // for WaitForSeconds (scaled) / WaitForSecondsRealtime (unscaled)
+        internal float m_ResumeAt;     // for WaitForSeconds (scaled time)
         internal int m_YieldFrame;     // frame of the last yield
         internal Coroutine() { }
     }

@@ -19,7 +19,7 @@ namespace UnityEngine
         internal static string s_PendingScene;
         static float s_FixedAccumulator;
 
-        class InvokeEntry { public MonoBehaviour Owner; public string Name; public float At; public float Rate; public bool Cancelled; }
+        class InvokeEntry { public MonoBehaviour Owner; public string Name; public float At; public bool Cancelled; }
         class DestroyEntry { public Object Target; public float At; }
 
         static bool Deferring { get { return s_DeferDepth > 0; } }
@@ -98,7 +98,7 @@ namespace UnityEngine
             }
         }
 
-        internal static void ActivateTree(GameObject go)
+        static void ActivateTree(GameObject go)
         {
             if (go.m_Destroyed || go.m_IsAsset || !go.activeInHierarchy) return;
             foreach (Component c in go.m_Components.ToArray())
@@ -118,7 +118,7 @@ namespace UnityEngine
                 var mb = c as MonoBehaviour;
                 if ((object)mb == null) continue;
                 if (mb.m_EnableCalled) { mb.m_EnableCalled = false; Call(mb, "OnDisable"); }
-                StopCoroutines(mb, co => true);
+                StopCoroutines(mb);
             }
             foreach (Transform ch in go.transform.m_Children.ToArray())
                 if (ch.gameObject.m_ActiveSelf) DeactivateTree(ch.gameObject);
@@ -164,7 +164,7 @@ namespace UnityEngine
                 if (mb.m_Started || !Running(mb)) continue;
                 mb.m_Started = true;
                 var r = Call(mb, "Start") as IEnumerator;
-                if (r != null) StartCoroutine(mb, r, null);
+                if (r != null) StartCoroutine(mb, r);
             }
         }
 
@@ -236,8 +236,9 @@ namespace UnityEngine
         }
 
         // ---- messages ----
-        static bool SendTo(GameObject go, string name, object value, bool hasValue)
+        internal static void SendMessage(GameObject go, string name, object value, bool hasValue, SendMessageOptions options)
         {
+            if (!go.activeInHierarchy) return;
             bool received = false;
             foreach (Component c in go.m_Components.ToArray())
             {
@@ -246,24 +247,13 @@ namespace UnityEngine
                 received = true;
                 InvokeMethod(mb, name, value, hasValue);
             }
-            return received;
-        }
-
-        static void NoReceiver(string name, SendMessageOptions options, bool received)
-        {
             if (!received && options == SendMessageOptions.RequireReceiver) Debug.LogError("SendMessage " + name + " has no receiver!");
-        }
-
-        internal static void SendMessage(GameObject go, string name, object value, bool hasValue, SendMessageOptions options)
-        {
-            if (!go.activeInHierarchy) return;
-            NoReceiver(name, options, SendTo(go, name, value, hasValue));
         }
 
         // ---- coroutines ----
         const int PhaseUpdate = 0, PhaseEndOfFrame = 2;
 
-        internal static Coroutine StartCoroutine(MonoBehaviour mb, IEnumerator routine, string methodName)
+        internal static Coroutine StartCoroutine(MonoBehaviour mb, IEnumerator routine)
         {
             if (routine == null) return null;
             if (!mb.m_GameObject.activeInHierarchy || mb.m_Destroyed)
@@ -271,7 +261,7 @@ namespace UnityEngine
                 Debug.LogError("Coroutine couldn't be started because the the game object '" + mb.name + "' is inactive!");
                 return null;
             }
-            var co = new Coroutine { m_Owner = mb, m_Routine = routine, m_MethodName = methodName };
+            var co = new Coroutine { m_Owner = mb };
             co.m_Stack.Push(routine);
             s_Coroutines.Add(co);
             Advance(co);
@@ -326,21 +316,21 @@ namespace UnityEngine
             s_Coroutines.RemoveAll(c => c.m_Done);
         }
 
-        internal static void StopCoroutines(MonoBehaviour mb, Predicate<Coroutine> match)
+        static void StopCoroutines(MonoBehaviour mb)
         {
             foreach (Coroutine co in s_Coroutines)
-                if ((object)co.m_Owner == mb && match(co)) co.m_Done = true;
+                if ((object)co.m_Owner == mb) co.m_Done = true;
         }
 
         // ---- invokes ----
-        internal static void AddInvoke(MonoBehaviour mb, string name, float time, float rate)
+        internal static void AddInvoke(MonoBehaviour mb, string name, float time)
         {
-            s_Invokes.Add(new InvokeEntry { Owner = mb, Name = name, At = Time.time + time, Rate = rate });
+            s_Invokes.Add(new InvokeEntry { Owner = mb, Name = name, At = Time.time + time });
         }
-        internal static void CancelInvoke(MonoBehaviour mb, string name)
+        static void CancelInvoke(MonoBehaviour mb)
         {
             foreach (InvokeEntry e in s_Invokes)
-                if ((object)e.Owner == mb && (name == null || e.Name == name)) e.Cancelled = true;
+                if ((object)e.Owner == mb) e.Cancelled = true;
         }
         static void RunInvokes()
         {
@@ -348,15 +338,13 @@ namespace UnityEngine
             {
                 if (e.Cancelled || !Object.IsAlive(e.Owner)) { e.Cancelled = true; continue; }
                 if (Time.time < e.At) continue;
-                if (e.Rate < 0) e.Cancelled = true;
-                else e.At += e.Rate;
+                e.Cancelled = true;
                 if (!HasMethod(e.Owner, e.Name))
                 {
                     Debug.LogError("Trying to Invoke method: " + e.Owner.GetType().Name + "." + e.Name + " couldn't be called.");
                     continue;
                 }
-                MethodInfo m = Pick(e.Owner.GetType(), e.Name, null, false);
-                if (m != null && m.GetParameters().Length == 0) Invoke(m, e.Owner, null);
+                Call(e.Owner, e.Name);
             }
             s_Invokes.RemoveAll(e => e.Cancelled);
         }
@@ -446,8 +434,8 @@ namespace UnityEngine
         static void Forget(MonoBehaviour mb)
         {
             s_Behaviours.Remove(mb);
-            StopCoroutines(mb, c => true);
-            CancelInvoke(mb, null);
+            StopCoroutines(mb);
+            CancelInvoke(mb);
         }
 
         // ---- scenes ----
@@ -463,7 +451,6 @@ namespace UnityEngine
             s_PendingScene = null;
             foreach (GameObject go in s_Objects.ToArray())
                 if ((object)go.transform.m_Parent == null && !go.m_DontDestroy && !go.m_Destroyed) DestroyNow(go);
-            Time.s_TimeSinceLevelLoad = 0f;
             Action build;
             if (!EngineHost.SceneBuilders.TryGetValue(name, out build))
             {

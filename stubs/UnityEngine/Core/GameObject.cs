@@ -12,16 +12,13 @@ namespace UnityEngine
         internal bool m_DontDestroy;
         string m_Tag = "Untagged";
 
-        public GameObject() : this("New Game Object") { }
-        public GameObject(string name) : this(name, null) { }
-        public GameObject(string name, params Type[] components)
+        public GameObject(string name)
         {
             this.name = name;
             var t = new Transform();
             t.m_GameObject = this;
             m_Components.Add(t);
             Engine.Register(this);
-            if (components != null) foreach (Type c in components) AddComponent(c);
         }
 
         public Transform transform { get { return (Transform)m_Components[0]; } }
@@ -61,10 +58,10 @@ namespace UnityEngine
         }
         public T[] GetComponents<T>() { return GetComponentsList(typeof(T), false, false, false).ConvertAll(c => (T)(object)c).ToArray(); }
 
-        public T GetComponentInChildren<T>() { return (T)(object)GetComponentInChildren(typeof(T), false); }
-        internal Component GetComponentInChildren(Type type, bool includeInactive)
+        public T GetComponentInChildren<T>() { return (T)(object)GetComponentInChildren(typeof(T)); }
+        internal Component GetComponentInChildren(Type type)
         {
-            var l = GetComponentsList(type, true, false, includeInactive);
+            var l = GetComponentsList(type, true, false, false);
             return l.Count > 0 ? l[0] : null;
         }
         public T[] GetComponentsInChildren<T>() { return GetComponentsInChildren<T>(false); }

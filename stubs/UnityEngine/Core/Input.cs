@@ -22,7 +22,7 @@ namespace UnityEngine
         static readonly List<TouchEvent> s_TouchQueue = new List<TouchEvent>();
         static readonly List<KeyEvent> s_KeyQueue = new List<KeyEvent>();
         static readonly List<Touch> s_Touches = new List<Touch>();
-        static readonly HashSet<KeyCode> s_Held = new HashSet<KeyCode>(), s_Down = new HashSet<KeyCode>(), s_Up = new HashSet<KeyCode>();
+        static readonly HashSet<KeyCode> s_Held = new HashSet<KeyCode>(), s_Down = new HashSet<KeyCode>();
         static Vector3 s_MousePosition;
         static bool s_Mouse, s_MouseDown, s_MouseUp;
 
@@ -32,7 +32,7 @@ namespace UnityEngine
         internal static void ResetInput()
         {
             s_TouchQueue.Clear(); s_KeyQueue.Clear(); s_Touches.Clear();
-            s_Held.Clear(); s_Down.Clear(); s_Up.Clear();
+            s_Held.Clear(); s_Down.Clear();
             s_MousePosition = Vector3.zero;
             s_Mouse = s_MouseDown = s_MouseUp = false;
         }
@@ -40,7 +40,7 @@ namespace UnityEngine
         // Each frame takes at most one queued event per key and per finger.
         internal static void BeginFrame()
         {
-            s_Down.Clear(); s_Up.Clear();
+            s_Down.Clear();
             var seen = new HashSet<KeyCode>();
             for (int i = 0; i < s_KeyQueue.Count; i++)
             {
@@ -48,7 +48,7 @@ namespace UnityEngine
                 if (!seen.Add(e.Key)) continue;
                 s_KeyQueue.RemoveAt(i--);
                 if (e.Down && s_Held.Add(e.Key)) s_Down.Add(e.Key);
-                if (!e.Down && s_Held.Remove(e.Key)) s_Up.Add(e.Key);
+                if (!e.Down) s_Held.Remove(e.Key);
             }
 
             var next = new List<Touch>();

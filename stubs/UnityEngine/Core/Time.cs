@@ -3,8 +3,8 @@ namespace UnityEngine
 {
     public static class Time
     {
-        static float s_DeltaTime, s_UnscaledDeltaTime, s_Time, s_UnscaledTime, s_Realtime;
-        internal static float s_FixedTime, s_TimeSinceLevelLoad;
+        static float s_DeltaTime, s_UnscaledDeltaTime, s_Time, s_UnscaledTime;
+        internal static float s_FixedTime;
         internal static bool s_InFixedStep;
         static int s_FrameCount;
 
@@ -12,7 +12,7 @@ namespace UnityEngine
         public static float unscaledDeltaTime { get { return s_UnscaledDeltaTime; } }
         public static float time { get { return s_InFixedStep ? s_FixedTime : s_Time; } }
         public static float unscaledTime { get { return s_UnscaledTime; } }
-        public static float realtimeSinceStartup { get { return s_Realtime; } }
+        public static float realtimeSinceStartup { get { return s_UnscaledTime; } }
         public static int frameCount { get { return s_FrameCount; } }
         public static float timeScale { get; set; } = 1f;
         public static float fixedDeltaTime { get; set; } = 0.02f;
@@ -23,15 +23,13 @@ namespace UnityEngine
             s_FrameCount++;
             s_UnscaledDeltaTime = dt;
             s_UnscaledTime += dt;
-            s_Realtime += dt;
             s_DeltaTime = System.Math.Min(dt, maximumDeltaTime) * timeScale;
             s_Time += s_DeltaTime;
-            s_TimeSinceLevelLoad += s_DeltaTime;
         }
 
         internal static void ResetTime()
         {
-            s_DeltaTime = s_UnscaledDeltaTime = s_Time = s_UnscaledTime = s_Realtime = s_FixedTime = s_TimeSinceLevelLoad = 0f;
+            s_DeltaTime = s_UnscaledDeltaTime = s_Time = s_UnscaledTime = s_FixedTime = 0f;
             s_FrameCount = 0;
             s_InFixedStep = false;
             timeScale = 1f;

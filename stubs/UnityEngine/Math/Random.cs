@@ -1,4 +1,4 @@
-// Stand-in for UnityEngine's Random: a seeded pseudo-random source with Unity's Range rules (int max exclusive, float max inclusive).
+// Stand-in for UnityEngine's Random: an unseeded pseudo-random source with Unity's Range rules (int max exclusive, float max inclusive).
 namespace UnityEngine
 {
     public static class Random

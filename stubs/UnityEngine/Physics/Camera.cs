@@ -7,7 +7,6 @@ namespace UnityEngine
         bool m_Orthographic;
         float m_OrthographicSize = 5f;
         Rect m_Rect = new Rect(0f, 0f, 1f, 1f);
-        [System.NonSerialized] float mAspect = -1f;
 
         public float fieldOfView { get { return m_FieldOfView; } set { m_FieldOfView = value; } }
         public bool orthographic { get { return m_Orthographic; } set { m_Orthographic = value; } }
@@ -29,16 +28,14 @@ namespace UnityEngine
             get { return new Rect(m_Rect.x * Screen.width, m_Rect.y * Screen.height, m_Rect.width * Screen.width, m_Rect.height * Screen.height); }
         }
 
-        /// <summary>Width over height of the viewport unless set.</summary>
+        /// <summary>Width over height of the viewport.</summary>
         public float aspect
         {
             get
             {
-                if (mAspect > 0f) return mAspect;
                 Rect p = pixelRect;
                 return p.height > 0f ? p.width / p.height : 1f;
             }
-            set { mAspect = value; }
         }
 
         // Half sizes of the view at distance 1 (perspective) or at any distance (orthographic).

@@ -3,12 +3,9 @@ namespace UnityEngine
 {
     public struct ContactPoint
     {
-        internal Vector3 mPoint, mNormal;
-        internal Collider mThis, mOther;
+        internal Vector3 mPoint;
 
         public Vector3 point { get { return mPoint; } }
-        /// <summary>Points away from otherCollider, towards thisCollider.</summary>
-        public Vector3 normal { get { return mNormal; } }
     }
 
     public class Collision
@@ -16,24 +13,18 @@ namespace UnityEngine
         internal Collider mCollider;
         internal ContactPoint[] mContacts;
 
-        /// <summary>The other collider of the contact.</summary>
-        public Collider collider { get { return mCollider; } }
-        public Rigidbody rigidbody { get { return mCollider == null ? null : mCollider.attachedRigidbody; } }
+        /// <summary>The other collider's object.</summary>
         public GameObject gameObject { get { return mCollider == null ? null : mCollider.gameObject; } }
-        public Transform transform { get { return mCollider == null ? null : mCollider.transform; } }
         public ContactPoint[] contacts { get { return mContacts; } }
     }
 
     public struct RaycastHit
     {
-        internal Vector3 mPoint, mNormal;
+        internal Vector3 mPoint;
         internal float mDistance;
         internal Collider mCollider;
 
-        public Vector3 point { get { return mPoint; } set { mPoint = value; } }
-        public Vector3 normal { get { return mNormal; } set { mNormal = value; } }
-        public float distance { get { return mDistance; } set { mDistance = value; } }
-        public Collider collider { get { return mCollider; } }
+        public Vector3 point { get { return mPoint; } }
         public Rigidbody rigidbody { get { return mCollider == null ? null : mCollider.attachedRigidbody; } }
         public Transform transform { get { return mCollider == null ? null : mCollider.transform; } }
     }

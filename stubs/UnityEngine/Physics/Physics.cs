@@ -1,4 +1,4 @@
-// Stand-in for UnityEngine's Physics: ray and shape queries, and a plain simulation step (Simulate) that the frame loop calls once per frame.
+// Stand-in for UnityEngine's Physics: ray and shape queries, and a plain simulation step (Simulate) that the frame loop calls once per fixed step.
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -30,19 +30,14 @@ namespace UnityEngine
                 if (PhysicsShape.Of(c).Raycast(origin, dir, maxDistance, out dist, out n) && (!found || dist < hitInfo.mDistance))
                 {
                     found = true;
-                    hitInfo = new RaycastHit { mPoint = origin + dir * dist, mNormal = n, mDistance = dist, mCollider = c };
+                    hitInfo = new RaycastHit { mPoint = origin + dir * dist, mDistance = dist, mCollider = c };
                 }
             }
             return found;
         }
 
-        public static bool CapsuleCast(Vector3 point1, Vector3 point2, float radius, Vector3 direction, out RaycastHit hitInfo, float maxDistance = float.PositiveInfinity, int layerMask = DefaultRaycastLayers)
-        {
-            return Cast(point1, point2, radius, direction, out hitInfo, maxDistance, layerMask);
-        }
-
         // Marches the capsule along the direction; colliders it overlaps at the start are not reported (as Unity).
-        static bool Cast(Vector3 p1, Vector3 p2, float radius, Vector3 direction, out RaycastHit hitInfo, float maxDistance, int layerMask)
+        public static bool CapsuleCast(Vector3 p1, Vector3 p2, float radius, Vector3 direction, out RaycastHit hitInfo, float maxDistance = float.PositiveInfinity, int layerMask = DefaultRaycastLayers)
         {
             hitInfo = new RaycastHit();
             Vector3 dir = direction.normalized;
@@ -70,7 +65,7 @@ namespace UnityEngine
                         }
                         PhysicsShape.Test(PhysicsShape.Capsule(p1 + dir * hi, p2 + dir * hi, radius), s, 0f, out n, out depth, out pt);
                         found = true;
-                        hitInfo = new RaycastHit { mPoint = pt, mNormal = -n, mDistance = hi, mCollider = c };
+                        hitInfo = new RaycastHit { mPoint = pt, mDistance = hi, mCollider = c };
                         break;
                     }
                     prev = t;
@@ -104,8 +99,7 @@ namespace UnityEngine
         {
             public Collider A, B;
             public bool Trigger;
-            public Vector3 Normal, Point;   // normal from A to B
-            public float Depth;
+            public Vector3 Point;
         }
 
         static Dictionary<long, Pair> sPairs = new Dictionary<long, Pair>();
@@ -157,7 +151,6 @@ namespace UnityEngine
                     if (rb.isKinematic) continue;
                     Vector3 v = rb.mVelocity, w = rb.mAngularVelocity;
                     if (rb.useGravity) v += sGravity * h;
-                    v *= Mathf.Max(0f, 1f - rb.drag * h);
                     w *= Mathf.Max(0f, 1f - Rigidbody.AngularDrag * h);
                     rb.mVelocity = v = rb.FreezeLinear(v);
                     rb.angularVelocity = rb.FreezeAngular(w);
@@ -192,7 +185,7 @@ namespace UnityEngine
                         if (!PhysicsShape.Test(shapes[i], shapes[j], Slop, out nrm, out depth, out pt)) continue;
                         long key = Key(cols[i], cols[j]);
                         if (!current.ContainsKey(key))
-                            current[key] = new Pair { A = cols[i], B = cols[j], Trigger = trigger, Normal = nrm, Point = pt, Depth = depth };
+                            current[key] = new Pair { A = cols[i], B = cols[j], Trigger = trigger, Point = pt };
                         if (trigger) continue;
                         if (depth > 0f) Resolve(dynA ? ra : null, dynB ? rb : null, cols[i], cols[j], shapes[i], shapes[j], nrm, depth);
                     }
@@ -294,13 +287,13 @@ namespace UnityEngine
 
         static void SendCollision(Pair p, string message)
         {
-            Send(p.A, message, MakeCollision(p.A, p.B, -p.Normal, p));
-            Send(p.B, message, MakeCollision(p.B, p.A, p.Normal, p));
+            Send(p.A, message, MakeCollision(p.B, p));
+            Send(p.B, message, MakeCollision(p.A, p));
         }
 
-        static Collision MakeCollision(Collider self, Collider other, Vector3 normal, Pair p)
+        static Collision MakeCollision(Collider other, Pair p)
         {
-            ContactPoint cp = new ContactPoint { mPoint = p.Point, mNormal = normal, mThis = self, mOther = other };
+            ContactPoint cp = new ContactPoint { mPoint = p.Point };
             return new Collision { mCollider = other, mContacts = new[] { cp } };
         }
 

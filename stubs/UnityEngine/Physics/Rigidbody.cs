@@ -16,7 +16,6 @@ namespace UnityEngine
     public class Rigidbody : Component
     {
         float m_Mass = 1f;
-        float m_Drag = 0f;
         internal const float AngularDrag = 0.05f;   // Unity's default; nothing sets another
         bool m_UseGravity = true;
         bool m_IsKinematic = false;
@@ -29,7 +28,6 @@ namespace UnityEngine
         [NonSerialized] internal bool mGrounded;
 
         public float mass { get { return m_Mass; } set { m_Mass = Mathf.Max(value, 1e-7f); } }
-        public float drag { get { return m_Drag; } set { m_Drag = Mathf.Max(value, 0f); } }
         public bool useGravity { get { return m_UseGravity; } set { m_UseGravity = value; } }
         public bool isKinematic { get { return m_IsKinematic; } set { m_IsKinematic = value; } }
         public RigidbodyConstraints constraints { get { return m_Constraints; } set { m_Constraints = value; } }

@@ -1,10 +1,8 @@
-// Stand-in for UnityEngine's Animator: remembers the state it was told to play; animates nothing.
+// Stand-in for UnityEngine's Animator: takes Play calls and animates nothing.
 namespace UnityEngine
 {
 	public class Animator : Behaviour
 	{
-		private string mState;
-
-		public void Play(string stateName, int layer = -1, float normalizedTime = float.NegativeInfinity) { mState = stateName; }
+		public void Play(string stateName, int layer = -1, float normalizedTime = float.NegativeInfinity) { }
 	}
 }

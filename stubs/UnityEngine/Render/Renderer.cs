@@ -1,4 +1,4 @@
-// Stand-in for UnityEngine's Renderer, MeshRenderer and SpriteRenderer: they keep enabled, material and sprite, and draw nothing.
+// Stand-in for UnityEngine's Renderer, MeshRenderer and SpriteRenderer: they keep enabled and material, and draw nothing.
 namespace UnityEngine
 {
 	public class Renderer : Component
@@ -40,6 +40,5 @@ namespace UnityEngine
 
 	public class SpriteRenderer : Renderer
 	{
-		public Sprite sprite;
 	}
 }

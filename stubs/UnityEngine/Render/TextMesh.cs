@@ -36,6 +36,23 @@ namespace UnityEngine
 			info.width = ch < 0x100 ? em * 0.5f : em;
 			return true;
 		}
+
+		/// <summary>Width of the widest line of text, summing the font's glyph widths at size (0 without a font).</summary>
+		internal static float WidestLine(Font font, string text, int size)
+		{
+			float best = 0f;
+			foreach (string line in text.Split('\n'))
+			{
+				float w = 0f;
+				foreach (char c in line)
+				{
+					CharacterInfo info;
+					if (font != null && font.GetCharacterInfo(c, out info, size)) w += info.width;
+				}
+				if (w > best) best = w;
+			}
+			return best;
+		}
 	}
 
 	/// <summary>3D text: keeps text, colour and layout. WorldBounds (Renderer.bounds) measures the text with the font.</summary>
@@ -58,22 +75,11 @@ namespace UnityEngine
 		/// <summary>The text box in world units (glyph pixels x characterSize x 0.1 x scale), placed around the position by anchor; rotation is not applied.</summary>
 		internal Bounds WorldBounds()
 		{
-			string[] lines = m_Text.Split('\n');
-			float w = 0f;
-			foreach (string line in lines)
-			{
-				float lw = 0f;
-				foreach (char c in line)
-				{
-					CharacterInfo info;
-					if (font != null && font.GetCharacterInfo(c, out info, fontSize)) lw += info.width;
-				}
-				if (lw > w) w = lw;
-			}
+			float w = Font.WidestLine(font, m_Text, fontSize);
 			float em = fontSize > 0 ? fontSize : (font != null ? font.fontSize : 16);
 			Vector3 scale = transform.lossyScale;
 			float ww = w * characterSize * 0.1f * scale.x;
-			float hh = lines.Length * em * characterSize * 0.1f * scale.y;
+			float hh = m_Text.Split('\n').Length * em * characterSize * 0.1f * scale.y;
 			int col = (int)anchor % 3, row = (int)anchor / 3;
 			Vector3 c0 = transform.position;
 			var center = new Vector3(c0.x + (1 - col) * ww * 0.5f, c0.y - (1 - row) * hh * 0.5f, c0.z);

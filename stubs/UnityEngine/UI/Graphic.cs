@@ -29,24 +29,7 @@ namespace UnityEngine.UI
 		}
 
 		/// <summary>Width of the longest line, summing the font's glyph widths at fontSize.</summary>
-		public float preferredWidth
-		{
-			get
-			{
-				float best = 0f;
-				foreach (string line in m_Text.Split('\n'))
-				{
-					float w = 0f;
-					foreach (char c in line)
-					{
-						CharacterInfo info;
-						if (font != null && font.GetCharacterInfo(c, out info, fontSize)) w += info.width;
-					}
-					if (w > best) best = w;
-				}
-				return best;
-			}
-		}
+		public float preferredWidth => Font.WidestLine(font, m_Text, fontSize);
 	}
 
 	public class Image : MaskableGraphic

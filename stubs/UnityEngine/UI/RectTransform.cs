@@ -1,4 +1,4 @@
-// Stand-in for UnityEngine's RectTransform, Canvas and CanvasGroup: layout values kept, nothing drawn.
+// Stand-in for UnityEngine's RectTransform and CanvasGroup: layout values kept, nothing drawn.
 // A RectTransform's localPosition is its pivot's place measured from its parent's pivot, as in Unity.
 namespace UnityEngine
 {
@@ -10,10 +10,6 @@ namespace UnityEngine
 
 		/// <summary>The rectangle in its own space, around the pivot (its size is sizeDelta: no stretching anchors here).</summary>
 		public Rect rect => new Rect(-pivot.x * sizeDelta.x, -pivot.y * sizeDelta.y, sizeDelta.x, sizeDelta.y);
-	}
-
-	public class Canvas : Behaviour
-	{
 	}
 
 	/// <summary>Alpha and interaction for a subtree; Selectable.IsInteractable reads interactable here.</summary>

@@ -1,6 +1,5 @@
 // Stand-in for UnityEngine.UI's ScrollRect: a drag moves its content under the pointer (the content is a child of the
 // viewport, measured from its pivot) and, unless Unrestricted, keeps the content over the viewport; no inertia, no drawing.
-using UnityEngine.Events;
 using UnityEngine.EventSystems;
 
 namespace UnityEngine.UI
@@ -10,8 +9,6 @@ namespace UnityEngine.UI
 	{
 		public enum MovementType { Unrestricted, Elastic, Clamped }
 
-		public class ScrollRectEvent : UnityEvent<Vector2> { }
-
 		public RectTransform content;
 		public RectTransform viewport;
 		public bool horizontal = true;
@@ -19,7 +16,6 @@ namespace UnityEngine.UI
 		public MovementType movementType = MovementType.Elastic;
 		public float decelerationRate = 0.135f;
 		public Vector2 velocity;
-		public ScrollRectEvent onValueChanged = new ScrollRectEvent();
 
 		/// <summary>Stops the inertial scrolling.</summary>
 		public void StopMovement() { velocity = Vector2.zero; }

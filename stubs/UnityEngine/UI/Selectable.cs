@@ -88,27 +88,18 @@ namespace UnityEngine.UI
 		}
 	}
 
-	/// <summary>Setting text fires onValueChanged when it changes.
-	/// An edit ends with onEndEdit.Invoke(text), as the host's `type` does after setting text.</summary>
+	/// <summary>An edit ends with onEndEdit.Invoke(text), as the host's `type` does after setting text.</summary>
 	public class InputField : Selectable
 	{
-		public class OnChangeEvent : UnityEvent<string> { }
 		public class SubmitEvent : UnityEvent<string> { }
 
-		public OnChangeEvent onValueChanged = new OnChangeEvent();
 		public SubmitEvent onEndEdit = new SubmitEvent();
 		[SerializeField] private string m_Text = "";
 
 		public string text
 		{
 			get { return m_Text; }
-			set
-			{
-				string v = value ?? "";
-				if (v == m_Text) return;
-				m_Text = v;
-				onValueChanged.Invoke(m_Text);
-			}
+			set { m_Text = value ?? ""; }
 		}
 	}
 }
