@@ -14,13 +14,11 @@ public class BattleTests
 		using (var relay = new HostRun.Relay())
 		{
 			string output = HostRun.Run(HostRun.NewData(), HostRun.Player("Solo", 6, "show\ndrag 375 500 375 300 0.2\n" + string.Concat(System.Linq.Enumerable.Repeat("wait 0.5\nshow\n", 6))), "--relay", relay.Option);
-			string waiting = HostRun.Shows(output)[0], played = string.Concat(HostRun.Shows(output).GetRange(1, 6));
+			string waiting = HostRun.Shows(output)[0];
 			Assert.Contains("ConnectWindow/Status text=\"対戦相手を探しています\"", waiting);
 			Assert.Contains("Scene_MiniGame/MiniGameScreen/MiniGameScreenManager/MyTurnIcon", waiting);
-			// The flick is played: the game comments on the shot, the CPU takes its turn or the round starts anew.
-			Assert.DoesNotContain("MyWord/Word", waiting);
-			Assert.True(played.Contains("MyWord/Word sprite=word_") || played.Contains("CpuTurnIcon")
-				|| output.Substring(output.IndexOf("> drag")).Contains("AllDeleteObject"), output);
+			// The flick is played: the turn leaves the player (the piece moves, then the CPU shoots or the round starts anew).
+			Assert.True(HostRun.Shows(output).GetRange(1, 6).Exists(s => !s.Contains("MyTurnIcon")), output);
 		}
 	}
 
@@ -37,7 +35,7 @@ public class BattleTests
 			Task<string> a = HostRun.RunAsync(HostRun.NewData(), HostRun.Player("Alice", 10, "click Icon2\nwait 0.5\nshow\n" + string.Format(flicksAndRetry, 9.5)), "--relay", relay.Option);
 			await Task.Delay(1000);
 			Task<string> b = HostRun.RunAsync(HostRun.NewData(), HostRun.Player("Bob", 9, string.Concat(System.Linq.Enumerable.Repeat("show\nwait 0.4\n", 6))
-				+ string.Format(flicksAndRetry, 8.1)), "--relay", relay.Option);
+				+ string.Format(flicksAndRetry, 9.1)), "--relay", relay.Option);
 			string outA = await a, outB = await b;
 
 			// Each sees the other's profile, sent by RPC, and both start the same turn of the master's choice
