@@ -497,7 +497,8 @@ public class MainEraserManager : SingletonCustomPhoton<MainEraserManager>
         //----Photon通信での設定----//
         if (!initPhoton &&
             SingletonCustomPhoton<PhotonObjManager>.Instance.readyStartOkFlg &&
-            SingletonCustomPhoton<PhotonObjManager>.Instance.readyObjOkFlg)
+            SingletonCustomPhoton<PhotonObjManager>.Instance.readyObjOkFlg &&
+            SingletonCustomPhoton<PhotonObjManager>.Instance.setEraserFlg && SingletonCustomPhoton<PhotonObjManager>.Instance.setObjectFlg)
         {
             sceneMain.Init_Photon();
 
