@@ -53,7 +53,7 @@ namespace Host
             Fields(loading, "mFadeFilter", filter, "mLoadingObject", picture);
         }
 
-        /// <summary>Resource names in enum order (the enum names; Resources.Load gives blank clips).</summary>
+        /// <summary>Resource names in enum order (the enum names; no sound is registered, so Resources.Load gives no clip).</summary>
         static string[] NamesBefore<E>(E max) where E : struct, Enum
         {
             return Many(Convert.ToInt32(max), i => Enum.GetName(typeof(E), i));

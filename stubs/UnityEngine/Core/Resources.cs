@@ -1,5 +1,4 @@
-// Stand-in for UnityEngine's Resources: Load returns what the host registered under a path, else a blank placeholder asset.
-using System;
+// Stand-in for UnityEngine's Resources: Load returns what the host registered under a path, else null (as for a missing asset).
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -16,18 +15,10 @@ namespace UnityEngine
             s_Assets[path] = asset;
         }
 
-        public static Object Load(string path) { return Load(path, typeof(Object)); }
-        internal static Object Load(string path, Type systemTypeInstance)
+        public static Object Load(string path)
         {
             Object o;
-            if (s_Assets.TryGetValue(path, out o)) return systemTypeInstance.IsInstanceOfType(o) ? o : null;
-            Type t = systemTypeInstance;
-            if (t == typeof(Object) || t == typeof(GameObject) || t.IsAbstract || typeof(Component).IsAssignableFrom(t)) return null;
-            o = (Object)Activator.CreateInstance(t, true);
-            int slash = path.LastIndexOf('/');
-            o.name = slash >= 0 ? path.Substring(slash + 1) : path;
-            s_Assets[path] = o;
-            return o;
+            return s_Assets.TryGetValue(path, out o) ? o : null;
         }
     }
 }

@@ -1,19 +1,11 @@
 // Stand-in for UnityEngine's AudioSource and AudioClip: play state follows the clip's length on game time without sound.
 namespace UnityEngine
 {
-	/// <summary>A clip with a length and no samples. Blank clips (Resources.Load of an unknown path) last 0 s.</summary>
+	/// <summary>A clip with a length and no samples. The host registers no sounds, so Resources.Load gives the game none.</summary>
 	public class AudioClip : Object
 	{
 		private float mLength;
 		public float length => mLength;
-
-		public static AudioClip Create(string name, int lengthSamples, int channels, int frequency, bool stream)
-		{
-			var c = new AudioClip();
-			c.name = name;
-			c.mLength = frequency > 0 ? (float)lengthSamples / frequency : 0f;
-			return c;
-		}
 	}
 
 	/// <summary>Playing lasts (clip length - time) / pitch seconds of unscaled time, or until Stop while loop is on.</summary>
