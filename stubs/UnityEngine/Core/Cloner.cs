@@ -96,7 +96,7 @@ namespace UnityEngine
 
         // Copies the fields of src into dst, type by type down to the engine's own base classes. The game's
         // scripts give their serialized fields (public or [SerializeField]); the engine's own components (the
-        // stand-ins, which keep in fields what Unity keeps natively) give every field of a copyable type.
+        // stand-ins, which keep in fields what Unity keeps natively) give every field of a copyable type but [NonSerialized] ones.
         static void CopyFields(object src, object dst, Dictionary<object, object> map)
         {
             for (Type t = src.GetType(); t != null && !IsCoreBase(t); t = t.BaseType)
@@ -107,7 +107,7 @@ namespace UnityEngine
         {
             foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
             {
-                if (lenient ? !Copyable(f.FieldType, true) : !Serialized(f)) continue;
+                if (lenient ? f.IsNotSerialized || !Copyable(f.FieldType, true) : !Serialized(f)) continue;
                 object v = CloneValue(f.GetValue(src), map, lenient);
                 try { f.SetValue(dst, v); } catch (FieldAccessException) { }
             }
