@@ -117,9 +117,12 @@ namespace Host
             Fields(editable, "mTitleProfile", profile, "dialog", Many(6, i => Obj("Dialog" + i, frame.transform, false)), "Frame", frame,
                 "check_text", Txt("CheckText", frame.transform), "first_check_text", Txt("FirstCheckText", frame.transform),
                 "no_text", Txt("NoText", frame.transform));
+            // The pickers OnlineProfileUser instantiates sit on the list parent (localPosition zero), at the screen's centre.
+            GameObject listParent = Obj("ListParent", w);
+            listParent.transform.localPosition = new Vector3(Screen.width / 2f, Screen.height / 2f);
             Fields(user, "mTitleProfile", profile, "textName", name, "toggleBoy", boy, "toggleGirl", girl, "textAge", age,
                 "textAchieve1", achieve1Text, "textAchieve2", achieve2Text, "textAchieveLink", linkText,
-                "listParent", Obj("ListParent", w),
+                "listParent", listParent,
                 "onlineAchieveList", ProfilePickers.AchieveListPrefab(), "onlineProfileList", ProfilePickers.ProfileListPrefab());
             Fields(profile, "mOnlineProfileUser", user, "name", name, "boy", boy, "girl", girl, "age", age,
                 "achieve1", achieve1, "achieve1_Text", achieve1Text, "achieve2", achieve2, "achieve2_Text", achieve2Text,

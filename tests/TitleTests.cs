@@ -83,22 +83,26 @@ public class TitleTests
 	}
 
 	// The profile: the typed name is cleaned by InputCheck (blanks, listed words, characters outside the list) and kept
-	// with the saved title through a restart and a second registration.
+	// with the titles picked from the lists (rows reached by a drag at the screen's centre) through a restart and a
+	// second registration.
 	[Fact]
 	public void TheRegisteredProfileKeepsTheCleanedNameAndItsTitleThroughARestart()
 	{
 		string data = HostRun.NewData();
 		const string open = "wait 1\nclick Profile\nwait 1.5\n";
-		List<string> first = HostRun.Shows(HostRun.Run(data, open + "show\ntype Name Ta robaka\t1é\nshow\nclick Register\nwait 1.5\n"));
+		const string scroll = "drag 375 567 375 867 0.5\n";
+		const string pick = "click AchieveLink\nwait 1\n" + scroll + "click Word7\nwait 1\nclick Achieve1\nwait 1\nclick Tab2\nwait 0.5\n" + scroll + "click Title5\nwait 1\n";
+		List<string> first = HostRun.Shows(HostRun.Run(data, open + "show\ntype Name Ta robaka\t1é\nshow\n" + pick + "click Register\nwait 1.5\n"));
 		Assert.Contains("ProfileWindow/Name [input] text=\"Taro1\"", first[1]);
-		string title = Regex.Match(first[0], "ProfileWindow/Achieve1/Text text=\".+\"").Value;
-		Assert.NotEqual("", title);
 
 		List<string> second = HostRun.Shows(HostRun.Run(data, open + "show\ntype Name Jiro\nclick Register\nwait 1.5\nclick Profile\nwait 1.5\nshow\n"));
 		Assert.Contains("ProfileWindow/Name [input] text=\"Taro1\"", second[0]);
-		Assert.Contains(title, second[0]);
 		Assert.Contains("ProfileWindow/Name [input] text=\"Jiro\"", second[1]);
-		Assert.Contains(title, second[1]);
+		foreach (string shown in second)
+		{
+			Assert.Contains("ProfileWindow/Achieve1/Text text=\"魔法\"", shown);
+			Assert.Contains("ProfileWindow/AchieveLink/Text text=\"の\"", shown);
+		}
 	}
 
 	// The ranking window lists the store's Ranking rows by rate, highest first. It opens with the player's own row
