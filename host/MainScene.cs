@@ -95,7 +95,7 @@ namespace Host
             GlobalCameraManager cameras = Make<GlobalCameraManager>("GlobalCameraManager");
             // tk2d's pixel camera: a world unit is a screen pixel, the origin at the screen's lower left.
             Camera main = Make<Camera>("MainCamera", cameras.transform);
-            main.transform.position = new Vector3(Screen.width / 2f, Screen.height / 2f, -10f);
+            main.transform.position = ScreenCentre + new Vector3(0f, 0f, -10f);
             main.gameObject.tag = "MainCamera";
             cameras.mMainCamera = Add<tk2dCamera>(main.gameObject);
             cameras.mLeftBottomAnchor = Obj("LeftBottomAnchor", cameras.transform).transform;

@@ -119,7 +119,7 @@ namespace Host
                 "no_text", Txt("NoText", frame.transform));
             // The pickers OnlineProfileUser instantiates sit on the list parent (localPosition zero), at the screen's centre.
             GameObject listParent = Obj("ListParent", w);
-            listParent.transform.localPosition = new Vector3(Screen.width / 2f, Screen.height / 2f);
+            listParent.transform.localPosition = ScreenCentre;
             Fields(user, "mTitleProfile", profile, "textName", name, "toggleBoy", boy, "toggleGirl", girl, "textAge", age,
                 "textAchieve1", achieve1Text, "textAchieve2", achieve2Text, "textAchieveLink", linkText,
                 "listParent", listParent,
@@ -222,7 +222,7 @@ namespace Host
             GameObject list = Obj("List", w);
             ScrollRect scroll;
             SetRanking set = ScrollList<SetRanking>("Scroll", list.transform, BuildRankRow(), new Vector2(600f, 300f), 43.2f, out scroll);
-            scroll.transform.localPosition = new Vector3(Screen.width / 2f, Screen.height / 2f);
+            scroll.transform.localPosition = ScreenCentre;
             scroll.horizontal = false;
             Fields(set, "topObj", Obj("Top", list.transform), "bottomObj", Obj("Bottom", list.transform));
             Fields(ranking, "loadText", Txt("Loading", w), "numText", Txt("MyRank", w), "rankingObj", list,

@@ -94,26 +94,27 @@ public static class HostRun
 		return port;
 	}
 
-	/// <summary>The relay (PhotonServer.dll, built beside the tests) on a free loopback port; the host's --relay value.</summary>
-	public static Process StartRelay(out string relayOption)
-	{
-		int port = HostRun.FreePort();
-		var info = new ProcessStartInfo(Environment.GetEnvironmentVariable("DOTNET_HOST_PATH") ?? "dotnet") { RedirectStandardOutput = true, UseShellExecute = false };
-		info.ArgumentList.Add(Path.Combine(AppContext.BaseDirectory, "PhotonServer.dll"));
-		info.ArgumentList.Add("--port");
-		info.ArgumentList.Add(port.ToString());
-		Process relay = Process.Start(info);
-		Assert.StartsWith("Photon relay listening", relay.StandardOutput.ReadLine());
-		relayOption = "127.0.0.1:" + port;
-		return relay;
-	}
-
-	/// <summary>The relay (StartRelay) for a using block: Option is the host's --relay value; Dispose kills it.</summary>
+	/// <summary>The relay (PhotonServer.dll, built beside the tests) on a free loopback port, for a using block: Option is
+	/// the host's --relay value, ReadLine reads what the relay prints; Dispose kills it.</summary>
 	public sealed class Relay : IDisposable
 	{
 		readonly Process process;
 		public readonly string Option;
-		public Relay() { process = StartRelay(out Option); }
+
+		public Relay()
+		{
+			int port = FreePort();
+			var info = new ProcessStartInfo(Environment.GetEnvironmentVariable("DOTNET_HOST_PATH") ?? "dotnet") { RedirectStandardOutput = true, UseShellExecute = false };
+			info.ArgumentList.Add(Path.Combine(AppContext.BaseDirectory, "PhotonServer.dll"));
+			info.ArgumentList.Add("--port");
+			info.ArgumentList.Add(port.ToString());
+			process = Process.Start(info);
+			Assert.StartsWith("Photon relay listening", ReadLine());
+			Option = "127.0.0.1:" + port;
+		}
+
+		public string ReadLine() { return process.StandardOutput.ReadLine(); }
+
 		public void Dispose() { process.Kill(); process.Dispose(); }
 	}
 }

@@ -1,4 +1,3 @@
-using System.Diagnostics;
 using Xunit;
 
 // The tournament (MSports): the service stand-in, given a match id at the start, pairs the player into that match.
@@ -8,20 +7,15 @@ public class TournamentTests
 	[Fact]
 	public void AloneInATournamentMatchScoreZeroIsPostedAfterTheTimeout()
 	{
-		string relayOption;
-		using (Process relay = HostRun.StartRelay(out relayOption))
+		using (var relay = new HostRun.Relay())
 		{
-			try
-			{
-				string output = HostRun.Run(HostRun.NewData(), "wait 1\nclick Tournament\nwait 1.5\ntype Name Solo\nclick Register\nwait 45\nshow\n",
-					"--relay", relayOption, "--msports", "CUP1");
-				Assert.Contains("MSportがマッチした ID:CUP1", output);
-				Assert.Contains("[MSports] post score 0", output);
-				Assert.Contains("Scene_Title/TitleWindow/Tournament", HostRun.Shows(output)[0]);
-				// The match id is the room's name.
-				Assert.StartsWith("Room 'CUP1': player 1", relay.StandardOutput.ReadLine());
-			}
-			finally { relay.Kill(); }
+			string output = HostRun.Run(HostRun.NewData(), "wait 1\nclick Tournament\nwait 1.5\ntype Name Solo\nclick Register\nwait 45\nshow\n",
+				"--relay", relay.Option, "--msports", "CUP1");
+			Assert.Contains("MSportがマッチした ID:CUP1", output);
+			Assert.Contains("[MSports] post score 0", output);
+			Assert.Contains("Scene_Title/TitleWindow/Tournament", HostRun.Shows(output)[0]);
+			// The match id is the room's name.
+			Assert.StartsWith("Room 'CUP1': player 1", relay.ReadLine());
 		}
 	}
 }
