@@ -57,7 +57,6 @@ public class GlobalEraserManager : SingletonCustom<GlobalEraserManager>
         142,143,144,145,146,147,148,149,150,151,
         155,156,
         160,161,
-        164,
         166,
         170,171,172,173,174
     };
