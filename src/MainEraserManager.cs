@@ -541,11 +541,11 @@ public class MainEraserManager : SingletonCustomPhoton<MainEraserManager>
                 Scene_Main.SetBossDeathFlg(false);
 
                 mStockMoveEffect.Stop();
-                if (mStockEraserNum[PLAYER_NO] >= 0)
+                if (mStockEraserNum[PLAYER_NO] > 0)
                 {
                     mStockEraser[PLAYER_NO, mStockEraserNum[PLAYER_NO] - 1].SetActive(true);
+                    Instantiate(mStockEffect.gameObject, mStockEraser[PLAYER_NO, mStockEraserNum[PLAYER_NO] - 1].transform.position, mStockEffect.transform.rotation);
                 }
-                Instantiate(mStockEffect.gameObject, mStockEraser[PLAYER_NO, mStockEraserNum[PLAYER_NO] - 1].transform.position, mStockEffect.transform.rotation);
 
                 if (mStockEraserNum[PLAYER_NO] >= MAX_ERASER_NUM - 1)
                 {
