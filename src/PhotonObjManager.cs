@@ -24,6 +24,7 @@ public class PhotonObjManager : SingletonCustomPhoton<PhotonObjManager>
 		this.setObjectFlg = false;
 		this.checkInterval = 1f;
 		this.checkReadyCount = 0;
+		this.checkReadyObjCount = 0;
 		this.mEraser = new MainObjectEraser[2];
 		this.checkStartFlg = true;
 		PuckStatusManager.SetMultiUseEraserNo (0, _eraserNo);
@@ -109,7 +110,9 @@ public class PhotonObjManager : SingletonCustomPhoton<PhotonObjManager>
 						this.setEraserFlg = true;
 					}
 				}
-				if (!this.setObjectFlg) {
+				// A remote client searches only after the master's ReadyObj: the master sends it after its
+				// last Instantiate, so every field object it spawned has arrived by then.
+				if (!this.setObjectFlg && (PhotonNetwork.isMasterClient || this.checkReadyObjCount > 0)) {
 					MainObjectBasePhoton[] array2 = UnityEngine.Object.FindObjectsOfType (typeof(MainObjectBasePhoton)) as MainObjectBasePhoton[];
 					if (array2.Length >= 1) {
 						this.mObject = new MainObjectBasePhoton[array2.Length];
@@ -130,7 +133,12 @@ public class PhotonObjManager : SingletonCustomPhoton<PhotonObjManager>
 	[PunRPC]
 	private void ReadyObj_RPC ()
 	{
-		this.readyObjOkFlg = true;
+		// Each client's ReadyObj reaches everyone, so the count reaches 2 once both searches are
+		// done. EraserCreate resets the count.
+		this.checkReadyObjCount++;
+		if (this.checkReadyObjCount >= 2) {
+			this.readyObjOkFlg = true;
+		}
 	}
 
 	public void ReadyStart ()
@@ -166,6 +174,8 @@ public class PhotonObjManager : SingletonCustomPhoton<PhotonObjManager>
 	public float checkInterval = 1f;
 
 	private int checkReadyCount;
+
+	private int checkReadyObjCount;
 
 	private MainObjectEraser[] mEraser;
 
