@@ -28,7 +28,7 @@ public class CutInManager : SingletonCustom<CutInManager>
             // slide is finished.
             if (mCutInObj.transform.position.x <= GlobalCameraManager.Instance.GetWidth() / 2.0f - 1200.0f)
             {
-                Destroy(mCutInObj);
+                Destroy(mCutInObj.gameObject);
             }
         }
     }
@@ -38,7 +38,7 @@ public class CutInManager : SingletonCustom<CutInManager>
         // Only one banner is tracked, so a new call replaces the one already showing.
         if (mCutInObj != null)
         {
-            Destroy(mCutInObj);
+            Destroy(mCutInObj.gameObject);
         }
 
         mCutInObj = Instantiate(mPointAddObject);
