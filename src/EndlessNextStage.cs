@@ -176,7 +176,7 @@ public class EndlessNextStage : StateBaseClass {
         mAreaBack.ColorA = mStateTime / FADE_IN_TIME;
 
         // 次のステートに
-        if (mStateTime >= FADE_OUT_TIME)
+        if (mStateTime >= FADE_IN_TIME)
         {
             // フェードイン後の字
             for (int i = 0; i < mNextText.Length; i++)

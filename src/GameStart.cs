@@ -217,13 +217,12 @@ public class GameStart : StateBaseClass {
     {
         for (int i = 0; i < mStartText.Length; i++)
         {
-            // Fades over DELETE_TIME but leaves at FADE_TIME. With the defaults it leaves at 0.3s,
-            // when alpha is 0.4, and then the text is hidden.
+            // Fades over DELETE_TIME, and the text is hidden once it is clear.
             mStartText[i].ColorA = 1f - (mStateTime / DELETE_TIME);
         }
 
         // 次のステートに
-        if (mStateTime >= FADE_TIME)
+        if (mStateTime >= DELETE_TIME)
         {
             // 非アクティブ
             for (int i = 0; i < mStartText.Length; i++)
@@ -260,8 +259,8 @@ public class GameStart : StateBaseClass {
     /// </summary>
     public float GetDirectionTime()
     {
-        // With the defaults this is 0.3 + 0.2*5 + 0.5 + 0.5 = 2.3 seconds.
-        return FADE_TIME + FADE_DELAY * 5 + DELETE_DELAY + DELETE_TIME;
+        // The fall, the eraser crash and the fade: with the defaults 1 + 2 + 0.5 = 3.5 seconds.
+        return FALL_TIME + ERASER_MOVE_TIME + DELETE_TIME;
     }
 
     /// <summary>

@@ -170,7 +170,7 @@ public class OnlineMain : MonoBehaviour
 		iTween.MoveTo (rivalUser.gameObject, iTween.Hash ("x", 20, "time", 10, "islocal", true, "easetype", iTween.EaseType.easeOutQuad));
 		yield return new WaitForSeconds (1.5f);
 		vs.SetActive (true);
-		vs.transform.localScale = new Vector3 (5, 5, vs.transform.localPosition.z);
+		vs.transform.localScale = new Vector3 (5, 5, vs.transform.localScale.z);
 		iTween.ScaleTo (vs, iTween.Hash ("x", 1, "y", 1, "time", 0.35f, "islocal", true, "easetype", iTween.EaseType.linear));
 		iTween.RotateAdd (vs, iTween.Hash ("z", 740, "time", 0.35f, "islocal", true, "easetype", iTween.EaseType.linear));
 

@@ -531,9 +531,8 @@ public class Scene_Main : StateBaseClassPhoton
 
 			SetState(StatePause, true);
 
-			// The sound follows the winner as player 1, not the local player. The online client
-			// playing as player 2 hears the clear sound when it loses.
-			if (SingletonCustomPhoton<MainEraserManager>.Instance.GetWinPlayer() == MainEraserManager.PLAYER_TYPE.PLAYER_1) {
+			// The sound follows the local player: the clear sound when this client's player won.
+			if ((int)SingletonCustomPhoton<MainEraserManager>.Instance.GetWinPlayer() == (int)OnlineState.GetMyPlayerNum()) {
 				SingletonCustom<AudioManager>.Instance.SePlay(AudioManager.SE_INDEX.GAME_CLEAR, false, 0.0f, 1.0f, 1.0f);
 			} else {
 				SingletonCustom<AudioManager>.Instance.SePlay(AudioManager.SE_INDEX.MULTI_LOSE, false, 0.0f, 1.0f, 1.0f);
