@@ -106,4 +106,63 @@ public class RuleTests
 		}
 		finally { Application.internetReachability = before; }
 	}
+
+	// The title's eraser achievements count each unlocked eraser once, whatever its category.
+	[Fact]
+	public void AnUnlockedEraserCountsOnceInTheOpenEraserTotal()
+	{
+		GlobalEraserManager erasers = null;
+		EngineHost.Build(() => Host.Prefabs.Register(erasers = new GameObject("GlobalEraserManager").AddComponent<GlobalEraserManager>(),
+			new GameObject("PhotonObjManager").AddComponent<PhotonObjManager>()));
+		GameSaveData.OpenEraser(164);
+		Assert.Equal(1, erasers.GetOpenEraserCount(GlobalEraserManager.EraserType.ALL));
+		Assert.Equal(1, erasers.GetOpenEraserCount(GlobalEraserManager.EraserType.SPECIAL) + erasers.GetOpenEraserCount(GlobalEraserManager.EraserType.DELUXE));
+	}
+
+	// A remote client's PhotonObjManager before the battle: the master spawned two field objects, of which one has
+	// arrived at the first search. The client waits for the master's ReadyObj (sent after its last spawn) and takes
+	// both; the battle's gate opens only when both clients' ReadyObj have come.
+	[Fact]
+	public void ARemoteClientTakesEveryFieldObjectAndWaitsForBothReadyMessages()
+	{
+		PhotonObjManager objects = null;
+		EngineHost.Build(() =>
+		{
+			objects = new GameObject("PhotonObjManager").AddComponent<PhotonObjManager>();
+			objects.gameObject.AddComponent<PhotonView>().viewID = 1;
+			Host.Prefabs.Register(new GameObject("GlobalEraserManager").AddComponent<GlobalEraserManager>(), objects);
+		});
+		objects.EraserCreate(0);
+		for (int i = 0; i < 2; i++) ((GameObject)UnityEngine.Object.Instantiate(Resources.Load("Eraser/Normal/Normal_000"))).GetComponent<MainObjectEraser>().SetPlayerNum(i);
+		UnityEngine.Object.Instantiate(Resources.Load(objects.mCreateSmallObjPrefName[0]));
+		for (int i = 0; i < 70; i++) EngineHost.Step(1f / 60f);
+		UnityEngine.Object.Instantiate(Resources.Load(objects.mCreateBigObjPrefName[0]));
+		MethodInfo readyObj = typeof(PhotonObjManager).GetMethod("ReadyObj_RPC", BindingFlags.NonPublic | BindingFlags.Instance);
+		readyObj.Invoke(objects, null);
+		Assert.False(objects.readyObjOkFlg);
+		for (int i = 0; i < 70; i++) EngineHost.Step(1f / 60f);
+		Assert.True(objects.setEraserFlg && objects.setObjectFlg);
+		Assert.Equal(2, objects.GetObject().Length);
+		readyObj.Invoke(objects, null);
+		Assert.True(objects.readyObjOkFlg);
+	}
+
+	// The point banner slides in and out (2.75 s); a second one replaces the first. Neither stays in the scene.
+	[Fact]
+	public void PointBannersLeaveTheSceneWhenDoneOrReplaced()
+	{
+		CutInManager cutIn = null;
+		EngineHost.Build(() =>
+		{
+			new GameObject("GlobalCameraManager").AddComponent<GlobalCameraManager>();
+			cutIn = new GameObject("CutInManager").AddComponent<CutInManager>();
+			cutIn.mPointAddObject = Host.Prefabs.PointAdd();
+		});
+		EngineHost.Step(1f / 60f);
+		cutIn.ShowCutIn();
+		EngineHost.Step(1f / 60f);
+		cutIn.ShowCutIn(50);
+		for (int i = 0; i < 200; i++) EngineHost.Step(1f / 60f);
+		Assert.DoesNotContain(EngineHost.AllObjects(), go => go != null && go.name.StartsWith("PointAddDialog("));
+	}
 }
