@@ -314,8 +314,8 @@ public class MiniGamePlayerManager : SingletonCustom<MiniGamePlayerManager>
 			return;
 		}
 
-		// This is set on every frame once the game has started, even after it ends.
-		mGameClearFlg = true;
+		// Cleared only once the game has ended with the player as the winner.
+		mGameClearFlg = mGameEndFlg && mWinPlayer == PLAYER_TYPE.PLAYER_1;
 
 		if (mGameEndFlg)
 		{

@@ -308,9 +308,9 @@ public class MiniGameStageManager : MonoBehaviour
 				Destroy (mCreateObject [i].gameObject);
 			}
 		}
-		// The holder array is resized to mCreateNum, but CreateStageObj fills only slot 0, so the
-		// other slots stay null.
-		mCreateObject = new GameObject[mCreateNum];
+		// The holder array holds the one object that CreateStageObj places (slot 0), whatever
+		// mCreateNum the stage tables give.
+		mCreateObject = new GameObject[1];
 
 		// This random slot from 3..4 is marked, then CreateStageObj always marks slot 2 and places
 		// the object there.
@@ -460,7 +460,7 @@ public class MiniGameStageManager : MonoBehaviour
 
 	/// <summary>
 	/// Keys carry the index as a suffix, e.g. "SAVE_ERASER_POSITION0"; every slot of mCreateObject
-	/// must be non-null here, or the save throws.
+	/// holds the stage's object (CreateEndlessStage sizes it to the one CreateStageObj places).
 	/// </summary>
 	public void SaveGameObject()
 	{

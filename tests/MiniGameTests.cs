@@ -1,5 +1,7 @@
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
+using UnityEngine;
 using Xunit;
 
 // The practice mini game that the connect window shows while the player waits alone in a room: its pause menu, and
@@ -74,5 +76,44 @@ public class MiniGameTests
 		Assert.Contains("TitleWindow/Battle [button]", title);
 		Assert.DoesNotContain("Scene_MiniGame", title);
 		Assert.Contains("対戦モード", output.Substring(output.LastIndexOf("> click Battle")));
+	}
+
+	// In this process: the game started as the program starts it, and the connect window's practice opened at the title.
+	static MiniGamePlayerManager PractiseHere()
+	{
+		EngineHost.Reset();
+		EngineHost.DataPath = Directory.CreateTempSubdirectory("minigame").FullName;
+		Host.Program.Start();
+		Step(3f);
+		GameObject.Find("Scene_Title").GetComponentsInChildren<TitleBattleConnect>(true)[0].ShowMiniGame();
+		Step(3f);
+		return SingletonCustom<MiniGamePlayerManager>.Instance;
+	}
+
+	static void Step(float seconds)
+	{
+		for (int i = 0; i < seconds * 60f; i++) EngineHost.Step(1f / 60f);
+	}
+
+	[Fact]
+	public void APractiseUnderWayIsNotClearedAndItsStageSavesOnAStageOfMoreObjects()
+	{
+		MiniGamePlayerManager player = PractiseHere();
+		try
+		{
+			// Started, and no one has won.
+			Assert.True(player.GetGameStartFlg());
+			Assert.False(player.GetGameEndFlg());
+			Assert.False(player.GetGameClearFlg());
+
+			// The desk built as stage 2 (two objects by the table), its pieces appearing; the save writes what is there.
+			MiniGameStageManager stage = Object.FindObjectOfType<MiniGameStageManager>();
+			stage.CreateEndlessStage(0, 2, true);
+			player.STATE_ERASER_APPER();
+			Step(0.5f);
+			stage.SaveGameObject();
+			Assert.Equal(1, PlayerPrefs.GetInt("SAVE_OBJECT_NUM"));
+		}
+		finally { EngineHost.Reset(); }
 	}
 }
