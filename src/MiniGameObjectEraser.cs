@@ -144,10 +144,10 @@ public class MiniGameObjectEraser : StateBaseClass
         
        gameObject.GetComponent<Rigidbody>().velocity = Vector3.zero;
 
-		mPlayerColor[(int)Define.PLAYER.ONE] = new Color(0, 255, 0);
-		mPlayerColor[(int)Define.PLAYER.TWO] = new Color(255, 0, 0);
-		mPlayerColor[(int)Define.PLAYER.THREE] = new Color(0, 33, 255);
-		mPlayerColor[(int)Define.PLAYER.FOUR] = new Color(255, 227, 0);
+		mPlayerColor[(int)Define.PLAYER.ONE] = new Color(0, 255f / 255f, 0);
+		mPlayerColor[(int)Define.PLAYER.TWO] = new Color(255f / 255f, 0, 0);
+		mPlayerColor[(int)Define.PLAYER.THREE] = new Color(0, 33f / 255f, 255f / 255f);
+		mPlayerColor[(int)Define.PLAYER.FOUR] = new Color(255f / 255f, 227f / 255f, 0);
 
         mAfterEffect = (Instantiate(Resources.Load("AfterEffect")) as GameObject).GetComponent<ParticleSystem>();
         // Unlike the other effects, this one stays a child so that it trails the moving piece.

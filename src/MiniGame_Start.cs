@@ -160,12 +160,12 @@ public class MiniGame_Start : StateBaseClass
     {
         for ( int i = 0; i < mStartText.Length; i++ )
         {
-            // Alpha falls to 0 after DELETE_TIME; with the defaults that is 0.5 s, but the state
-            // ends at FADE_TIME (0.3 s), so alpha is about 0.4 when the letters are hidden.
+            // Alpha falls to 0 after DELETE_TIME (0.5 s with the defaults), when the state ends and
+            // the letters are hidden.
             mStartText[ i ].ColorA = 1f - ( mStateTime / DELETE_TIME );
         }
 
-        if ( mStateTime >= FADE_TIME )
+        if ( mStateTime >= DELETE_TIME )
         {
             // ゲーム開始
             for ( int i = 0; i < mStartText.Length; i++ )

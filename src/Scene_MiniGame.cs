@@ -177,6 +177,11 @@ public class Scene_MiniGame : StateBaseClass
 		mBossDeathFlg = false;
 
 		// Sized to the screen at the moment of Init. A later resolution change keeps this size.
+		// The texture of an earlier Init is destroyed first.
+		if( mScreenShotTex != null )
+		{
+			Destroy( mScreenShotTex );
+		}
 		mScreenShotTex = new Texture2D( Screen.width, Screen.height, TextureFormat.ARGB32, false );
 
 		// Online battles hide the pause button and show the player names instead.
