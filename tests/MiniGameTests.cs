@@ -5,7 +5,7 @@ using UnityEngine;
 using Xunit;
 
 // The practice mini game that the connect window shows while the player waits alone in a room: its pause menu, and
-// the practice opened again.
+// the practice opened again; in this process, its clear flag and its stage save.
 public class MiniGameTests
 {
 	const string MyTurn = "Scene_MiniGame/MiniGameScreen/MiniGameScreenManager/MyTurnIcon";
