@@ -692,49 +692,49 @@ public class OnlineUserData : MonoBehaviour
 			IndexBase = 34;
 			break;				
 		case ACHIEVE_TYPE.ONLINE_BATTLE_NUM:
-			IndexBase = 39;
+			IndexBase = 46;
 			break;				
 		case ACHIEVE_TYPE.ONLINE_BATTLE_WIN:
 			IndexBase = 77;
 			break;				
 		case ACHIEVE_TYPE.ONLINE_BATTLE_LOSE:
-			IndexBase = 84;
+			IndexBase = 88;
 			break;				
 		case ACHIEVE_TYPE.CLEAR_SINGLE_AREA:
 			IndexBase = 62;
 			break;				
 		case ACHIEVE_TYPE.DROP_OBJECT:
-			IndexBase = 48;
+			IndexBase = 39;
 			break;					
 		case ACHIEVE_TYPE.WIN_SUSHI:
-			IndexBase = 51;
+			IndexBase = 42;
 			break;						
 		case ACHIEVE_TYPE.WIN_CAKE:
-			IndexBase = 52;
+			IndexBase = 43;
 			break;	
 		case ACHIEVE_TYPE.WIN_NORMAL_COMBO_ERASER:
-			IndexBase = 49;
+			IndexBase = 40;
 			break;		
 		case ACHIEVE_TYPE.WIN_ROBO:
-			IndexBase = 50;
+			IndexBase = 41;
 			break;				
 		case ACHIEVE_TYPE.WIN_CAR:
-			IndexBase = 53;
+			IndexBase = 44;
 			break;				
 		case ACHIEVE_TYPE.WIN_AIRPLANE:
-			IndexBase = 54;
+			IndexBase = 45;
 			break;				
 		case ACHIEVE_TYPE.WIN_INSECT:
-			IndexBase = 94;
+			IndexBase = 76;
 			break;						
 		case ACHIEVE_TYPE.SNAP_NUM:
-			IndexBase = 92;
+			IndexBase = 74;
 			break;						
 		case ACHIEVE_TYPE.FIRST_ATTACK_NUM:
-			IndexBase = 93;
+			IndexBase = 75;
 			break;				
 		case ACHIEVE_TYPE.HORMRUN:
-			IndexBase = 91;
+			IndexBase = 73;
 			break;				
 		case ACHIEVE_TYPE.OPEN_SEASON_ERASER:
 			IndexBase = 202;
@@ -969,7 +969,7 @@ public class OnlineUserData : MonoBehaviour
 	public static void OpenAchieveType(ACHIEVE_TYPE type,int index = 0){
 		CheckIndexBase(type);
 		// The offset becomes a row in AchiveList. For example, ONLINE_BATTLE_NUM with index 2
-		// gives 39 + 2 = 41, stored under "ACHIEVE_OPEN41".
+		// gives 46 + 2 = 48, stored under "ACHIEVE_OPEN48".
 		index += IndexBase;
 
 		if(PlayerPrefs.GetInt(ACHIEVE_OPEN + index,0) == 0){
