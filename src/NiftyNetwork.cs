@@ -207,6 +207,8 @@ public class NiftyNetwork : SingletonCustom<NiftyNetwork>
     /// </summary>
     public void Retry()
     {
+        // A failed access empties the queue, so the last request is queued again.
+        AccessEnqueue(NetworkKind);
         AccessStart();
     }
 
