@@ -143,9 +143,7 @@ public class OnlineAchieveList : MonoBehaviour
                     }
                     if (flag == false)
                     {
-                        // This loop runs to Length rather than Length / 2, so it can index past
-                        // the row count when no match comes earlier.
-                        for (int i = 0; i < OnlineUserData.AchiveTag4.Length; i++)
+                        for (int i = 0; i < OnlineUserData.AchiveTag4.Length / 2; i++)
                         {
                             if (OnlineUserData.AchiveTag4[i, 0] == OnlineUserData.AchiveList[achieveindex, 0])
                             {
@@ -218,7 +216,7 @@ public class OnlineAchieveList : MonoBehaviour
                 if (end == true)
                     continue;
 
-                for (int j = 0; j < OnlineUserData.AchiveTag4.Length; j++)
+                for (int j = 0; j < OnlineUserData.AchiveTag4.Length / 2; j++)
                 {
                     if (OnlineUserData.AchiveTag4[j, 0] == OnlineUserData.AchiveList[OnlineUserData.newAchieveList[i], 0])
                     {
