@@ -101,9 +101,8 @@ public class OnlineProfileUser : MonoBehaviour {
 		// 文字列の編集によってゲーム的に不具合を起こす可能性がある文字列の制限にひっかからないように監視
 		// 毎フレーム監視することにした
 		workName	= textName.text;				// 名前
-		// int.Parse throws FormatException when the age field is empty or not a number, so an age
-		// field holding no digits raises an exception every frame.
-		workAge		= int.Parse( textAge.text );	// 年齢
+		// An age field that is empty or not a number reads as 0.
+		int.TryParse( textAge.text, out workAge );	// 年齢
 
 
 		// seInterval counts down to zero or just below it and is never reset here; something else
@@ -197,8 +196,8 @@ public class OnlineProfileUser : MonoBehaviour {
 			gender	= 1;
 		}
 
-		// Throws on a non-numeric age, and the save calls below would then not run.
-		age			= int.Parse( textAge.text );	// 年齢
+		// An empty or non-numeric age is saved as 0.
+		int.TryParse( textAge.text, out age );	// 年齢
 
 
 		// オンラインとーく用のセーブデータに格納

@@ -105,6 +105,18 @@ public class TitleTests
 		}
 	}
 
+	// An emptied age field throws nothing, neither each frame nor on Register, which saves the profile with the age 0.
+	[Fact]
+	public void AnEmptyAgeThrowsNothingAndTheProfileIsSavedWithTheAgeZero()
+	{
+		const string open = "wait 1\nclick Profile\nwait 1.5\n";
+		string output = HostRun.Run(HostRun.NewData(), open + "type Name Jiro\ntype Age\nwait 0.5\nclick Register\nwait 1.5\n" + open + "show\n");
+		Assert.DoesNotContain("Exception", output);
+		string shown = HostRun.Shows(output)[0];
+		Assert.Contains("ProfileWindow/Name [input] text=\"Jiro\"", shown);
+		Assert.Contains("ProfileWindow/Age [input] text=\"0\"", shown);
+	}
+
 	// The ranking window lists the store's Ranking rows by rate, highest first. It opens with the player's own row
 	// (rank 6 of six, after ten games) in the viewport and rank 1 above it; a drag down over the list brings rank 1 in.
 	[Fact]
@@ -146,13 +158,12 @@ public class TitleTests
 	}
 
 	// A click reaches only what is on screen: the access-failed pop-up, closed (shrunk, not yet switched off), takes no
-	// second OK. An exception of the game's own handler (an empty age on Register) prints as that exception.
+	// second OK.
 	[Fact]
-	public void AClosedPopUpTakesNoClickAndTheGamesExceptionPrintsAsItself()
+	public void AClosedPopUpTakesNoClick()
 	{
-		string output = HostRun.Run(HostRun.NewData(), "wait 1\nclick Battle\nwait 1.5\ntype Age\nclick Register\ntype Age 20\nclick Register\nwait 2\n"
+		string output = HostRun.Run(HostRun.NewData(), "wait 1\nclick Battle\nwait 1.5\nclick Register\nwait 2\n"
 			+ "click Battle\nwait 2\nclick Close\nwait 2\nclick OK\nwait 0.25\nclick OK\n", "--relay", "127.0.0.1:" + HostRun.FreePort());
-		Assert.Contains("> click Register\nException: FormatException: ", output);
 		Assert.Contains("> click OK\n> wait 0.25\n> click OK\nno active object named OK", output);
 	}
 
