@@ -284,7 +284,7 @@ public class OnlineProfile : MonoBehaviour {
 		sceneOnline.StateType = Scene_Online.STATE_TYPE.PROFILE;
 
 		//新規かどうか
-		firstSignUpFlg = false;
+		firstSignUpFlg = !GameSaveData.GetProfileSetting();
 
 
 
