@@ -144,6 +144,10 @@ public class OnlineEdit : MonoBehaviour {
 
 	public void Show()
 	{
+		// Keeps the eraser held on opening; ClickReturn puts it back.
+		workEraser = sceneOnline.myData.kindEraser;
+		workColor = sceneOnline.myData.differentColor;
+		workEditData = sceneOnline.myData.editEraser;
 	}
 
 	/// <summary>
@@ -313,6 +317,8 @@ public class OnlineEdit : MonoBehaviour {
 			// the steps below.
 			Destroy(mSelectEraserObj);
 		}
+		// The preview of the tapped eraser, in the colour ChangeColor just set, under the anchor.
+		mSelectEraserObj = Instantiate( SingletonCustom<GlobalEraserManager>.Instance.GetEraser( _no, sceneOnline.myData.differentColor != 0 ).gameObject, mSelectEraserAnchor.transform );
 
 		if (PlayerPrefs.GetInt("SINGLE_MODE_FLG") == 1) {
 			mSelectEraserObj.GetComponent<MainObjectEraser>().ChangeEraserColor(true, 
