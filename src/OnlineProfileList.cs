@@ -54,8 +54,9 @@ public class OnlineProfileList : MonoBehaviour {
 		StateType = (LIST_TYPE)index;
 
 		// Tactics and the linking word can always be chosen; the other lists only open when
-		// editing is allowed. The early return leaves the title profile non-interactable.
+		// editing is allowed. Otherwise HideInvoke unlocks the title profile and destroys this list.
 		if (StateType != LIST_TYPE.TACTICS && StateType != LIST_TYPE.ACHIEVELINK && !titleProfile.GetEditOkFlg ()) {
+			HideInvoke ();
 			return;
 		}
 
