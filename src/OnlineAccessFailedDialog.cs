@@ -38,7 +38,8 @@ public class OnlineAccessFailedDialog : MonoBehaviour
     public void ClickHide()
     {
 		// Time has to run again before Hide, because Invoke counts scaled time and would never
-		// fire at timeScale 0.
+		// fire at timeScale 0; a pause still pending would stop it again.
+		CancelInvoke("ShowInvoke");
 		Time.timeScale = 1;
 		SingletonCustom<AudioManager>.Instance.SePlay(AudioManager.SE_INDEX.BUTTON_OK01);
         Hide();

@@ -99,9 +99,9 @@ public class Scene_Online : StateBaseClass
 
     public void ToTitle()
     {
-        // Ignored while a scene fade is running, so repeated taps cannot queue several scene
-        // changes.
-        if (SingletonCustom<SceneManager>.Instance.GetFadeFlg())
+        // Ignored while a scene fade or the delay before it is running, so repeated taps cannot
+        // queue several scene changes.
+        if (SingletonCustom<SceneManager>.Instance.GetFadeFlg() || IsInvoking("InvkeToTitle"))
             return;
 
         onlineSelect.Hide(0.5f);

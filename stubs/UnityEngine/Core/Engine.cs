@@ -332,6 +332,15 @@ namespace UnityEngine
             foreach (InvokeEntry e in s_Invokes)
                 if ((object)e.Owner == mb) e.Cancelled = true;
         }
+        internal static void CancelInvoke(MonoBehaviour mb, string name)
+        {
+            foreach (InvokeEntry e in s_Invokes)
+                if ((object)e.Owner == mb && e.Name == name) e.Cancelled = true;
+        }
+        internal static bool IsInvoking(MonoBehaviour mb, string name)
+        {
+            return s_Invokes.Exists(e => (object)e.Owner == mb && e.Name == name && !e.Cancelled);
+        }
         static void RunInvokes()
         {
             foreach (InvokeEntry e in s_Invokes.ToArray())
