@@ -76,8 +76,7 @@ public class OnlineUser : MonoBehaviour
 
         textBattle.text = win.ToString() + "勝" + lose.ToString() + "敗";
         textRate.text = rate.ToString();
-        // Here a streak of 1 or -1 shows nothing, unlike SetStreak, which shows any value other
-        // than zero.
+        // A streak of 1 or -1 shows nothing, as in SetStreak and the battle result.
         if (streak < -1)
         {
             textStreak.color = Color.blue;
@@ -165,12 +164,12 @@ public class OnlineUser : MonoBehaviour
     public void SetStreak(int _streak)
     {
         streak = _streak;
-        if (streak < 0)
+        if (streak < -1)
         {
             textStreak.color = Color.blue;
             textStreak.text = Mathf.Abs(streak).ToString() + "連敗中";
         }
-        else if (streak > 0)
+        else if (streak > 1)
         {
             textStreak.color = Color.red;
             textStreak.text = streak.ToString() + "連勝中";
