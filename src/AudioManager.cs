@@ -33,12 +33,11 @@ public class AudioManager : SingletonCustom<AudioManager> {
     // SEの情報を登録する
     //-----------------------------------------
     public void tagSePlayList(SE_INDEX _index, bool _active = true, float _waitTime = 0f, bool _loop = false, float _setTime = 0f, float _volume = 1.0f) {
-      // The _loop argument is never stored here, so mLoopFlg keeps whatever it held before and
-      // queued clips do not pick up the requested loop setting.
       mType        = AUDIO_TYPE.SE;
       mSeIndex     = _index;
       mActive      = _active;
       mWaitTime    = _waitTime;
+      mLoopFlg     = _loop;
       mSetTime     = _setTime;
       mVolume      = _volume;
     }
@@ -47,11 +46,11 @@ public class AudioManager : SingletonCustom<AudioManager> {
     // BGMの情報を登録する
     //-----------------------------------------
     public void tagBgmPlayList(BGM_INDEX _index, bool _active = true, float _waitTime = 0f, bool _loop = false, float _setTime = 0f, float _volume = 1.0f) {
-      // As with the SE overload, _loop is not copied into mLoopFlg.
       mType        = AUDIO_TYPE.BGM;
       mBgmIndex    = _index;
       mActive      = _active ;
       mWaitTime    = _waitTime ;
+      mLoopFlg     = _loop;
       mSetTime     = _setTime;
       mVolume      = _volume;
     }
@@ -277,6 +276,7 @@ public class AudioManager : SingletonCustom<AudioManager> {
       // 再生する
       mBgmObjs[(int)_bgmIndex].GetComponent<AudioSource>().time   = _setTime;
       mBgmObjs[(int)_bgmIndex].GetComponent<AudioSource>().volume = _volume;
+      mBgmObjs[(int)_bgmIndex].GetComponent<AudioSource>().pitch  = _pitch;
       // loop is set after Play, taking effect on the running source.
       mBgmObjs[(int)_bgmIndex].GetComponent<AudioSource>().Play();
       mBgmObjs[(int)_bgmIndex].GetComponent<AudioSource>().loop = _loop;
