@@ -404,6 +404,7 @@ public class AdManager : MonoBehaviour {
 			// Check the loading state and any errors.
 			// Create an empty ad request.
 			string adUnitId = DFP_UNIT_INST_ID;
+			adMobInterstitialAd.Destroy();
 			adMobInterstitialAd = new InterstitialAd(adUnitId);
 			adMobInterstitialAd.OnAdLoaded += HandleAdMobInterstitialLoaded;
 			adMobInterstitialAd.OnAdFailedToLoad += HandleAdMobInterstitialFailedToLoad;
