@@ -148,10 +148,10 @@ public class DailyConfirmkManager : SingletonCustom<DailyConfirmkManager>
             Debug.Log("今回引いた時刻 = " + (float)(mStandardTime.Hour * HOUR_CONVERT_MILLISECONDS + mCheckTimeSpan.Ticks / 10000) / 1000 / 60 / 60);
         }
 
-        // Counts from the end of the saved hour and ignores its minutes. Example: hour 22 and
-        // 5,400,000 ms elapsed give 23 * 3,600,000 + 5,400,000 = 88,200,000 ≥ 86,400,000, so it
-        // returns true.
-        if ((mStandardTime.Hour + 1) * HOUR_CONVERT_MILLISECONDS + mCheckTimeSpan.Ticks / 10000 >= TIME_ON_THE_DAY)
+        // Counts from the saved time of day. Example: 22:00 and 5,400,000 ms elapsed give
+        // 79,200,000 + 5,400,000 = 84,600,000 < 86,400,000 (23:30), so it returns false; 7,200,000
+        // ms elapsed reach midnight and return true.
+        if (mStandardTime.TimeOfDay.Ticks / 10000 + mCheckTimeSpan.Ticks / 10000 >= TIME_ON_THE_DAY)
         {
             if (DEBUG)
             {
