@@ -29,9 +29,10 @@ public class FireworksEffect : StateBaseClass
             CalcManager.mCalcVector3.x += Random.Range(-1.5f, 1.5f);
 
             // Indices run from 0 to 2, so the prefab array needs at least three entries.
-            mFireworksEffect = Instantiate(mFireworksEffectPref[Random.Range(0, 3)],
+            int index = Random.Range(0, 3);
+            mFireworksEffect = Instantiate(mFireworksEffectPref[index],
                 CalcManager.mCalcVector3,
-                mFireworksEffectPref[Random.Range(0, 3)].transform.rotation);
+                mFireworksEffectPref[index].transform.rotation);
             mFireworksEffect.transform.parent = transform;
 
             switch (Random.Range(0, 3))

@@ -43,8 +43,8 @@ public class GizmosManager : MonoBehaviour {
             switch (drawColliderType)
             {
                 case ColliderType.BOX:
-                    // The collider size is multiplied by lossyScale to reach world size.
-                    Gizmos.DrawWireCube(transform.position + boxCollider.center, new Vector3(boxCollider.size.x * transform.lossyScale.x, boxCollider.size.y * transform.lossyScale.y, boxCollider.size.z * transform.lossyScale.z));
+                    // The collider centre and size are scaled by lossyScale, the centre turned by the rotation.
+                    Gizmos.DrawWireCube(transform.position + transform.rotation * Vector3.Scale(boxCollider.center, transform.lossyScale), new Vector3(boxCollider.size.x * transform.lossyScale.x, boxCollider.size.y * transform.lossyScale.y, boxCollider.size.z * transform.lossyScale.z));
                     break;
             }
         }
