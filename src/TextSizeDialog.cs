@@ -55,6 +55,8 @@ public class TextSizeDialog : MonoBehaviour
 		if (!showFlg) {
 			return;
 		}
+		// Ends a show still waiting, so its pending Hide cannot close a later show early.
+		StopCoroutine("_Show");
 		StartCoroutine("_Hide");
 	}
 

@@ -54,8 +54,12 @@ namespace UnityEngine
         {
             IEnumerator routine = Engine.InvokeMethod(this, methodName, value, value != null) as IEnumerator;
             if (routine == null) { Debug.LogError("Coroutine '" + methodName + "' couldn't be started!"); return null; }
-            return Engine.StartCoroutine(this, routine);
+            Coroutine co = Engine.StartCoroutine(this, routine);
+            if (co != null) co.m_Method = methodName;
+            return co;
         }
+        /// <summary>Stops this behaviour's coroutines started by that method name.</summary>
+        public void StopCoroutine(string methodName) { Engine.StopCoroutines(this, methodName); }
 
         // ---- invokes ----
         public void Invoke(string methodName, float time) { Engine.AddInvoke(this, methodName, time); }

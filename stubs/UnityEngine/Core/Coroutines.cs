@@ -10,6 +10,7 @@ namespace UnityEngine
     public sealed class Coroutine : YieldInstruction
     {
         internal MonoBehaviour m_Owner;
+        internal string m_Method;      // the method name when started by name, for StopCoroutine(string)
         internal readonly Stack<IEnumerator> m_Stack = new Stack<IEnumerator>();
         internal bool m_Done;
         internal object m_Wait;        // what the coroutine waits for (its last yield value)

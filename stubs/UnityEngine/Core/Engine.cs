@@ -316,10 +316,10 @@ namespace UnityEngine
             s_Coroutines.RemoveAll(c => c.m_Done);
         }
 
-        static void StopCoroutines(MonoBehaviour mb)
+        internal static void StopCoroutines(MonoBehaviour mb, string method = null)
         {
             foreach (Coroutine co in s_Coroutines)
-                if ((object)co.m_Owner == mb) co.m_Done = true;
+                if ((object)co.m_Owner == mb && (method == null || co.m_Method == method)) co.m_Done = true;
         }
 
         // ---- invokes ----
