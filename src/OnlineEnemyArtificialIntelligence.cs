@@ -837,7 +837,7 @@ public class OnlineEnemyArtificialIntelligence : MonoBehaviour
 				break;
 			}
 			//ポジションチェックを反対にする
-			if ( mEnemyPositionType == ENEMY_POSITION_TYPE.LEFT ) { mEnemyPositionType &= ~ENEMY_POSITION_TYPE.LEFT; mEnemyPositionType |= ENEMY_POSITION_TYPE.RIGHT; }
+			if ( CheckEnemyPosition( mEnemyPositionType, ENEMY_POSITION_TYPE.LEFT ) == true ) { mEnemyPositionType &= ~ENEMY_POSITION_TYPE.LEFT; mEnemyPositionType |= ENEMY_POSITION_TYPE.RIGHT; }
 			else { mEnemyPositionType &= ~ENEMY_POSITION_TYPE.RIGHT; mEnemyPositionType |= ENEMY_POSITION_TYPE.LEFT; }
 
 			mLoopCnt++;
@@ -1042,6 +1042,7 @@ public class OnlineEnemyArtificialIntelligence : MonoBehaviour
 
 				mLoopCnt = 0;
 				mBridgeDetectionFlg = false;
+				mRetryCheckFlg = false;
 				mDebaguLoopCnt[1] = 0;
 				while ( true )
 				{
@@ -1132,15 +1133,15 @@ public class OnlineEnemyArtificialIntelligence : MonoBehaviour
 					if ( mRetryCheckFlg )
 					{
 						// A retry restores the player direction and swaps the orientation. After
-						// two retries the search stops, and the last detection result decides
-						// between HOLE_AVOID and CENTER_AVOID.
+						// two retries the search stops with no usable bridge, so the action
+						// becomes CENTER_AVOID.
 						mMoveDir = ( mTargetPos - mEnemy.transform.position ).normalized;
 						mLoopCnt++;
 						if ( mBridgeType == DIR_TYPE.VERTICAL ) { mBridgeType = DIR_TYPE.HORIZONTAL; }
 						else { mBridgeType = DIR_TYPE.VERTICAL; }
 						mRetryCheckFlg = false;
 						//2週したらbreak;
-						if ( mLoopCnt >= 2 ) { break; }
+						if ( mLoopCnt >= 2 ) { mBridgeDetectionFlg = false; break; }
 					}
 					else
 					{
@@ -2078,14 +2079,15 @@ public class OnlineEnemyArtificialIntelligence : MonoBehaviour
 
 	public bool CheckTravelingDirObj( Transform _enemy, Transform _target )
 	{
-		// The eraser is deactivated so that the cast ignores it. Only the no-hit path reactivates
-		// it here. In EnemyAction, reactivation at the end covers the hit path.
+		// The eraser is deactivated so that the cast ignores it, and reactivated on both paths.
+		mBackUpLayerEnemy = _enemy.gameObject.layer;
 		_enemy.gameObject.SetActive( false );
 		if ( CapsuleCastTravelingDirectionObject( _enemy, _target, ( _target.position - _enemy.position ).normalized, mAiCheckHit ) )
 		{
 			if ( mAiCheckHit.transform.name.IndexOf( "Eraser" ) < 0 )
 			{
 				_enemy.gameObject.layer = mBackUpLayerEnemy;
+				_enemy.gameObject.SetActive( true );
 				return true;
 			}
 		}
@@ -2095,12 +2097,14 @@ public class OnlineEnemyArtificialIntelligence : MonoBehaviour
 
 	public bool CheckTravelingDirObj( Transform _enemy, Vector3 _targetPos )
 	{
+		mBackUpLayerEnemy = _enemy.gameObject.layer;
 		_enemy.gameObject.SetActive( false );
 		if ( CapsuleCastTravelingDirectionObject( _enemy.transform.position, _targetPos, ( _targetPos - _enemy.position ).normalized, mAiCheckHit ) )
 		{
 			if ( mAiCheckHit.transform.name.IndexOf( "Eraser" ) < 0 )
 			{
 				_enemy.gameObject.layer = mBackUpLayerEnemy;
+				_enemy.gameObject.SetActive( true );
 				return true;
 			}
 		}
