@@ -154,10 +154,10 @@ public class MainObjectEraser : StateBaseClassPhoton
 			rigid.useGravity = false;
 		}
 
-		mPlayerColor[0] = new Color(0, 255, 0);//青
-		mPlayerColor[1] = new Color(255, 0, 0);//赤
-		mPlayerColor[2] = new Color(0, 33, 255);//緑
-		mPlayerColor[3] = new Color(255, 227, 0);//黄
+		mPlayerColor[0] = new Color(0.0f / 255.0f, 255.0f / 255.0f, 0.0f / 255.0f);//青
+		mPlayerColor[1] = new Color(255.0f / 255.0f, 0.0f / 255.0f, 0.0f / 255.0f);//赤
+		mPlayerColor[2] = new Color(0.0f / 255.0f, 33.0f / 255.0f, 255.0f / 255.0f);//緑
+		mPlayerColor[3] = new Color(255.0f / 255.0f, 227.0f / 255.0f, 0.0f / 255.0f);//黄
 
 		//軌跡
 		mAfterEffect = (Instantiate(Resources.Load("AfterEffect")) as GameObject).GetComponent<ParticleSystem>();
@@ -335,13 +335,17 @@ public class MainObjectEraser : StateBaseClassPhoton
 			mDifferentColorObj3[i].GetComponent<Renderer>().material = mDifferentColorMaterial3[(int)GameSaveData.ERASER_COLOR_TYPE.NORMAL];
 		}
 
-		for (int i = 0; i < mDifferentColorObj3.Length; i++)
+		for (int i = 0; i < mDifferentColorObj4.Length; i++)
 		{
-			mDifferentColorObj3[i].GetComponent<Renderer>().material = mDifferentColorMaterial3[(int)GameSaveData.ERASER_COLOR_TYPE.NORMAL];
+			mDifferentColorObj4[i].GetComponent<Renderer>().material = mDifferentColorMaterial4[(int)GameSaveData.ERASER_COLOR_TYPE.NORMAL];
 		}
-		for (int i = 0; i < mDifferentColorObj3.Length; i++)
+		for (int i = 0; i < mDifferentColorObj5.Length; i++)
 		{
-			mDifferentColorObj3[i].GetComponent<Renderer>().material = mDifferentColorMaterial3[(int)GameSaveData.ERASER_COLOR_TYPE.NORMAL];
+			mDifferentColorObj5[i].GetComponent<Renderer>().material = mDifferentColorMaterial5[(int)GameSaveData.ERASER_COLOR_TYPE.NORMAL];
+		}
+		for (int i = 0; i < mDifferentColorObj6.Length; i++)
+		{
+			mDifferentColorObj6[i].GetComponent<Renderer>().material = mDifferentColorMaterial6[(int)GameSaveData.ERASER_COLOR_TYPE.NORMAL];
 		}
 
 		for (int i = 0; i < mChangeColorObject1.Length; i++)

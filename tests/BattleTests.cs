@@ -2,6 +2,7 @@ using System;
 using System.IO;
 using System.Text.RegularExpressions;
 using System.Threading.Tasks;
+using UnityEngine;
 using Xunit;
 
 // The online battle: two players (two programs with their own data folders) meet through the relay.
@@ -49,5 +50,32 @@ public class BattleTests
 			Assert.Contains("IconMessageManager/MyIcon sprite=icon_message_1", outA);
 			Assert.Contains("IconMessageManager/RivalIcon sprite=icon_message_1", outB);
 		}
+	}
+
+	// An eraser's turn colour (ChangeEraserColor with the turn's number) puts each of its six colour-variant groups back
+	// to the normal material, in this process.
+	[Fact]
+	public void TheTurnColourPutsEveryColourVariantGroupBackToNormal()
+	{
+		EngineHost.Reset();
+		EngineHost.DataPath = Directory.CreateTempSubdirectory("eraser").FullName;
+		MainObjectEraser eraser = null;
+		GameObject[] parts = new GameObject[6];
+		EngineHost.Build(() =>
+		{
+			GameObject go = new GameObject("Eraser");
+			go.SetActive(false);
+			eraser = go.AddComponent<MainObjectEraser>();
+			for (int n = 1; n <= 6; n++)
+			{
+				parts[n - 1] = new GameObject("Part" + n);
+				Material[] materials = { new Material { name = "normal" + n }, new Material { name = "variant" + n } };
+				parts[n - 1].AddComponent<MeshRenderer>().material = materials[1];
+				typeof(MainObjectEraser).GetField("mDifferentColorObj" + n).SetValue(eraser, new[] { parts[n - 1] });
+				typeof(MainObjectEraser).GetField("mDifferentColorMaterial" + n).SetValue(eraser, materials);
+			}
+		});
+		eraser.ChangeEraserColor(0);
+		for (int n = 1; n <= 6; n++) Assert.Equal("normal" + n + " (Instance)", parts[n - 1].GetComponent<Renderer>().material.name);
 	}
 }
