@@ -558,7 +558,8 @@ public class MainEraserManager : SingletonCustomPhoton<MainEraserManager>
         {
             return;
         }
-        mGameClearFlg = true;
+        // Cleared only once the game has ended with this player as the winner.
+        mGameClearFlg = mGameEndFlg && (int)mWinPlayer == (int)OnlineState.GetMyPlayerNum();
 
         if (mGameEndFlg)
         {

@@ -191,9 +191,8 @@ public class MiniGame_Start : StateBaseClass
     /// </summary>
     public float GetDirectionTime()
     {
-        // Assumes five letters: with the defaults this is 0.3 + 1.0 + 0.5 + 0.5 = 2.3 s, however
-        // many mStartText entries there are.
-        return FADE_TIME + ( FADE_DELAY * 5 ) + DELETE_DELAY + DELETE_TIME;
+        // The fall, the eraser crash and the fade: with the defaults 1 + 2 + 0.5 = 3.5 s.
+        return FALL_TIME + ERASER_MOVE_TIME + DELETE_TIME;
     }
     
     // オンライン状況の位置に文言を表示

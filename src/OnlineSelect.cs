@@ -54,7 +54,7 @@ public class OnlineSelect : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Writes the working selection into myData before going back to the profile.
+	/// Puts back into myData the eraser held when the screen opened, then goes back to the profile.
 	/// </summary>
 	private void ClickReturn(){
 		
@@ -182,6 +182,10 @@ public class OnlineSelect : MonoBehaviour {
 #region 演出
 	// 表示要求
 	public void Show() {
+		// Keeps the eraser held on opening; ClickReturn puts it back.
+		workEraser		= sceneOnline.myData.kindEraser;
+		workColor		= sceneOnline.myData.differentColor;
+		workEditData	= sceneOnline.myData.editEraser;
 	}
 
 
