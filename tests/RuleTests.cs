@@ -86,16 +86,20 @@ public class RuleTests
 	}
 
 	// BattleResult waits for the interstitial's close to go on: a show that cannot happen must still call back, offline at
-	// once, online also at the fourth show, when the ad it would show has not loaded.
+	// once, online also at the fourth show, when the ad it would show has not loaded (AdMob's, or from Android 8 on the
+	// i-mobile full-screen ad, whose failure must call back too).
 	[Theory]
-	[InlineData(NetworkReachability.NotReachable)]
-	[InlineData(NetworkReachability.ReachableViaLocalAreaNetwork)]
-	public void EveryInterstitialCallsBackThoughNoAdShows(NetworkReachability _reachability)
+	[InlineData(NetworkReachability.NotReachable, 16)]
+	[InlineData(NetworkReachability.ReachableViaLocalAreaNetwork, 16)]
+	[InlineData(NetworkReachability.ReachableViaLocalAreaNetwork, 26)]
+	public void EveryInterstitialCallsBackThoughNoAdShows(NetworkReachability _reachability, int _sdk)
 	{
 		NetworkReachability before = Application.internetReachability;
+		int sdk = AndroidJavaClass.SdkInt;
 		try
 		{
 			Application.internetReachability = _reachability;
+			AndroidJavaClass.SdkInt = _sdk;
 			AdManager ads = null;
 			EngineHost.Build(() => ads = new GameObject("AdManager").AddComponent<AdManager>());
 			EngineHost.Step(1f / 60f);
@@ -104,7 +108,11 @@ public class RuleTests
 			for (int i = 0; i < 5; i++) EngineHost.Step(1f / 60f);
 			Assert.Equal(4, back);
 		}
-		finally { Application.internetReachability = before; }
+		finally
+		{
+			Application.internetReachability = before;
+			AndroidJavaClass.SdkInt = sdk;
+		}
 	}
 
 	// The title's eraser achievements count each unlocked eraser once, whatever its category.
