@@ -700,7 +700,7 @@ public class NiftyNetwork : SingletonCustom<NiftyNetwork>
                             }
                             else
                             {
-                                returnData.rankingData.num = count - 1;
+                                returnData.rankingData.num = count;
 
                                 if( returnData.rankingData.num <= returnData.rankingData.max)
                                 {

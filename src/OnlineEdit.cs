@@ -307,6 +307,9 @@ public class OnlineEdit : MonoBehaviour {
 	/// <param name="_no">消しゴム番号</param>
 	private void CreateSelectEraser( int _no )
 	{
+		// The tapped eraser becomes the one held, after ChangeColor has compared against the previous one.
+		sceneOnline.myData.kindEraser = _no;
+
 		//消しゴムが選択されたら表示する
 		selectobj.GetComponent<Renderer>().enabled = true;
 

@@ -413,5 +413,7 @@ public class OnlineSelect : MonoBehaviour {
 
 
 	private void CreateSelectEraser( int _no ) {
+		// The tapped eraser becomes the one held, after ChangeColor has compared against the previous one.
+		sceneOnline.myData.kindEraser = _no;
 	}
 }

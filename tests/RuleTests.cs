@@ -73,6 +73,17 @@ public class RuleTests
 		Assert.Equal(new[] { "B", "C", "A" }, ranking.nameList[..3]);
 	}
 
+	// A player ranked below the 500 rows listed gets the number of rows rated at or above it, its own row among them.
+	[Fact]
+	public void APlayerBelowTheListIsRankedByTheRowsAtOrAboveItsRate()
+	{
+		NiftyNetwork network = Network();
+		var rows = new List<string> { "{\"userId\":\"" + NiftyNetwork.userId + "\",\"userName\":\"Me\",\"rate\":1500}" };
+		for (int i = 0; i < 501; i++) rows.Add("{\"userId\":\"r" + i + "\",\"userName\":\"R\",\"rate\":" + (1600 + i) + "}");
+		Store("", string.Join(",", rows));
+		Assert.Equal(502, Answer(back => network.CallGetRanking(1500, back)).rankingData.num);
+	}
+
 	// The rate graph's buckets come from the Rate row by NiftyNetwork.fieldList; bucket 999 counts in 1000, negatives as 0.
 	[Fact]
 	public void TheRateGraphReadsTheRateRowIntoItsBuckets()
