@@ -1027,7 +1027,10 @@ public class MainEraserManager : SingletonCustomPhoton<MainEraserManager>
 
         if (PhotonNetwork.isMasterClient)
         {
-            mEraser[mNowTurn].GetRigid().constraints = RigidbodyConstraints.None;
+            for (int j = 0; j < mPlayerNum; j++)
+            {
+                mEraser[j].GetRigid().constraints = RigidbodyConstraints.None;
+            }
         }
 
         if (mNowTurn == (int)OnlineState.PLAYER_NUM.PLAYER_1)

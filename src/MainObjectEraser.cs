@@ -394,7 +394,7 @@ public class MainObjectEraser : StateBaseClassPhoton
 	private void StateApperInit()
 	{       
         base.GetComponent<Rigidbody> ().constraints = RigidbodyConstraints.FreezePositionX | RigidbodyConstraints.FreezePositionZ;
-		base.GetComponent<Rigidbody> ().constraints = RigidbodyConstraints.FreezeRotationY;//移動ｘｚと回転ｙをロック
+		base.GetComponent<Rigidbody> ().constraints |= RigidbodyConstraints.FreezeRotationY;//移動ｘｚと回転ｙをロック
 
 		//登場SE
 		SingletonCustom<AudioManager>.Instance.SePlay(AudioManager.SE_INDEX.ERASER_APPER);

@@ -387,7 +387,7 @@ public class MiniGameObjectEraser : StateBaseClass
 	private void StateApperInit()
 	{
         GetComponent<Rigidbody>().constraints = RigidbodyConstraints.FreezePositionX | RigidbodyConstraints.FreezePositionZ;
-		GetComponent<Rigidbody>().constraints = RigidbodyConstraints.FreezeRotationY;
+		GetComponent<Rigidbody>().constraints |= RigidbodyConstraints.FreezeRotationY;
 
 		SingletonCustom<AudioManager>.Instance.SePlay(AudioManager.SE_INDEX.ERASER_APPER);
 
