@@ -1,9 +1,8 @@
 using System.IO;
-using System.Reflection;
 using UnityEngine;
 using Xunit;
 
-// The online screens' data (titles, the backend's access queue), through the game's own classes in this process.
+// The online screens' titles, through the game's own classes in this process.
 public class OnlineDataTests
 {
 	public OnlineDataTests()
@@ -50,35 +49,5 @@ public class OnlineDataTests
 			OnlineUserData.ACHIEVE_TYPE.WIN_CAR, OnlineUserData.ACHIEVE_TYPE.WIN_AIRPLANE, OnlineUserData.ACHIEVE_TYPE.WIN_INSECT,
 			OnlineUserData.ACHIEVE_TYPE.SNAP_NUM, OnlineUserData.ACHIEVE_TYPE.FIRST_ATTACK_NUM, OnlineUserData.ACHIEVE_TYPE.HORMRUN })
 			Assert.Equal("", Opened(type));
-	}
-
-	// An access that fails offline can be retried: Retry sends the same request again once the network is back.
-	[Fact]
-	public void ARetryAfterAFailedAccessSendsTheRequestAgain()
-	{
-		NetworkReachability before = Application.internetReachability;
-		try
-		{
-			NiftyNetwork network = null;
-			EngineHost.Build(() =>
-			{
-				GameObject go = new GameObject("NiftyNetwork");
-				network = go.AddComponent<NiftyNetwork>();
-				typeof(NiftyNetwork).GetField("ncmbSettings", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(network, go.AddComponent<NCMB.NCMBSettings>());
-			});
-			HostRun.Store(Path.Combine(EngineHost.DataPath, "ncmb.json"), 3, 0, "", "", "{\"userId\":\"a\",\"userName\":\"A\",\"rate\":1600}");
-			NiftyNetwork.ReturnData? answer = null;
-			Application.internetReachability = NetworkReachability.NotReachable;
-			network.CallGetRanking(1500, data => answer = data);
-			Assert.Equal(NiftyNetwork.RESULT.FALSE, answer.Value.result);
-
-			answer = null;
-			Application.internetReachability = NetworkReachability.ReachableViaLocalAreaNetwork;
-			network.Retry();
-			for (int i = 0; i < 60 && answer == null; i++) EngineHost.Step(1f / 60f);
-			Assert.Equal(NiftyNetwork.RESULT.SUCCESS, answer.Value.result);
-			Assert.Equal("A", answer.Value.rankingData.nameList[0]);
-		}
-		finally { Application.internetReachability = before; }
 	}
 }

@@ -73,6 +73,30 @@ public class RuleTests
 		Assert.Equal(new[] { "B", "C", "A" }, ranking.nameList[..3]);
 	}
 
+	// An access that fails offline can be retried: Retry sends the same request again once the network is back.
+	[Fact]
+	public void ARetryAfterAFailedAccessSendsTheRequestAgain()
+	{
+		NetworkReachability before = Application.internetReachability;
+		try
+		{
+			NiftyNetwork network = Network();
+			Store("", "{\"userId\":\"a\",\"userName\":\"A\",\"rate\":1600}");
+			NiftyNetwork.ReturnData? answer = null;
+			Application.internetReachability = NetworkReachability.NotReachable;
+			network.CallGetRanking(1500, data => answer = data);
+			Assert.Equal(NiftyNetwork.RESULT.FALSE, answer.Value.result);
+
+			answer = null;
+			Application.internetReachability = NetworkReachability.ReachableViaLocalAreaNetwork;
+			network.Retry();
+			for (int i = 0; i < 60 && answer == null; i++) EngineHost.Step(1f / 60f);
+			Assert.Equal(NiftyNetwork.RESULT.SUCCESS, answer.Value.result);
+			Assert.Equal("A", answer.Value.rankingData.nameList[0]);
+		}
+		finally { Application.internetReachability = before; }
+	}
+
 	// A player ranked below the 500 rows listed gets the number of rows rated at or above it, its own row among them.
 	[Fact]
 	public void APlayerBelowTheListIsRankedByTheRowsAtOrAboveItsRate()
