@@ -327,15 +327,10 @@ namespace UnityEngine
         {
             s_Invokes.Add(new InvokeEntry { Owner = mb, Name = name, At = Time.time + time });
         }
-        static void CancelInvoke(MonoBehaviour mb)
+        internal static void CancelInvoke(MonoBehaviour mb, string name = null)
         {
             foreach (InvokeEntry e in s_Invokes)
-                if ((object)e.Owner == mb) e.Cancelled = true;
-        }
-        internal static void CancelInvoke(MonoBehaviour mb, string name)
-        {
-            foreach (InvokeEntry e in s_Invokes)
-                if ((object)e.Owner == mb && e.Name == name) e.Cancelled = true;
+                if ((object)e.Owner == mb && (name == null || e.Name == name)) e.Cancelled = true;
         }
         internal static bool IsInvoking(MonoBehaviour mb, string name)
         {
