@@ -342,9 +342,9 @@ public class MiniGameObjectEraser : StateBaseClass
                 // Picks the aura colour by bands of 55 points, cycling through the five entries.
                 // For example, a score of 120 gives 120 / 55 = 2, and 2 % 5 = 2, so the third
                 // colour. A score of 300 gives 5 % 5 = 0, so it wraps back to the first.
-                int _num = _roundScore / 55 % BOSS_EFFECT_COLOR.Length;
-                mBossEffect.transform.Find("Aura_1").gameObject.GetComponent<ParticleSystem>().startColor = BOSS_EFFECT_COLOR[_num];
-                mBossEffect.transform.Find("par1").gameObject.GetComponent<ParticleSystem>().startColor = BOSS_EFFECT_COLOR[_num];
+                int _colorNo = _roundScore / 55 % BOSS_EFFECT_COLOR.Length;
+                mBossEffect.transform.Find("Aura_1").gameObject.GetComponent<ParticleSystem>().startColor = BOSS_EFFECT_COLOR[_colorNo];
+                mBossEffect.transform.Find("par1").gameObject.GetComponent<ParticleSystem>().startColor = BOSS_EFFECT_COLOR[_colorNo];
 
                 // The boss aura plays for player two only when the next score is a multiple of
                 // five. For example, scores 4, 9 and 14 play it. On other scores player two's aura
