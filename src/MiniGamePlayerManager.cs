@@ -380,16 +380,16 @@ public class MiniGamePlayerManager : SingletonCustom<MiniGamePlayerManager>
 					//-------------------------
 					// 回転処理
 					//=========================
-					float r = 0f;
+					float eraserRot = 0f;
 					
 					// A positive value beyond 10 tints the arrow green and a negative one beyond
 					// -10 tints it red. Anything in between stays white.
-					r = GetEraserRot() * -1 * rot;
-					if (r > 10f)
+					eraserRot = GetEraserRot() * -1 * rot;
+					if (eraserRot > 10f)
 					{ 
 						mPuckArrow.Color = new Color(0.5f, 1f, 0.5f);
 					}
-					else if (r < -10f)
+					else if (eraserRot < -10f)
 					{
 						mPuckArrow.Color = new Color(1f, 0.5f, 0.5f);
 					}
@@ -968,19 +968,19 @@ public class MiniGamePlayerManager : SingletonCustom<MiniGamePlayerManager>
 			* CalcManager.mCalcFloat;
 
 		// 上下左右箇所をふって移動する
-		Vector3 mVec = CalcManager.mCalcVector3;
+		Vector3 shotVelocity = CalcManager.mCalcVector3;
 		// The aim is rotated in the xz plane by a random angle in radians within ±TARGET_DIR_TILT.
 		CalcManager.mCalcFloat = UnityEngine.Random.Range(-TARGET_DIR_TILT, TARGET_DIR_TILT);
-		mVec.x = CalcManager.mCalcVector3.x * Mathf.Cos(CalcManager.mCalcFloat) - CalcManager.mCalcVector3.z * Mathf.Sin(CalcManager.mCalcFloat);
-		mVec.z = CalcManager.mCalcVector3.x * Mathf.Sin(CalcManager.mCalcFloat) + CalcManager.mCalcVector3.z * Mathf.Cos(CalcManager.mCalcFloat);
+		shotVelocity.x = CalcManager.mCalcVector3.x * Mathf.Cos(CalcManager.mCalcFloat) - CalcManager.mCalcVector3.z * Mathf.Sin(CalcManager.mCalcFloat);
+		shotVelocity.z = CalcManager.mCalcVector3.x * Mathf.Sin(CalcManager.mCalcFloat) + CalcManager.mCalcVector3.z * Mathf.Cos(CalcManager.mCalcFloat);
 
 		// 仮想消しゴムが直撃してなければ直撃させに行く、していれば予測位置に移動
 		if (mStageManager.GetEnemyEraserNo() != 17 && mStageManager.GetEnemyEraserNo() != 130)	// 追跡弾 も除外
 		{
-			mVec.y = 0;
-			mEraser[ENEMY_NO].GetComponent<Rigidbody>().velocity = mVec;
+			shotVelocity.y = 0;
+			mEraser[ENEMY_NO].GetComponent<Rigidbody>().velocity = shotVelocity;
 
-			CalcManager.mCalcVector3.y = CalcManager.Length(CalcManager.mVector3Zero, mVec);
+			CalcManager.mCalcVector3.y = CalcManager.Length(CalcManager.mVector3Zero, shotVelocity);
 			CalcManager.mCalcVector3.x = 0;
 			CalcManager.mCalcVector3.z = 0;
 			mEraser[ENEMY_NO].GetComponent<Rigidbody>().maxAngularVelocity = Define.MAX_ANGULAR_VELOCITY;
@@ -990,10 +990,10 @@ public class MiniGamePlayerManager : SingletonCustom<MiniGamePlayerManager>
 		}
 		else if (CalcManager.Length(mEraser[PLAYER_NO].transform.position, mEraser[ENEMY_NO].transform.position) <= 2.0f)
 		{
-			mVec.y = 0;
-			mEraser[ENEMY_NO].GetComponent<Rigidbody>().velocity = mVec;
+			shotVelocity.y = 0;
+			mEraser[ENEMY_NO].GetComponent<Rigidbody>().velocity = shotVelocity;
 
-			CalcManager.mCalcVector3.y = CalcManager.Length(CalcManager.mVector3Zero, mVec);
+			CalcManager.mCalcVector3.y = CalcManager.Length(CalcManager.mVector3Zero, shotVelocity);
 			CalcManager.mCalcVector3.x = 0;
 			CalcManager.mCalcVector3.z = 0;
 			mEraser[ENEMY_NO].GetComponent<Rigidbody>().maxAngularVelocity = Define.MAX_ANGULAR_VELOCITY;
@@ -1274,10 +1274,10 @@ public class MiniGamePlayerManager : SingletonCustom<MiniGamePlayerManager>
 	{
 		// The 2D cross product of the drag direction with the piece-to-touch direction tells which
 		// side of the piece the drag runs. Its sign picks the spin direction.
-		Vector3 v1 = (mFirstTouchPos - mNowTouchPos).normalized;
-		Vector3 v2 = (SingletonCustom<GlobalCameraManager>.Instance.GetMainCamera().GetComponent<Camera>().ScreenToWorldPoint(m3DCamera.WorldToScreenPoint(mEraser[mNowTurn].gameObject.transform.position)) - mNowTouchPos).normalized;
+		Vector3 dragDir = (mFirstTouchPos - mNowTouchPos).normalized;
+		Vector3 toEraserDir = (SingletonCustom<GlobalCameraManager>.Instance.GetMainCamera().GetComponent<Camera>().ScreenToWorldPoint(m3DCamera.WorldToScreenPoint(mEraser[mNowTurn].gameObject.transform.position)) - mNowTouchPos).normalized;
 
-		return CalcManager.Vec2Cross(v1, v2);
+		return CalcManager.Vec2Cross(dragDir, toEraserDir);
 
 	}
 
