@@ -34,7 +34,7 @@ public class MiniGamePlayerManager : SingletonCustom<MiniGamePlayerManager>
 	private bool mEnemyMoveFlg;         // 敵がドラッグ中判定
 	private float TARGET_DIR_TILT = Mathf.PI / 10f;  // 仮想球の移動方向の傾き
 
-	private UnityEngine.Camera m3DCamera;
+	private Camera m3DCamera;
 	private bool mAllEraserStopFlg;
 	private bool mAllEraserDropFlg;
 
@@ -181,8 +181,8 @@ public class MiniGamePlayerManager : SingletonCustom<MiniGamePlayerManager>
 			mNowTurn = PlayerPrefs.GetInt("SAVE_PLAYER_TURN");
 			mEnemyMoveFlg = Convert.ToBoolean(PlayerPrefs.GetInt("SAVE_ENEMY_MOVEFLG"));
 			mTurnTime = PlayerPrefs.GetFloat("SAVE_TURN_TIMECOUNT");
-			mAllEraserStopFlg = System.Convert.ToBoolean(PlayerPrefs.GetInt("SAVE_ALLERASER_STOPFLG"));
-			mAllEraserDropFlg = System.Convert.ToBoolean(PlayerPrefs.GetInt("SAVE_ALLERASER_DROPFLG"));
+			mAllEraserStopFlg = Convert.ToBoolean(PlayerPrefs.GetInt("SAVE_ALLERASER_STOPFLG"));
+			mAllEraserDropFlg = Convert.ToBoolean(PlayerPrefs.GetInt("SAVE_ALLERASER_DROPFLG"));
 		}
 
 		mDropFlg = new bool[MAX_PLAYER_NUM];
@@ -208,8 +208,8 @@ public class MiniGamePlayerManager : SingletonCustom<MiniGamePlayerManager>
 
 			if (PlayerPrefs.GetInt("CONTINUE_FLG") == 1)
 			{
-				mDropFlg[i] = System.Convert.ToBoolean(PlayerPrefs.GetInt("SAVE_ERASER_DROPFLG" + i));
-				mMoveFlg[i] = System.Convert.ToBoolean(PlayerPrefs.GetInt("SAVE_ERASER_MOVEFLG" + i));
+				mDropFlg[i] = Convert.ToBoolean(PlayerPrefs.GetInt("SAVE_ERASER_DROPFLG" + i));
+				mMoveFlg[i] = Convert.ToBoolean(PlayerPrefs.GetInt("SAVE_ERASER_MOVEFLG" + i));
 			}
 
 		}
@@ -923,9 +923,9 @@ public class MiniGamePlayerManager : SingletonCustom<MiniGamePlayerManager>
 		// 1.5, added to the base height. Example: speed 100 and a drag of 200 clamp to 180, giving
 		// 180/100 × 1.8 / 1.5 = 2.16 + 0.01.
 		mPuckArrow.ScaleY = mPuckArrowDefScale.y + ((SingletonCustom<TouchManager>.Instance.MoveLength() > _speed * ARROW_SCALE ? _speed * ARROW_SCALE : SingletonCustom<TouchManager>.Instance.MoveLength()) / _speed * ARROW_SCALE) / 1.5f;
-		// 57.29578 converts radians to degrees. The +90 turns the sprite so it points along the
+		// Mathf.Rad2Deg converts radians to degrees. The +90 turns the sprite so it points along the
 		// drag.
-		mPuckArrow.transform.SetLocalEulerAnglesZ(57.29578f * Mathf.Atan2(mNowTouchPos.y - mFirstTouchPos.y, mNowTouchPos.x - mFirstTouchPos.x) + 90);
+		mPuckArrow.transform.SetLocalEulerAnglesZ(Mathf.Rad2Deg * Mathf.Atan2(mNowTouchPos.y - mFirstTouchPos.y, mNowTouchPos.x - mFirstTouchPos.x) + 90);
 
 		return;
 	}
@@ -948,7 +948,7 @@ public class MiniGamePlayerManager : SingletonCustom<MiniGamePlayerManager>
 		}
 
 		// 目標は80％の確率でプレイヤー
-		CalcManager.mCalcInt = (int)(UnityEngine.Random.value * 100);
+		CalcManager.mCalcInt = (int)(Random.value * 100);
 		// The AI aims at the player 80% of the time at enemy speed / 14. Otherwise it heads toward
 		// this manager's position at speed / 20.
 		if (CalcManager.mCalcInt < 80)
@@ -970,7 +970,7 @@ public class MiniGamePlayerManager : SingletonCustom<MiniGamePlayerManager>
 		// 上下左右箇所をふって移動する
 		Vector3 shotVelocity = CalcManager.mCalcVector3;
 		// The aim is rotated in the xz plane by a random angle in radians within ±TARGET_DIR_TILT.
-		CalcManager.mCalcFloat = UnityEngine.Random.Range(-TARGET_DIR_TILT, TARGET_DIR_TILT);
+		CalcManager.mCalcFloat = Random.Range(-TARGET_DIR_TILT, TARGET_DIR_TILT);
 		shotVelocity.x = CalcManager.mCalcVector3.x * Mathf.Cos(CalcManager.mCalcFloat) - CalcManager.mCalcVector3.z * Mathf.Sin(CalcManager.mCalcFloat);
 		shotVelocity.z = CalcManager.mCalcVector3.x * Mathf.Sin(CalcManager.mCalcFloat) + CalcManager.mCalcVector3.z * Mathf.Cos(CalcManager.mCalcFloat);
 
@@ -1022,7 +1022,7 @@ public class MiniGamePlayerManager : SingletonCustom<MiniGamePlayerManager>
 		CalcManager.mCalcVector3 = SingletonCustom<GlobalCameraManager>.Instance.GetMainCamera().GetComponent<Camera>().ScreenToWorldPoint(m3DCamera.WorldToScreenPoint(mEraser[mNowTurn].transform.position + mArtificialIntelligence.GetMoveDir() * GUIDE_LINE_CHECK_LENGTH));
 		// The angle points from the projected aim point back toward the piece, in degrees plus 90,
 		// to match the player arrow's convention.
-		mEnemyArrowRot = 57.29578f * Mathf.Atan2(mEraserScreenPos.y - CalcManager.mCalcVector3.y, mEraserScreenPos.x - CalcManager.mCalcVector3.x) + 90;
+		mEnemyArrowRot = Mathf.Rad2Deg * Mathf.Atan2(mEraserScreenPos.y - CalcManager.mCalcVector3.y, mEraserScreenPos.x - CalcManager.mCalcVector3.x) + 90;
 		// The arrow starts up to ±45 degrees off the real aim and is eased back by
 		// EnemyArrowRotUpdate.
 		mEnemyArrow.transform.rotation = Quaternion.Euler(0, 0, mEnemyArrowRot + Random.Range(-ENEMY_ARROW_FLUCTUATIOS, ENEMY_ARROW_FLUCTUATIOS));
@@ -1288,8 +1288,8 @@ public class MiniGamePlayerManager : SingletonCustom<MiniGamePlayerManager>
 		// 使用者数分ループ
 		for (int i = 0; i < mPlayerNum; ++i)
 		{
-			PlayerPrefs.SetInt("SAVE_ERASER_MOVEFLG" + i, System.Convert.ToInt32(mMoveFlg[i]));
-			PlayerPrefs.SetInt("SAVE_ERASER_DROPFLG" + i, System.Convert.ToInt32(mDropFlg[i]));
+			PlayerPrefs.SetInt("SAVE_ERASER_MOVEFLG" + i, Convert.ToInt32(mMoveFlg[i]));
+			PlayerPrefs.SetInt("SAVE_ERASER_DROPFLG" + i, Convert.ToInt32(mDropFlg[i]));
 
 
 			// The turn time is only saved when some piece has moved.
@@ -1300,10 +1300,10 @@ public class MiniGamePlayerManager : SingletonCustom<MiniGamePlayerManager>
 		}
 
 		PlayerPrefs.SetInt("SAVE_PLAYER_TURN", mNowTurn);
-		PlayerPrefs.SetInt("SAVE_ENEMY_MOVEFLG", System.Convert.ToInt32(mEnemyMoveFlg));
-		PlayerPrefs.SetInt("SAVE_START_FLG", System.Convert.ToInt32(mGameStartFlg));
-		PlayerPrefs.SetInt("SAVE_ALLERASER_STOPFLG", System.Convert.ToInt32(mAllEraserStopFlg));
-		PlayerPrefs.SetInt("SAVE_ALLERASER_DROPFLG", System.Convert.ToInt32(mAllEraserDropFlg));
+		PlayerPrefs.SetInt("SAVE_ENEMY_MOVEFLG", Convert.ToInt32(mEnemyMoveFlg));
+		PlayerPrefs.SetInt("SAVE_START_FLG", Convert.ToInt32(mGameStartFlg));
+		PlayerPrefs.SetInt("SAVE_ALLERASER_STOPFLG", Convert.ToInt32(mAllEraserStopFlg));
+		PlayerPrefs.SetInt("SAVE_ALLERASER_DROPFLG", Convert.ToInt32(mAllEraserDropFlg));
 
 		PlayerPrefs.SetFloat("SAVE_STATUS_SPEED", mPuckSpeed);
 		PlayerPrefs.SetFloat("SAVE_STATUS_ROT", mEraserRot);
