@@ -257,7 +257,7 @@ public class MiniGameScreenManager : SingletonCustom<MiniGameScreenManager>
 	{
 		if(onlineUIManager == null)
 		{
-			onlineUIManager = Instantiate(((GameObject)Resources.Load("UI/OnlineUIAnchor")).GetComponent<OnlineUIManager>(), transform.position, Quaternion.identity) as OnlineUIManager;
+			onlineUIManager = Instantiate(((GameObject)Resources.Load("UI/OnlineUIAnchor")).GetComponent<OnlineUIManager>(), transform.position, Quaternion.identity);
 			onlineUIManager.transform.parent = transform;
 		}
 	}

@@ -149,7 +149,7 @@ public class MiniGameStageManager : MonoBehaviour
 			mCreateObjPref[_typeNo] = Resources.Load( "StageObject/" + (mCreateObjPrefName[_typeNo].IndexOf("Pen_") >= 0 ? "RulerBattlePen/" : string.Empty) + mCreateObjPrefName[_typeNo] ) as GameObject;
 		}
 
-		mCreateObj = Instantiate( mCreateObjPref[_typeNo], _createPos, _createRot ) as GameObject;
+		mCreateObj = Instantiate( mCreateObjPref[_typeNo], _createPos, _createRot );
 		// The main-game object behaviour is replaced with the mini-game one on each instance.
 		Destroy( mCreateObj.GetComponent<MainNormalObject>() );
 		mCreateObj.gameObject.AddComponent<MiniGameNormalObject>();
@@ -420,7 +420,7 @@ public class MiniGameStageManager : MonoBehaviour
 
 			// Outside single mode the prefab, position and rotation all come from the shared
 			// CalcManager values left over from earlier calls.
-			mEraser[i] = Instantiate( mCreateEraserPref, CalcManager.mCalcVector3, CalcManager.mCalcQuaternion ) as MiniGameObjectEraser;
+			mEraser[i] = Instantiate( mCreateEraserPref, CalcManager.mCalcVector3, CalcManager.mCalcQuaternion );
 			mEraser[i].transform.parent = transform;
 
 			if( PlayerPrefs.GetInt("SINGLE_MODE_FLG") == 1 ) {
