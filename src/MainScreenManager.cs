@@ -455,7 +455,7 @@ public class MainScreenManager : SingletonCustom<MainScreenManager> {
 		if (onlineUIManager == null) {
 			// The online UI is loaded and parented on first use, so every online call goes through
 			// CreateOnlineUIManager before touching it.
-			onlineUIManager = (OnlineUIManager)Instantiate(((GameObject)Resources.Load("UI/OnlineUIAnchor")).GetComponent<OnlineUIManager>(), transform.position, Quaternion.identity);
+			onlineUIManager = Instantiate(((GameObject)Resources.Load("UI/OnlineUIAnchor")).GetComponent<OnlineUIManager>(), transform.position, Quaternion.identity);
 			onlineUIManager.transform.parent = transform;
 		}
 	}
