@@ -752,7 +752,7 @@ public class MainEraserManager : SingletonCustomPhoton<MainEraserManager>
                         {
                             // 消しゴムの角度に変更
                             if (PlayerPrefs.GetInt("SINGLE_MODE_FLG") == 0 &&
-                                mPlayerNum == ((int)MAX_PLAYER_NUM / 2))
+                                mPlayerNum == (MAX_PLAYER_NUM / 2))
                             {
                                 mFirstTouchFlg[i] = true;
                             }
