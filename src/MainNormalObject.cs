@@ -58,10 +58,9 @@ public class MainNormalObject : MainObjectBasePhoton
         {
             if (photonView.isMine == true)
             {
-                Vector3 velo = rigid.velocity;
                 // The owner feeds its velocity to PhotonTransformView, so remote copies can
                 // extrapolate.
-                photonTransformView.SetSynchronizedValues(velo, 0);
+                photonTransformView.SetSynchronizedValues(rigid.velocity, 0);
             }
         }
     }

@@ -174,8 +174,7 @@ public class MainObjectEraser : StateBaseClassPhoton
 		// Only the owner feeds its current velocity to PhotonTransformView, so remote copies can
 		// extrapolate between updates.
 		if( rigidInitFlg && photonView.isMine ){
-			Vector3 PublicVelocity = rigid.velocity;
-			photonTransformView.SetSynchronizedValues(PublicVelocity,0);
+			photonTransformView.SetSynchronizedValues(rigid.velocity,0);
 		}	
 	}
 
