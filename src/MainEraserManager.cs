@@ -245,7 +245,7 @@ public class MainEraserManager : SingletonCustomPhoton<MainEraserManager>
     // ターン経過毎のスピードと重さの増加量
     private const float ONLINE_TURN_SPEED_UP = 0.5f;
     private const float ONLINE_TURN_POWER_UP = 0.02f;
-    private float saveMath;
+    private float saveMass;
 
     // Photonでのゲーム開始処理が済んでいるか
     private bool initPhoton;
@@ -1129,8 +1129,8 @@ public class MainEraserManager : SingletonCustomPhoton<MainEraserManager>
         }
 
         // ターン経過毎に重さを増やす
-        saveMath += ONLINE_TURN_POWER_UP;
-        mEraser[mNowTurn].GetRigid().mass += saveMath;
+        saveMass += ONLINE_TURN_POWER_UP;
+        mEraser[mNowTurn].GetRigid().mass += saveMass;
 
         // ターン数で強制終了
         turnNum++;
