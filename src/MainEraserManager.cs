@@ -245,7 +245,7 @@ public class MainEraserManager : SingletonCustomPhoton<MainEraserManager>
     // ターン経過毎のスピードと重さの増加量
     private const float ONLINE_TURN_SPEED_UP = 0.5f;
     private const float ONLINE_TURN_POWER_UP = 0.02f;
-    private float saveMath;
+    private float saveMass;
 
     // Photonでのゲーム開始処理が済んでいるか
     private bool initPhoton;
@@ -752,7 +752,7 @@ public class MainEraserManager : SingletonCustomPhoton<MainEraserManager>
                         {
                             // 消しゴムの角度に変更
                             if (PlayerPrefs.GetInt("SINGLE_MODE_FLG") == 0 &&
-                                mPlayerNum == ((int)MAX_PLAYER_NUM / 2))
+                                mPlayerNum == (MAX_PLAYER_NUM / 2))
                             {
                                 mFirstTouchFlg[i] = true;
                             }
@@ -1129,8 +1129,8 @@ public class MainEraserManager : SingletonCustomPhoton<MainEraserManager>
         }
 
         // ターン経過毎に重さを増やす
-        saveMath += ONLINE_TURN_POWER_UP;
-        mEraser[mNowTurn].GetRigid().mass += saveMath;
+        saveMass += ONLINE_TURN_POWER_UP;
+        mEraser[mNowTurn].GetRigid().mass += saveMass;
 
         // ターン数で強制終了
         turnNum++;
