@@ -31,17 +31,17 @@ public class PhotonObjManager : SingletonCustomPhoton<PhotonObjManager>
 		PuckStatusManager.SetMultiUseEraserNo (1, _eraserNo);
 		if (PhotonNetwork.isMasterClient) {
 			for (int i = 0; i < 2; i++) {
-				string text = SingletonCustom<GlobalEraserManager>.Instance.GetEraserNameColor (_eraserNo);
-				if (text == "none") {
-					text = SingletonCustom<GlobalEraserManager>.Instance.GetEraserName (_eraserNo);
+				string eraserName = SingletonCustom<GlobalEraserManager>.Instance.GetEraserNameColor (_eraserNo);
+				if (eraserName == "none") {
+					eraserName = SingletonCustom<GlobalEraserManager>.Instance.GetEraserName (_eraserNo);
 				} else if (i == GameSaveData.GetStartTurnPlayer ()) {
-					text = SingletonCustom<GlobalEraserManager>.Instance.GetEraserName (_eraserNo);
+					eraserName = SingletonCustom<GlobalEraserManager>.Instance.GetEraserName (_eraserNo);
 				}
-				GameObject gameObject = PhotonNetwork.Instantiate (text, CalcManager.mCalcVector3, CalcManager.mCalcQuaternion, 0);
-				this.mEraser [i] = gameObject.GetComponent<MainObjectEraser> ();
+				GameObject eraserObj = PhotonNetwork.Instantiate (eraserName, CalcManager.mCalcVector3, CalcManager.mCalcQuaternion, 0);
+				this.mEraser [i] = eraserObj.GetComponent<MainObjectEraser> ();
 				this.mEraser [i].SetPlayerNum (i);
 				// Each eraser gets its own far-off x position, for example 30000 and 30100.
-				this.mEraser [i].transform.position = new Vector3 ((float)(30000 + i * 100), 0f, 0f);
+				this.mEraser [i].transform.position = new Vector3 (30000 + i * 100, 0f, 0f);
 			}
 			int maxSmallObjectNo = OnlineState.playerDataList [0].maxSmallObjectNo;
 			int maxBigObjectNo = OnlineState.playerDataList [0].maxBigObjectNo;
@@ -57,26 +57,26 @@ public class PhotonObjManager : SingletonCustomPhoton<PhotonObjManager>
 			maxBigObjectNo = Mathf.Clamp (maxBigObjectNo, 1, this.mCreateBigObjPrefName.Length);
 			// Int Random.Range excludes its maximum, so this gives 1 or 2 small objects. A big
 			// object (0 or 1) is added only with one small object, so the total is always 1 or 2.
-			int num = UnityEngine.Random.Range (1, 3);
-			int num2 = 0;
-			if (num <= 1) {
-				num2 = UnityEngine.Random.Range (0, 2);
+			int smallObjectNum = UnityEngine.Random.Range (1, 3);
+			int bigObjectNum = 0;
+			if (smallObjectNum <= 1) {
+				bigObjectNum = UnityEngine.Random.Range (0, 2);
 			}
-			this.mObject = new MainObjectBasePhoton[num + num2];
-			int num3 = 0;
-			for (int j = 0; j < num; j++) {
-				int num4 = UnityEngine.Random.Range (0, maxSmallObjectNo);
-				GameObject gameObject2 = PhotonNetwork.Instantiate (this.mCreateSmallObjPrefName [num4], default(Vector3), default(Quaternion), 0);
-				this.mObject [num3] = gameObject2.GetComponent<MainObjectBasePhoton> ();
-				this.mObject [num3].transform.position = new Vector3 ((float)(20000 + num3 * 100), 0f, 0f);
-				num3++;
+			this.mObject = new MainObjectBasePhoton[smallObjectNum + bigObjectNum];
+			int objectIndex = 0;
+			for (int j = 0; j < smallObjectNum; j++) {
+				int smallObjectNo = UnityEngine.Random.Range (0, maxSmallObjectNo);
+				GameObject smallObj = PhotonNetwork.Instantiate (this.mCreateSmallObjPrefName [smallObjectNo], default(Vector3), default(Quaternion), 0);
+				this.mObject [objectIndex] = smallObj.GetComponent<MainObjectBasePhoton> ();
+				this.mObject [objectIndex].transform.position = new Vector3 (20000 + objectIndex * 100, 0f, 0f);
+				objectIndex++;
 			}
-			for (int k = 0; k < num2; k++) {
-				int num5 = UnityEngine.Random.Range (0, maxBigObjectNo);
-				GameObject gameObject3 = PhotonNetwork.Instantiate (this.mCreateBigObjPrefName [num5], default(Vector3), default(Quaternion), 0);
-				this.mObject [num3] = gameObject3.GetComponent<MainObjectBasePhoton> ();
-				this.mObject [num3].transform.position = new Vector3 ((float)(20000 + num3 * 100), 0f, 0f);
-				num3++;
+			for (int k = 0; k < bigObjectNum; k++) {
+				int bigObjectNo = UnityEngine.Random.Range (0, maxBigObjectNo);
+				GameObject bigObj = PhotonNetwork.Instantiate (this.mCreateBigObjPrefName [bigObjectNo], default(Vector3), default(Quaternion), 0);
+				this.mObject [objectIndex] = bigObj.GetComponent<MainObjectBasePhoton> ();
+				this.mObject [objectIndex].transform.position = new Vector3 (20000 + objectIndex * 100, 0f, 0f);
+				objectIndex++;
 			}
 		}
 	}
@@ -94,16 +94,16 @@ public class PhotonObjManager : SingletonCustomPhoton<PhotonObjManager>
 			} else {
 				this.checkInterval = 1f;
 				if (!this.setEraserFlg) {
-					MainObjectEraser[] array = UnityEngine.Object.FindObjectsOfType (typeof(MainObjectEraser)) as MainObjectEraser[];
-					if (array.Length >= 2) {
+					MainObjectEraser[] erasers = UnityEngine.Object.FindObjectsOfType (typeof(MainObjectEraser)) as MainObjectEraser[];
+					if (erasers.Length >= 2) {
 						// Orders the erasers by player number. This assumes exactly two erasers
 						// exist.
-						if (array [0].GetPlayerNo () == 0) {
-							this.mEraser [0] = array [0];
-							this.mEraser [1] = array [1];
+						if (erasers [0].GetPlayerNo () == 0) {
+							this.mEraser [0] = erasers [0];
+							this.mEraser [1] = erasers [1];
 						} else {
-							this.mEraser [0] = array [1];
-							this.mEraser [1] = array [0];
+							this.mEraser [0] = erasers [1];
+							this.mEraser [1] = erasers [0];
 						}
 						this.mEraser [0].ShowTrailEffect (false);
 						this.mEraser [1].ShowTrailEffect (false);
@@ -113,12 +113,12 @@ public class PhotonObjManager : SingletonCustomPhoton<PhotonObjManager>
 				// A remote client searches only after the master's ReadyObj: the master sends it after its
 				// last Instantiate, so every field object it spawned has arrived by then.
 				if (!this.setObjectFlg && (PhotonNetwork.isMasterClient || this.checkReadyObjCount > 0)) {
-					MainObjectBasePhoton[] array2 = UnityEngine.Object.FindObjectsOfType (typeof(MainObjectBasePhoton)) as MainObjectBasePhoton[];
-					if (array2.Length >= 1) {
-						this.mObject = new MainObjectBasePhoton[array2.Length];
+					MainObjectBasePhoton[] objects = UnityEngine.Object.FindObjectsOfType (typeof(MainObjectBasePhoton)) as MainObjectBasePhoton[];
+					if (objects.Length >= 1) {
+						this.mObject = new MainObjectBasePhoton[objects.Length];
 						// Replaces the spawned list with whatever was found, so the order follows
 						// FindObjectsOfType on each client.
-						this.mObject = array2;
+						this.mObject = objects;
 						this.setObjectFlg = true;
 					}
 				}
