@@ -348,20 +348,20 @@ public class Scene_Main : StateBaseClassPhoton
 		}
 
 		if (!GameSaveData.IsRound1Mode()) {
-			// The area number is ((stage - 1) / 5) mod AREA_NUM. With AREA_NUM = 4, stage 11 gives
-			// (10 / 5) % 4 = 2, so every 5 stages share one area. The second argument is the
+			// The area number is ((stage - 1) / 5) mod AREA_NUM. With AREA_NUM = 3, stage 11 gives
+			// (10 / 5) % 3 = 2, so every 5 stages share one area. The second argument is the
 			// number of the next stage.
-			mEndlessNextStage.START_DIRECTION(((GameSaveData.LoadEndlessNowData() - 1) / 5) % (int)Define.AREA_NUM, GameSaveData.LoadEndlessNowData() + 1);
+			mEndlessNextStage.START_DIRECTION(((GameSaveData.LoadEndlessNowData() - 1) / 5) % Define.AREA_NUM, GameSaveData.LoadEndlessNowData() + 1);
 
-			if (GetEndlessAreaNum() != ((GameSaveData.LoadEndlessNowData() - 1) / 5) % (int)Define.AREA_NUM) {
+			if (GetEndlessAreaNum() != ((GameSaveData.LoadEndlessNowData() - 1) / 5) % Define.AREA_NUM) {
 				SetState(UpdateStageNum, true);
 			} else {
 				SetState(UpdateStageNum, true);
 			}
 		} else {
-			mEndlessNextStage.START_DIRECTION(((GameSaveData.GetRound1NowScore() - 1) / 5) % (int)Define.AREA_NUM, GameSaveData.GetRound1NowScore() + 1);
+			mEndlessNextStage.START_DIRECTION(((GameSaveData.GetRound1NowScore() - 1) / 5) % Define.AREA_NUM, GameSaveData.GetRound1NowScore() + 1);
 
-			if (GetEndlessAreaNum() != ((GameSaveData.GetRound1NowScore() - 1) / 5) % (int)Define.AREA_NUM) {
+			if (GetEndlessAreaNum() != ((GameSaveData.GetRound1NowScore() - 1) / 5) % Define.AREA_NUM) {
 				SetState(UpdateStageNum, true);
 			} else {
 				SetState(UpdateStageNum, true);
@@ -554,9 +554,9 @@ public class Scene_Main : StateBaseClassPhoton
 	public static int GetEndlessAreaNum()
 	{
 		if (!GameSaveData.IsRound1Mode()) {
-			return ((GameSaveData.LoadEndlessNowData() / 5) % (int)Define.AREA_NUM);
+			return ((GameSaveData.LoadEndlessNowData() / 5) % Define.AREA_NUM);
 		} else {
-			return ((GameSaveData.GetRound1NowScore() / 5) % (int)Define.AREA_NUM);
+			return ((GameSaveData.GetRound1NowScore() / 5) % Define.AREA_NUM);
 		}
 	}
 
