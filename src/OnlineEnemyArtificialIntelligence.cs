@@ -309,7 +309,7 @@ public class OnlineEnemyArtificialIntelligence : MonoBehaviour
 	private float						AI_SHOT_MAG_UP							= 1.5f;			// 強攻撃時の倍率
 	private readonly float				APPROACH_DISTANCE_RATIO					= 0.3f;			// 近づく時の距離の比率
 	private readonly int				CENTER_AVOID_PER						= 30;			// 後ろに何もない時に中央によける確率
-	private float						TARGET_DIR_TILT							= 2.5f * (float)Mathf.Deg2Rad;	// 回避させるベクトルへの角度
+	private float						TARGET_DIR_TILT							= 2.5f * Mathf.Deg2Rad;	// 回避させるベクトルへの角度
 
 	private AI_TYPE						mAiType;					// 行動タイプ
 	private GameObject					mEnemy;						// AIしてる当人
@@ -1587,8 +1587,8 @@ public class OnlineEnemyArtificialIntelligence : MonoBehaviour
 		// result.
 		for ( int i = 0; i <= CalcManager.Length( _player.transform.position, _enemy.transform.position ) / CHECK_PRECISION; i++ )
 		{
-			AddGizmoPos( _enemy.transform.position + _moveDir * CHECK_PRECISION * (float)i + CalcManager.PosRotation2D( _moveDir, CalcManager.mVector3Zero, 90.0f, CalcManager.AXIS.Y ) * 0.5f, Color.white, GIZMO_TYPE.WIRE_SPHERE );
-			AddGizmoPos( _enemy.transform.position + _moveDir * CHECK_PRECISION * (float)i + CalcManager.PosRotation2D( _moveDir, CalcManager.mVector3Zero, 270.0f, CalcManager.AXIS.Y ) * 0.5f, Color.white, GIZMO_TYPE.WIRE_SPHERE );
+			AddGizmoPos( _enemy.transform.position + _moveDir * CHECK_PRECISION * i + CalcManager.PosRotation2D( _moveDir, CalcManager.mVector3Zero, 90.0f, CalcManager.AXIS.Y ) * 0.5f, Color.white, GIZMO_TYPE.WIRE_SPHERE );
+			AddGizmoPos( _enemy.transform.position + _moveDir * CHECK_PRECISION * i + CalcManager.PosRotation2D( _moveDir, CalcManager.mVector3Zero, 270.0f, CalcManager.AXIS.Y ) * 0.5f, Color.white, GIZMO_TYPE.WIRE_SPHERE );
 		}
 
 		// The capsule starts one unit ahead of the start point and spans 0.5 to each side of the
@@ -1609,8 +1609,8 @@ public class OnlineEnemyArtificialIntelligence : MonoBehaviour
 	{
 		for ( int i = 0; i <= CalcManager.Length( _targetPos, _enemyPos ) / CHECK_PRECISION; i++ )
 		{
-			AddGizmoPos( _enemyPos + _moveDir * CHECK_PRECISION * (float)i + CalcManager.PosRotation2D( _moveDir, CalcManager.mVector3Zero, 90.0f, CalcManager.AXIS.Y ) * 0.5f, Color.white, GIZMO_TYPE.WIRE_SPHERE );
-			AddGizmoPos( _enemyPos + _moveDir * CHECK_PRECISION * (float)i + CalcManager.PosRotation2D( _moveDir, CalcManager.mVector3Zero, 270.0f, CalcManager.AXIS.Y ) * 0.5f, Color.white, GIZMO_TYPE.WIRE_SPHERE );
+			AddGizmoPos( _enemyPos + _moveDir * CHECK_PRECISION * i + CalcManager.PosRotation2D( _moveDir, CalcManager.mVector3Zero, 90.0f, CalcManager.AXIS.Y ) * 0.5f, Color.white, GIZMO_TYPE.WIRE_SPHERE );
+			AddGizmoPos( _enemyPos + _moveDir * CHECK_PRECISION * i + CalcManager.PosRotation2D( _moveDir, CalcManager.mVector3Zero, 270.0f, CalcManager.AXIS.Y ) * 0.5f, Color.white, GIZMO_TYPE.WIRE_SPHERE );
 		}
 
 		if ( Physics.CapsuleCast( _enemyPos + _moveDir + CalcManager.PosRotation2D( _moveDir, CalcManager.mVector3Zero, 90.0f, CalcManager.AXIS.Y ) * 0.5f
