@@ -247,7 +247,7 @@ public class MainStageManager : Photon.PunBehaviour {
     // オフセット
     private const float             OBJ_CREATE_OFFSET = 1.8f;
 
-    System.Collections.Generic.List<int> mOnlineCreateStageNo = new System.Collections.Generic.List<int>();
+    List<int> mOnlineCreateStageNo = new List<int>();
 
     MainObjectBasePhoton[]   mCreateObject;
 
