@@ -8,7 +8,7 @@ public static class tk2dUITime
 	/// </summary>
 	public static void Init ()
 	{
-		lastRealTime = (double)Time.realtimeSinceStartup;
+		lastRealTime = Time.realtimeSinceStartup;
 		_deltaTime = Time.maximumDeltaTime;
 	}
 
@@ -18,12 +18,12 @@ public static class tk2dUITime
 		// A timeScale near 0 makes deltaTime near 0, so real elapsed time is used instead. It is
 		// capped at 1/15 s so a long stall does not jump the UI.
 		if (Time.timeScale < 0.001f) {
-			tk2dUITime._deltaTime = Mathf.Min (1f / 15f, (float)((double)realtimeSinceStartup - tk2dUITime.lastRealTime));
+			tk2dUITime._deltaTime = Mathf.Min (1f / 15f, (float)(realtimeSinceStartup - tk2dUITime.lastRealTime));
 		} else {
 			// Undoes the scaling. For example, deltaTime 0.008 at timeScale 0.5 gives 0.016.
 			tk2dUITime._deltaTime = Time.deltaTime / Time.timeScale;
 		}
-		tk2dUITime.lastRealTime = (double)realtimeSinceStartup;
+		tk2dUITime.lastRealTime = realtimeSinceStartup;
 	}
 
 	public static float deltaTime {
