@@ -46,7 +46,7 @@ public class DebugTool : SingletonCustom<DebugTool> {
 		float 	deltaTime = now - mOldTime;
 		// Averages over at least 0.5 s: for example, 30 frames over 0.5 s reads as 60.
 		if( deltaTime >= INTERVAL ){
-			mFPS.text = "FPS : " + ((float)mFrame/deltaTime).ToString();
+			mFPS.text = "FPS : " + (mFrame/deltaTime).ToString();
 			mOldTime = Time.realtimeSinceStartup;
 			mFrame = 0;
 		}
