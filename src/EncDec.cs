@@ -29,7 +29,7 @@ public class EncDec : MonoBehaviour
         byte[] bytes = Encoding.UTF8.GetBytes(_sourceString);
 
         //暗号化
-        System.Security.Cryptography.ICryptoTransform encryptor = myRijndael.CreateEncryptor();
+        ICryptoTransform encryptor = myRijndael.CreateEncryptor();
         byte[] encBytes = encryptor.TransformFinalBlock(bytes, 0, bytes.Length);
         encryptor.Dispose();
         
@@ -50,7 +50,7 @@ public class EncDec : MonoBehaviour
         byte[] bytes = Convert.FromBase64String(_sourceString);
         
         //復号
-        System.Security.Cryptography.ICryptoTransform decryptor = myRijndael.CreateDecryptor();
+        ICryptoTransform decryptor = myRijndael.CreateDecryptor();
         byte[] decBytes = decryptor.TransformFinalBlock(bytes, 0, bytes.Length);
         decryptor.Dispose();
 
@@ -65,8 +65,8 @@ public class EncDec : MonoBehaviour
         byte[] salt =
             Encoding.UTF8.GetBytes(@"SALT_PLACEHOLDER");
 
-        System.Security.Cryptography.Rfc2898DeriveBytes deriveBytes =
-            new System.Security.Cryptography.Rfc2898DeriveBytes(_password, salt);
+        Rfc2898DeriveBytes deriveBytes =
+            new Rfc2898DeriveBytes(_password, salt);
         // Existing ciphertext only decrypts with the same salt, iteration count and password.
         deriveBytes.IterationCount = 5;
         // The key takes 256 / 8 = 32 bytes, then the IV takes the next 16 from the same stream.
