@@ -95,11 +95,11 @@ public class InputCheck : MonoBehaviour {
 	public void Check()
 	{
 		//入力できない文字を空文字に置き換える
-		foreach (string i in delWord)
+		foreach (string word in delWord)
 		{
 			// Each Replace writes straight back to the field, so the next entry sees the
 			// already-shortened text.
-			text.text = text.text.Replace(i, "");
+			text.text = text.text.Replace(word, "");
 		}
 		
 		List<char> okString = new List<char>();
@@ -113,17 +113,17 @@ public class InputCheck : MonoBehaviour {
 		// Walk backwards so RemoveAt does not shift characters still to be checked.
 		for (int i = okString.Count-1; i >= 0; i--)
 		{
-			bool flag = false;
+			bool isOkChar = false;
 			// Linear search, so each input character costs up to the whole length of okWord.
 			for (int n = 0; n < okWord.Length; n++)
 			{
 				if (okString[i] == okWord[n])
 				{
-					flag = true;
+					isOkChar = true;
 					break;
 				}
 			}
-			if (!flag)
+			if (!isOkChar)
 			{
 				okString.RemoveAt(i);
 			}
