@@ -330,12 +330,12 @@ public class AdManager : MonoBehaviour {
 
 	public void HandleConnectSuccess()
 	{
-		UnityEngine.Debug.Log("C#: Handle Connect Success");
+		Debug.Log("C#: Handle Connect Success");
 	}
 
 	public void HandleConnectFailure()
 	{
-		UnityEngine.Debug.Log("C#: Handle Connect Failure");
+		Debug.Log("C#: Handle Connect Failure");
 		
 		// Connect again after some time or based on user action
 		TapjoyUnity.Tapjoy.Connect();
@@ -643,9 +643,9 @@ public class AdManager : MonoBehaviour {
 		__setHeight = getDensitySize(Screen.height);
 		// A 4:3 target gives 1.333; a 1080×1920 portrait screen gives 0.5625 and a ratio of about
 		// 0.42, so it counts as vertically long.
-		float __temp1 = (float)width / height;
-		float __temp2 = __setWidth * 1.0f / __setHeight;
-		float __ans = __temp2 / __temp1;
+		float __targetRatio = width / height;
+		float __screenRatio = __setWidth * 1.0f / __setHeight;
+		float __ans = __screenRatio / __targetRatio;
 		if (__ans <= 1.0f) {
 			return true;
 		}
@@ -667,7 +667,7 @@ public class AdManager : MonoBehaviour {
 		float density = displayMetrics.Get<float>("density");
 
 		// Converts pixels to dp, rounded; for example, 1080 px at density 3.0 gives 360.
-		return (int)(((float)size) / density + 0.5f);
+		return (int)(size / density + 0.5f);
 	}
 
 	/// <summary>
