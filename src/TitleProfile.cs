@@ -413,12 +413,12 @@ public class TitleProfile : MonoBehaviour
 		if (GameSaveData.GetUserData_Gender(GameSaveData.UserType.My) == 0)
 		{
 			// 名前の決定
-			GameSaveData.SetUserData_Name(GameSaveData.UserType.My, BoyName[UnityEngine.Random.Range(0, BoyName.Length)]);
+			GameSaveData.SetUserData_Name(GameSaveData.UserType.My, BoyName[Random.Range(0, BoyName.Length)]);
 		}
 		else
 		{
 			// 名前の決定
-			GameSaveData.SetUserData_Name(GameSaveData.UserType.My, GirlName[UnityEngine.Random.Range(0, GirlName.Length)]);
+			GameSaveData.SetUserData_Name(GameSaveData.UserType.My, GirlName[Random.Range(0, GirlName.Length)]);
 		}
 
 		// Random.Range(int, int) excludes the upper bound, so the age is 6 to 22.
@@ -440,14 +440,14 @@ public class TitleProfile : MonoBehaviour
 									};
 
 		// 初めから開いてある称号に指定
-		int _index = _boyDefaultAchive[UnityEngine.Random.Range(0, _boyDefaultAchive.Length)];
+		int _index = _boyDefaultAchive[Random.Range(0, _boyDefaultAchive.Length)];
 
 		// 性別が男以外なら
 		if (GameSaveData.GetUserData_Gender(GameSaveData.UserType.My) != 0)
 		{
 			// The index is drawn from the boy pool first, then replaced for any gender other than
 			// 0.
-			_index = _girlDefaultAchive[UnityEngine.Random.Range(0, _girlDefaultAchive.Length)];
+			_index = _girlDefaultAchive[Random.Range(0, _girlDefaultAchive.Length)];
 		}
 		// 称号称号
 		GameSaveData.SetUserData_Achive1 (GameSaveData.UserType.My, _index);
