@@ -76,7 +76,7 @@ public class Scene_Help : SingletonCustom<Scene_Help>
             // later calls reuse it.
             if (!mHelpObjEnglish)
             {
-                mHelpObjEnglish = Instantiate(mHelpObjEnglishPref, transform.position, Quaternion.identity) as HelpManager;
+                mHelpObjEnglish = Instantiate(mHelpObjEnglishPref, transform.position, Quaternion.identity);
                 mHelpObjEnglish.transform.parent = transform;
                 mHelpListEnglish = mHelpObjEnglish.GetHelpList();
             }
@@ -88,7 +88,7 @@ public class Scene_Help : SingletonCustom<Scene_Help>
         {
             if (!mHelpObjJapanese)
             {
-                mHelpObjJapanese = Instantiate(mHelpObjJapanesePref, transform.position, Quaternion.identity) as HelpManager;
+                mHelpObjJapanese = Instantiate(mHelpObjJapanesePref, transform.position, Quaternion.identity);
                 mHelpObjJapanese.transform.parent = transform;
                 mHelpList = mHelpObjJapanese.GetHelpList();
             }
