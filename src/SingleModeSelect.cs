@@ -66,7 +66,7 @@ public class SingleModeSelect : StateBaseClass
 		// The object is disabled only after the slide-out time has passed, so the tween can finish
 		// before the dialog disappears.
 		if( mStateTime >= BUTTON_MOVE_TIME ) {
-			base.gameObject.SetActive( false );
+			gameObject.SetActive( false );
 		}
 	}
 
