@@ -215,7 +215,7 @@ public class TitleSelect : StateBaseClass
 		iTween.ValueTo( this.gameObject, iTween.Hash( "from", 0.8f, "to", 0.0f, "time", 0.5f, "easetype", iTween.EaseType.linear, "onupdate", "UpdateFlashColorFilterAlphaColor" ) );
 
 		//ロゴが広がりながら消えていく
-		mFadeLogo.gameObject.gameObject.SetActive( true );
+		mFadeLogo.gameObject.SetActive( true );
 		// Starts fully opaque, then grows to 1.3x while fading to 0 over the same 0.5 s.
 		mFadeLogo.color = new Color( 1.0f, 1.0f, 1.0f, 1.0f );
 		iTween.ScaleTo( mFadeLogo.gameObject, iTween.Hash( "x", 1.3f, "y", 1.3f, "z", 1.3f, "time", 0.5f, "islocal", true, "easetype", iTween.EaseType.linear ) );
