@@ -183,7 +183,7 @@ public class Scene_Title : StateBaseClass
         // All title music is stopped before the title track starts, so re-enabling the scene never
         // layers two tracks.
         SingletonCustom<AudioManager>.Instance.BgmStop( AudioManager.BGM_INDEX.MAX_NUM );
-        SingletonCustom<AudioManager>.Instance.BgmPlay( AudioManager.BGM_INDEX.TITLE, true, 0.0f, 0.5f, 1.0f );
+        SingletonCustom<AudioManager>.Instance.BgmPlay( AudioManager.BGM_INDEX.TITLE, true, 0.0f, Define.BGM_VOLUME, 1.0f );
         #endregion
     }
 	#endregion
