@@ -104,7 +104,7 @@ public class Scene_Main : StateBaseClassPhoton
 
 		SetEndlessStartFlg(false);
 		mEndlessFlg = true;
-		SingletonCustom<AudioManager>.Instance.BgmPlay(AudioManager.BGM_INDEX.ONLINE_MAIN, true, 0.0f, 0.5f, 1.0f);
+		SingletonCustom<AudioManager>.Instance.BgmPlay(AudioManager.BGM_INDEX.ONLINE_MAIN, true, 0.0f, Define.BGM_VOLUME, 1.0f);
 		mGameEndFlg = false;
 		mBossDeathFlg = false;
 		// The screenshot buffer matches the screen size at Init. ScreenShotManager.Shot takes it
