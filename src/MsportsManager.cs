@@ -40,7 +40,7 @@ public class MsportsManager : SingletonCustom<MsportsManager>, IMSportsDelegate,
 	{
 		// Scores are posted only from the main game scene.
 		if (SingletonCustom<SceneManager>.Instance.GetNowScene () == SceneManager.SCENE_TYPE.MAIN) {
-			MSportsUnity.PostScore ((double)_score);
+			MSportsUnity.PostScore (_score);
 		}
 	}
 
