@@ -150,12 +150,12 @@ public class NiftyNetwork : SingletonCustom<NiftyNetwork>
         }
 
         var arr = AccessQueue.ToArray();
-        string a = string.Empty;
+        string queueText = string.Empty;
         for (var i = 0; i < AccessQueue.Count; i++)
         {
-            a = a + arr[i] + "\n";
+            queueText = queueText + arr[i] + "\n";
         }
-        Debug.Log(a);
+        Debug.Log(queueText);
     }
 
     IEnumerator _DebugError()
@@ -461,9 +461,9 @@ public class NiftyNetwork : SingletonCustom<NiftyNetwork>
         }
         else
         {
-            int SendRateFlag = GameSaveData.GetUserData_Win(GameSaveData.UserType.My) + GameSaveData.GetUserData_Lose(GameSaveData.UserType.My);
+            int battleNum = GameSaveData.GetUserData_Win(GameSaveData.UserType.My) + GameSaveData.GetUserData_Lose(GameSaveData.UserType.My);
 
-            if (SendRateFlag < 10)
+            if (battleNum < 10)
             {
                 AccessEnd(RESULT.SUCCESS);
                 return;
@@ -571,9 +571,9 @@ public class NiftyNetwork : SingletonCustom<NiftyNetwork>
         }
         else
         {
-            int SendRankingFlag = GameSaveData.GetUserData_Win(GameSaveData.UserType.My) + GameSaveData.GetUserData_Lose(GameSaveData.UserType.My);
+            int battleNum = GameSaveData.GetUserData_Win(GameSaveData.UserType.My) + GameSaveData.GetUserData_Lose(GameSaveData.UserType.My);
 
-            if (SendRankingFlag < 10)
+            if (battleNum < 10)
             {
                 AccessEnd(RESULT.SUCCESS);
                 return;
@@ -667,7 +667,7 @@ public class NiftyNetwork : SingletonCustom<NiftyNetwork>
                         returnData.rankingData.max = returnData.rankingData.idList.Length;
                     }
 
-                    bool r = false;
+                    bool myRankFound = false;
                     for (int i = 0; i < returnData.rankingData.max; i++)
                     {
                         returnData.rankingData.idList[i] = Convert.ToString(objectList[i][FIELD_USER_ID]);
@@ -676,12 +676,12 @@ public class NiftyNetwork : SingletonCustom<NiftyNetwork>
 
                         if (returnData.rankingData.idList[i] == userId)
                         {
-                            r = true;
+                            myRankFound = true;
                             returnData.rankingData.num = i + 1;
                         }
                     }
 
-                    if( r )
+                    if( myRankFound )
                     {
                         AccessEnd(RESULT.SUCCESS);
                     }
