@@ -72,17 +72,17 @@ public class OnlineAchieveList : MonoBehaviour
         iTween.ScaleTo(dialog, iTween.Hash("x", 0.5f, "time", 0.2f, "islocal", true, "easetype", iTween.EaseType.easeOutQuad));
         dialog.SetActive(true);
 
-        int exprience = 0;
+        int tagRow = 0;
         int type = 0;
         int achieveindex = 0;
-        int profName = 0;
+        int tagLength = 0;
 
         if (StateType == ACHIEVE_TYPE.ACHIEVE1)
             achieveindex = onlineProfileUser.achieve1;
         if (StateType == ACHIEVE_TYPE.ACHIEVE2)
             achieveindex = onlineProfileUser.achieve2;
 
-        bool flag = false;
+        bool found = false;
 
         // Tag tables are [n,2] string arrays, so Length / 2 is the row count; column 0 is matched
         // against the title name in AchiveList.
@@ -91,66 +91,66 @@ public class OnlineAchieveList : MonoBehaviour
             if (OnlineUserData.AchiveTag0[i, 0] == OnlineUserData.AchiveList[achieveindex, 0])
             {
                 type = 0;
-                exprience = i;
-                flag = true;
-                // profName keeps the full element count (rows × 2) and is halved again when the
+                tagRow = i;
+                found = true;
+                // tagLength keeps the full element count (rows × 2) and is halved again when the
                 // scroll limit is worked out.
-                profName = OnlineUserData.AchiveTag0.Length;
+                tagLength = OnlineUserData.AchiveTag0.Length;
                 break;
             }
         }
 
         // Each table is searched only if the earlier ones failed; if none matches, type and
-        // exprience stay 0 and the first tab opens at the top.
-        if (flag == false)
+        // tagRow stay 0 and the first tab opens at the top.
+        if (found == false)
         {
             for (int i = 0; i < OnlineUserData.AchiveTag1.Length / 2; i++)
             {
                 if (OnlineUserData.AchiveTag1[i, 0] == OnlineUserData.AchiveList[achieveindex, 0])
                 {
                     type = 1;
-                    exprience = i;
-                    flag = true;
-                    profName = OnlineUserData.AchiveTag1.Length;
+                    tagRow = i;
+                    found = true;
+                    tagLength = OnlineUserData.AchiveTag1.Length;
                     break;
                 }
             }
-            if (flag == false)
+            if (found == false)
             {
                 for (int i = 0; i < OnlineUserData.AchiveTag2.Length / 2; i++)
                 {
                     if (OnlineUserData.AchiveTag2[i, 0] == OnlineUserData.AchiveList[achieveindex, 0])
                     {
                         type = 2;
-                        exprience = i;
-                        flag = true;
-                        profName = OnlineUserData.AchiveTag2.Length;
+                        tagRow = i;
+                        found = true;
+                        tagLength = OnlineUserData.AchiveTag2.Length;
                         break;
                     }
                 }
-                if (flag == false)
+                if (found == false)
                 {
                     for (int i = 0; i < OnlineUserData.AchiveTag3.Length / 2; i++)
                     {
                         if (OnlineUserData.AchiveTag3[i, 0] == OnlineUserData.AchiveList[achieveindex, 0])
                         {
                             type = 3;
-                            exprience = i;
-                            flag = true;
-                            profName = OnlineUserData.AchiveTag3.Length;
+                            tagRow = i;
+                            found = true;
+                            tagLength = OnlineUserData.AchiveTag3.Length;
                             break;
                         }
                     }
-                    if (flag == false)
+                    if (found == false)
                     {
                         for (int i = 0; i < OnlineUserData.AchiveTag4.Length / 2; i++)
                         {
                             if (OnlineUserData.AchiveTag4[i, 0] == OnlineUserData.AchiveList[achieveindex, 0])
                             {
                                 type = 4;
-                                exprience = i;
-                                flag = true;
-                                profName = OnlineUserData.AchiveTag4.Length;
+                                tagRow = i;
+                                found = true;
+                                tagLength = OnlineUserData.AchiveTag4.Length;
                                 break;
                             }
                         }
@@ -243,10 +243,10 @@ public class OnlineAchieveList : MonoBehaviour
         ChangeTag(type);
 
         // Rows are 95 units tall; the offset is capped so the list does not scroll past its end.
-        // Example: exprience 10 gives 1045; with 20 rows the limit is 95*20-400 = 1500, so 1045
+        // Example: tagRow 10 gives 1045; with 20 rows the limit is 95*20-400 = 1500, so 1045
         // stays and the final y is 1045+325-250 = 1120.
-        float pos = exprience * 95 + 95f;
-        float rimit = 95f * (profName / 2) - 400;
+        float pos = tagRow * 95 + 95f;
+        float rimit = 95f * (tagLength / 2) - 400;
 
         if (pos > rimit)
         {
