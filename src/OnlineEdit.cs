@@ -283,20 +283,20 @@ public class OnlineEdit : MonoBehaviour {
 	private void ChangeColor( int index ) {
 		// 色違いがアンロックされてないなら０を入れて置く
 		if( !GameSaveData.IsEraserUnlock( index , GameSaveData.ERASER_COLOR_TYPE.COLOR1 ) ) {
-			sceneOnline.myData.differentColor = (int)0;
+			sceneOnline.myData.differentColor = 0;
 			return;
 		}
 
 		// 今と一緒なら入れ替えて、
 		// 今と違うなら変更して
 		if( index == sceneOnline.myData.kindEraser ) {
-			if( sceneOnline.myData.differentColor == (int)0 ) {
-				sceneOnline.myData.differentColor = (int)1;
+			if( sceneOnline.myData.differentColor == 0 ) {
+				sceneOnline.myData.differentColor = 1;
 			} else {
-				sceneOnline.myData.differentColor = (int)0;
+				sceneOnline.myData.differentColor = 0;
 			}
 		} else {
-			sceneOnline.myData.differentColor = (int)0;
+			sceneOnline.myData.differentColor = 0;
 		}
 	}
 	
