@@ -159,7 +159,7 @@ public class OnlineJapan : MonoBehaviour
         MoveYEndFlg = false;
         Vector2 moveLength = new Vector2();
 
-        addressPos = ( Vector2 )addressObject[address].transform.localPosition;
+        addressPos = addressObject[address].transform.localPosition;
 
         moveLength.x = addressPos.x - targetPos.x;
         moveLength.y = addressPos.y - targetPos.y;
@@ -229,13 +229,13 @@ public class OnlineJapan : MonoBehaviour
         }
 
 
-        addressPos = ( Vector2 )addressObject[address].transform.localPosition;
+        addressPos = addressObject[address].transform.localPosition;
 
 
         //xがrestだった場合
         if ( address == addressObject.Length - 1 ) 
         {
-            addressPos = ( Vector2 )addressOtherObject[Random.Range( 0, addressOtherObject.Length )].transform.localPosition;
+            addressPos = addressOtherObject[Random.Range( 0, addressOtherObject.Length )].transform.localPosition;
         }
 
         moveLength.x = addressPos.x - targetPos.x;
