@@ -24,7 +24,7 @@ public class OnlineSelectList : MonoBehaviour
         if(OnlineEraserSetting.EraserTable.Length <= _index) return;
 
         // ジャンル（番号）によって消しゴムのスプライトファイルが前期と後期で分かれている
-        if (!(index <= 160) )
+        if (index > 160)
         {
             // Indices above 160 read from the second collection; 160 itself still uses the first
             // one.
