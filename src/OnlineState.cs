@@ -7,23 +7,23 @@ using UnityEngine;
 /// </summary>
 public class OnlineState : MonoBehaviour
 {
-	public static void SetMyPlayerNum (OnlineState.PLAYER_NUM _num)
+	public static void SetMyPlayerNum (PLAYER_NUM _num)
 	{
-		OnlineState.playerNum = _num;
+		playerNum = _num;
 	}
 
-	public static OnlineState.PLAYER_NUM GetMyPlayerNum ()
+	public static PLAYER_NUM GetMyPlayerNum ()
 	{
-		return OnlineState.playerNum;
+		return playerNum;
 	}
 
-	public static OnlineState.PLAYER_NUM GetRivalPlayerNum ()
+	public static PLAYER_NUM GetRivalPlayerNum ()
 	{
 		// Any value other than PLAYER_1, including NONE, makes the rival PLAYER_1.
-		if (OnlineState.playerNum == OnlineState.PLAYER_NUM.PLAYER_1) {
-			return OnlineState.PLAYER_NUM.PLAYER_2;
+		if (playerNum == PLAYER_NUM.PLAYER_1) {
+			return PLAYER_NUM.PLAYER_2;
 		}
-		return OnlineState.PLAYER_NUM.PLAYER_1;
+		return PLAYER_NUM.PLAYER_1;
 	}
 
 	public static bool rivalOldApp = false;
@@ -32,9 +32,9 @@ public class OnlineState : MonoBehaviour
 	/// PhotonObjManager reads entries 0 and 1, so both profiles must be present before pieces are
 	/// spawned.
 	/// </summary>
-	public static List<OnlineState.PLAYER_DATA> playerDataList = new List<OnlineState.PLAYER_DATA> ();
+	public static List<PLAYER_DATA> playerDataList = new List<PLAYER_DATA> ();
 
-	private static OnlineState.PLAYER_NUM playerNum = OnlineState.PLAYER_NUM.NONE;
+	private static PLAYER_NUM playerNum = PLAYER_NUM.NONE;
 
 	public static bool disconnectStartFlg = false;
 
@@ -66,10 +66,6 @@ public class OnlineState : MonoBehaviour
 			int userData_Lose = GameSaveData.GetUserData_Lose (GameSaveData.UserType.My);
 			int userData_Rate = GameSaveData.GetUserData_Rate (GameSaveData.UserType.My);
 			int userData_Streak = GameSaveData.GetUserData_Streak (GameSaveData.UserType.My);
-			int mAX_ERASER_NO = TitleBattleConnect.MAX_ERASER_NO;
-			int mAX_STAGE_NO = TitleBattleConnect.MAX_STAGE_NO;
-			int mAX_SMALL_OBJECT_NO = TitleBattleConnect.MAX_SMALL_OBJECT_NO;
-			int mAX_BIG_OBJECT_NO = TitleBattleConnect.MAX_BIG_OBJECT_NO;
 			// The order of all fourteen fields must match the indices read by SetData.
 			return string.Concat (new object[] {
 				userData_Name,
@@ -92,13 +88,13 @@ public class OnlineState : MonoBehaviour
 				"區",
 				userData_Streak,
 				"區",
-				mAX_ERASER_NO,
+				TitleBattleConnect.MAX_ERASER_NO,
 				"區",
-				mAX_STAGE_NO,
+				TitleBattleConnect.MAX_STAGE_NO,
 				"區",
-				mAX_SMALL_OBJECT_NO,
+				TitleBattleConnect.MAX_SMALL_OBJECT_NO,
 				"區",
-				mAX_BIG_OBJECT_NO
+				TitleBattleConnect.MAX_BIG_OBJECT_NO
 			});
 		}
 
