@@ -765,12 +765,12 @@ public class OnlineUserData : MonoBehaviour
 		// an empty list becomes an empty string.
 		int[] tempArray = newAchieveList.ToArray();   
 
-		string[] hogeArray = new string[tempArray.Length];
+		string[] textArray = new string[tempArray.Length];
 		for (int i = 0; i < tempArray.Length; i++) {
-			hogeArray[i] = tempArray[i].ToString();
+			textArray[i] = tempArray[i].ToString();
 		}
 
-		string temp = string.Join (",", hogeArray);
+		string temp = string.Join (",", textArray);
 		PlayerPrefs.SetString ("NEW_ACHIEVE_FLG", temp);
 	}
 
