@@ -310,14 +310,14 @@ public class OnlineUIManager : MonoBehaviour
     public static float GetTextMeshWidth(TextMesh mesh)
     {
         float width = 0.0f;
-        char id;
+        char ch;
         // Characters that the font cannot supply add no width.
         for (int i = 0; i < mesh.text.Length; i++)
         {
-            id = mesh.text[i];
+            ch = mesh.text[i];
 
             CharacterInfo info;
-            if (mesh.font.GetCharacterInfo(id, out info))
+            if (mesh.font.GetCharacterInfo(ch, out info))
             {
                 width += info.width;
             }
