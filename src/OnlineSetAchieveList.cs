@@ -45,14 +45,14 @@ public class OnlineSetAchieveList : UIBehaviour, IInfiniteScrollSetup
             return;
         }
         obj.SetActive(true);
-        var text = obj.GetComponentInChildren<OnlineAchieveBase>();
+        var achieveBase = obj.GetComponentInChildren<OnlineAchieveBase>();
 
-        var flag = false;
+        var selectFlg = false;
 
         // The row is marked as selected by comparing names, because selectIndex indexes AchiveList
         // and not this tab.
         if (profName[rankCount, 0] == OnlineUserData.AchiveList[selectIndex, 0])
-            flag = true;
+            selectFlg = true;
 
         int curData = 0;
 
@@ -77,7 +77,7 @@ public class OnlineSetAchieveList : UIBehaviour, IInfiniteScrollSetup
                 }
             }
         }
-        text.SetData(StateType, curData, profName[rankCount, 0], profName[rankCount, 1], flag, newFlg);
+        achieveBase.SetData(StateType, curData, profName[rankCount, 0], profName[rankCount, 1], selectFlg, newFlg);
     }
 
     /// <summary>

@@ -43,18 +43,18 @@ public class OnlineSetProfileList : UIBehaviour, IInfiniteScrollSetup
         }
 
         obj.SetActive(true);
-        var text = obj.GetComponentInChildren<OnlineProfileBase>();
+        var profileBase = obj.GetComponentInChildren<OnlineProfileBase>();
 
-        var flag = false;
+        var selectFlg = false;
 
         // selectIndex holds a position in profNameSort, so this compares sorted positions.
         if (rankCount == selectIndex)
         {
-            flag = true;
+            selectFlg = true;
         }
         // The name is looked up again in the unsorted list so that clicks report the original
         // index.
-        text.SetData(Array.IndexOf(profName, profNameSort[rankCount]), profNameSort[rankCount], flag);
+        profileBase.SetData(Array.IndexOf(profName, profNameSort[rankCount]), profNameSort[rankCount], selectFlg);
     }
 
     public void SetListType(OnlineProfileList.LIST_TYPE type, OnlineProfileUser onlineProfileUser)
