@@ -356,26 +356,26 @@ public class OnlineProfile : MonoBehaviour {
 	private void RandomProfile(){
 
 		//性別はランダムに決める
-		sceneOnline.myData.gender = UnityEngine.Random.Range(0,OnlineUserData.GenderList.Length);
+		sceneOnline.myData.gender = Random.Range(0,OnlineUserData.GenderList.Length);
 
 		//名前決め直し
 
 		if (sceneOnline.myData.gender == 0) {
-			sceneOnline.myData.name = BoyName [UnityEngine.Random.Range (0, BoyName.Length)];
+			sceneOnline.myData.name = BoyName [Random.Range (0, BoyName.Length)];
 		} else {
-			sceneOnline.myData.name = GirlName [UnityEngine.Random.Range (0, GirlName.Length)];
+			sceneOnline.myData.name = GirlName [Random.Range (0, GirlName.Length)];
 		}
 
 		//部活はランダムに決める
-		sceneOnline.myData.club = UnityEngine.Random.Range(0,OnlineUserData.ClubList.Length);
+		sceneOnline.myData.club = Random.Range(0,OnlineUserData.ClubList.Length);
 
 		//年齢はランダムに決める
-		sceneOnline.myData.age = UnityEngine.Random.Range(6,23);
+		sceneOnline.myData.age = Random.Range(6,23);
 
 		//教科もランダムに決める
-		sceneOnline.myData.subject = UnityEngine.Random.Range(0,OnlineUserData.SubjectList.Length);
-		sceneOnline.myData.address = UnityEngine.Random.Range(0,OnlineUserData.AddressList.Length);
-		sceneOnline.myData.tactics = UnityEngine.Random.Range(0,OnlineUserData.TacticsList.Length);
+		sceneOnline.myData.subject = Random.Range(0,OnlineUserData.SubjectList.Length);
+		sceneOnline.myData.address = Random.Range(0,OnlineUserData.AddressList.Length);
+		sceneOnline.myData.tactics = Random.Range(0,OnlineUserData.TacticsList.Length);
 
 		//消しゴムはスターター固定
 		sceneOnline.myData.kindEraser = 0;

@@ -344,7 +344,7 @@ public class OnlineUIManager : MonoBehaviour
         foreach (Transform t in wordSprite[_playerNo].transform)
         {
             // ランダムでセリフを取得する
-            CalcManager.mCalcInt = UnityEngine.Random.Range(0, WordData.Length);
+            CalcManager.mCalcInt = Random.Range(0, WordData.Length);
 
             if (!Define.IsEnglishLanguage())
             {
